@@ -1,0 +1,51 @@
+using Dorriria.Database;
+using Dorriria.Math;
+
+namespace Dorriria.BasicGeometry
+{
+    /// <summary>
+    /// Point geometry whose position is held in the public Data field.
+    /// </summary>
+    public class PointGeometry : Geometry
+    {
+        public PointGeometry(double x, double y, double z) : base()
+        {
+            Data = new Point3D(x, y, z);
+        }
+
+        public PointGeometry(Point3D InitialData) : base()
+        {
+            Data = InitialData;
+        }
+
+        public PointGeometry() : base()
+        {
+          Point3D pt = new Point3D();
+          Data = pt;
+        }
+
+        /// <summary>
+        /// When the ID does not load valid geometry, Data falls back to new Point3D().
+        /// </summary>
+        internal PointGeometry(int ID) : base(ID)
+        {
+          if (!m_Valid)
+          {
+            Point3D pt = new Point3D();
+            Data = pt;
+          }
+        }
+
+        #region Operator methods
+
+        public override string ToString()
+        {
+            string arcString = string.Format("{0}", Data);
+            return arcString;
+        }
+
+        #endregion Operator methods
+
+        public Point3D Data;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dorriria.Database
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    public class AssociativePointBuilder
+    {
+    }
+}

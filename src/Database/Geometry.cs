@@ -1,0 +1,343 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.InteropServices;
+using Dorriria.App;
+using Dorriria.Curves;
+using Dorriria.Math;
+using Dorriria.Support;
+using Dorriria.IO.Types;
+using Dorriria.IO;
+using Dorriria.Support.Colors;
+using Dorriria.Support.Layers;
+
+namespace Dorriria.Database
+{
+    /// <summary>
+    /// In Dorriria, the <b>Analyze</b> function provides information about a selected entity 
+    /// in your design.  The objects that you create with the <b>Tangent, Parallel, Connect,</b>
+    /// and <b>Area</b> commands are geometry types.  You can conceptualize geometry types as a
+    /// foundation for more complex types that are created in the design process.  Generally,
+    /// the types that you design with the <b>Surface, Solids,</b> and <b>Machining</b> functions are not
+    /// geometry types.
+    /// </summary>
+    /// <remarks>
+    /// In Dorriria, the <b>Analyze</b> function provides information about a selected entity 
+    /// in your design.  The objects that you create with the <b>Tangent, Parallel, Connect,</b>
+    /// and <b>Area</b> commands are geometry types.  You can conceptualize geometry types as a
+    /// foundation for more complex types that are created in the design process.  Generally,
+    /// the types that you design with the <b>Surface, Solids,</b> and <b>Machining</b> functions are not
+    /// geometry types.
+    /// <para />Most geometry types have some common characteristics, including graphics attributes.
+    /// You can set the color, level, linewidth, linestyle, penstyle, and pointstyle of the geometry object
+    /// regardless of its type.  You can also delete any geometry object using NETHook.
+    /// </remarks>
+    public abstract partial class Geometry : Entity
+    {
+        #region Fields
+
+        /// <summary>
+        /// Represents the current selection state of the geometry object.
+        /// </summary>
+        public bool Selected;
+
+        /// <summary>
+        /// Represents the current blanked state of the geometry object.
+        /// </summary>
+        public bool Blanked;
+
+        /// <summary>
+        /// Gets or sets the current color of the geometry object.
+        /// </summary>
+        private Int32 m_Color;
+
+        /// <summary>
+        /// Gets or sets the current level of the geometry object.
+        /// </summary>
+        private Int32 m_Level;
+
+        /// <summary>
+        /// Gets or sets the current linewidth of the geometry object.
+        /// </summary>
+        private Double m_LineWidth;
+
+        /// <summary>
+        /// Gets or sets the current linestyle of the geometry object.
+        /// </summary>
+        private LineStyleType m_LineStyle;
+
+        /// <summary>
+        /// Gets or sets the current penstyle of the geometry object.
+        /// </summary>
+        private Int16 m_PenStyle;
+
+        /// <summary>
+        /// Gets or sets the current pointstyle of the geometry object.
+        /// </summary>
+        private PointStyleType m_PointStyle;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// Creates a geometry entity with default settings as defined in Dorriria's <b>Config | Colors</b>
+        /// dialog; for example, default color.
+        /// </summary>
+        protected Geometry()
+        {
+            // Construction picks up the host's current default attributes.
+            LoadDefaults();
+        }
+
+        #endregion
+
+        #region Public Methods
+
+        /// <summary>
+        /// Deletes a Dorriria geometric object by entity ID.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override bool Delete()
+        {
+            // The false flag is passed to the overload that takes a flag.
+            return Delete(false);
+        }
+
+        /// <summary>
+        /// Validates the presence of a geometric entity.
+        /// </summary>
+        /// <param name="Ent">Geometric entity struct.</param>
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal virtual unsafe bool Validate(ent* Ent)
+        {
+            // This returns false if the object is invalid or if the entity cannot be fetched into
+            // Ent.
+            return (!m_Valid || !GetEntity(Ent)) ? false : true;
+        }
+
+        /// <summary>
+        /// Retrieves an active entity's settings; i.e., the Dorriria settings active during creation of the entity.
+        /// </summary>
+        /// <param name="Ent">Geometric entity struct.</param>
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal virtual unsafe bool Retrieve(ent* Ent)
+        {
+            if (m_Valid)
+            {
+                // The return value of GetEntity is ignored, so the attributes are loaded from Ent
+                // regardless of whether the fetch succeeded.
+                GetEntity(Ent);
+                LoadDefaults(Ent);
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Translates an existing geometry object from one point to another.
+        /// </summary>
+        /// <param name="From">Point to move from.</param>
+        /// <param name="To">Point to move to.</param>
+        /// <param name="FromView">View that the start point of the existing object is in.</param>
+        /// <param name="ToView">View that the end point of the moved object is in.</param>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool Translate(Point3D From, Point3D To, MCView FromView, MCView ToView)
+        {
+            Geometry TransformedEntity = null;
+
+            // The false flag moves the entity itself; a null result means failure.
+            TransformedEntity = XformTranslate(From, To, FromView, ToView, false);
+
+            return (TransformedEntity == null) ? false : true;
+        }
+
+        /// <summary>
+        /// Create a Copy of an existing geometry object, translated geometry by a certain distance equal to the movement between the point in the 'From'.
+        /// </summary>
+        /// <param name="From">Point to move from.</param>
+        /// <param name="To">Point to move to.</param>
+        /// <param name="FromView">View that the start point of the existing object is in.</param>
+        /// <param name="ToView">View that the end point of the moved object is in.</param>
+        public Geometry CopyAndTranslate(Point3D From, Point3D To, MCView FromView, MCView ToView)
+        {
+            Geometry TransformedEntity = null;
+
+            // The true flag makes a copy and leaves the original in place. The copy, or null on
+            // failure, is returned to the caller.
+            TransformedEntity = XformTranslate(From, To, FromView, ToView, true);
+
+            return TransformedEntity;
+        }
+
+        /// <summary>
+        /// Mirrors an existing geometry object along a Dorriria.Math.Line3D about a given view.  The view will determine
+        /// the orientation of the mirror.
+        /// </summary>
+        /// <param name="Axis">The axis to mirror the text object about.</param>
+        /// <param name="View">Current Dorriria view.</param>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool Mirror(Line3D Axis, MCView View)
+        {
+            bool RetVal = false;
+            // For mirror, success is reported through the out flag rather than by a null check,
+            // unlike the other operations.
+            XformMirror(Axis, View, false, out RetVal);
+            return RetVal;
+        }
+
+        /// <summary>
+        /// Mirrors a copy of an existing geometry object along a Dorriria.Math.Line3D about a given view.  The view will determine
+        /// the orientation of the mirror.
+        /// </summary>
+        /// <param name="Axis">The axis to mirror the text object about.</param>
+        /// <param name="View">Current Dorriria view.</param>
+        public Geometry CopyAndMirror(Line3D Axis, MCView View)
+        {
+            Geometry TransformedEntity = null;
+            bool RetVal = false;
+
+            // Only the returned entity is passed back; RetVal is discarded, so callers must test
+            // for null.
+            TransformedEntity = XformMirror(Axis, View, true, out RetVal);
+
+            return TransformedEntity;
+        }
+
+        /// <summary>
+        /// Rotates an existing geometry object about a given view on a particular plane.  
+        /// </summary>
+        /// <param name="RotationOrigin">Dorriria.Math.Point3D pointer.</param>
+        /// <param name="RotationAngle">The statistical value, in degrees, that determines how much rotation to apply.</param>
+        /// <param name="View">Current Dorriria view.</param>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool Rotate(Point3D RotationOrigin, Double RotationAngle, MCView View)
+        {
+            Geometry RotatedGeometry = null;
+
+            // The angle is in degrees and the rotation is about the origin in the given view's
+            // plane; a null result means failure.
+            RotatedGeometry = XformRotate(RotationOrigin, RotationAngle, View, false);
+
+
+            return (RotatedGeometry == null) ? false : true;
+        }
+
+        /// <summary>
+        /// Rotates a copy of an existing geometry object about a given view on a particular plane.  
+        /// </summary>
+        /// <param name="RotationOrigin">Dorriria.Math.Point3D pointer.</param>
+        /// <param name="RotationAngle">The statistical value, in degrees, that determines how much rotation to apply.</param>
+        /// <param name="View">Current Dorriria view.</param>
+        public Geometry CopyAndRotate(Point3D RotationOrigin, Double RotationAngle, MCView View)
+        {
+            Geometry RotatedGeometry = null;
+
+            RotatedGeometry = XformRotate(RotationOrigin, RotationAngle, View, true);
+
+            return RotatedGeometry;
+        }
+
+        /// <summary>
+        /// Scales the size of an existing geometry object based on a given origin point and a scale factor (which is 
+        /// multiplied against the actual size of the object).
+        /// </summary>
+        /// <param name="ScalingOrigin">The Dorriria point around which to scale the geometry object.</param>
+        /// <param name="ScaleFactor">The amount to scale the geometry object.</param>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool Scale(Point3D ScalingOrigin, Double ScaleFactor)
+        {
+            Geometry ScaledGeometry = null;
+
+            // Scaling is uniform about ScalingOrigin. For example, a factor of 2 about (0,0,0)
+            // moves the point (1,1,0) to (2,2,0).
+            ScaledGeometry = XformScale(ScalingOrigin, ScaleFactor, false);
+
+
+            return (ScaledGeometry == null) ? false : true;
+        }
+
+        /// <summary>
+        /// Scales the size of a copy of an existing geometry object based on a given origin point and a scale factor (which is 
+        /// multiplied against the actual size of the object).
+        /// </summary>
+        /// <param name="ScalingOrigin">The Dorriria point around which to scale the geometry object.</param>
+        /// <param name="ScaleFactor">The amount to scale the geometry object.</param>
+        public Geometry ScaleAndCopy(Point3D ScalingOrigin, Double ScaleFactor)
+        {
+            Geometry ScaledGeometry = null;
+
+            ScaledGeometry = XformScale(ScalingOrigin, ScaleFactor, true);
+
+            return ScaledGeometry;
+        }
+
+        /// <summary>
+        /// Determines the ID of a geometric entity.
+        /// </summary>
+        public Int32 GetEntityID()
+        {
+            // Returns -1 for an invalid object, so -1 means no entity.
+            if (m_Valid)
+                return m_ID;
+            return -1;
+        }
+
+        /// <summary>
+        /// Gets or sets the color of the geometry object.
+        /// </summary>
+        public Int32 Color
+        {
+            // This setter and the ones below change only the managed copy of the attribute, with
+            // no host write shown here.
+            get { return m_Color; }
+            set { m_Color = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the level of the geometry object.
+        /// </summary>
+        public Int32 Level
+        {
+            get { return m_Level; }
+            set { m_Level = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the linewidth of the geometry object.
+        /// </summary>
+        public Double LineWidth
+        {
+            get { return m_LineWidth; }
+            set { m_LineWidth = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the linestyle of the geometry object.
+        /// </summary>
+        public LineStyleType LineStyle
+        {
+            get { return m_LineStyle; }
+            set { m_LineStyle = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the penstyle of the geometry object.
+        /// </summary>
+        public Int16 PenStyle
+        {
+            get { return m_PenStyle; }
+            set { m_PenStyle = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the pointstyle of the geometry object.
+        /// </summary>
+        public PointStyleType PointStyle
+        {
+            get { return m_PointStyle; }
+            set { m_PointStyle = value; }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,262 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.InteropServices;
+using Dorriria.App.Exceptions;
+using Dorriria.Math;
+using Dorriria.Curves;
+
+namespace Dorriria.Database
+{
+    /// <summary>
+    /// <para>
+    /// In Dorriria, a view determines the current orientation of the graphics display.   
+    /// Some Dorriria views are also used as construction planes when a Dorriria plane 
+    /// is set to the same number.  For example, if you set the view and plane to Top, Dorriria 
+    /// sets View 1 to the XY coordinates.  If you then set the Front view and plane, 
+    /// Dorriria sets View 2 to the XZ coordinates.  Dorriria uses Front view as 
+    /// the default.
+    /// </para>
+    /// <para>Dorriria can save the same view in multiple places.  By doing this, you 
+    /// can access a view with one keystroke as well as from the plane and view menus.  
+    /// This function also allows you to save a multiview setting without changing your 
+    /// active views.
+    /// </para>
+    /// </summary>
+    /// <remarks>
+    /// In Dorriria, a view determines the current orientation of the graphics display.   
+    /// Some Dorriria views are also used as construction planes when a Dorriria plane 
+    /// is set to the same number.  For example, if you set the view and plane to Top, Dorriria 
+    /// sets View 1 to the XY coordinates.  If you then set the Front view and plane, 
+    /// Dorriria sets View 2 to the XZ coordinates.  Dorriria uses Front view as 
+    /// the default.  A user can save the same view in multiple places.  By doing this, you 
+    /// can access a view with one keystroke as well as from the plane and view menus.  
+    /// This function also allows a user to save a multiview setting without changing the active views.
+    /// </remarks>
+    public partial class MCView : Entity
+    {
+        #region Fields
+
+        private Dorriria.Math.Matrix3D m_ViewMatrix;
+        private Dorriria.Math.Point3D m_ViewOrigin;
+        private Int16 m_ViewNumber;
+        private Int16 m_WorkOffsetNumber;
+        private String m_ViewName;
+        private String m_ViewComment;
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// Creates a new view.
+        /// </summary>
+        public MCView()
+        {
+            // Defaults are loaded at construction so the name and the other fields are set before
+            // the object is used.
+            LoadDefaults();
+        }
+
+        #endregion
+
+        #region Public Methods and Properties
+
+        /// <summary>
+        /// Reinitializes a view.
+        /// </summary>
+        public override void DatabaseReinitialize()
+        {
+            base.DatabaseReinitialize();
+            // After the base reinitialisation, the name is checked again because the loaded data
+            // may hold an unusable name.
+            EnsureNameValid();
+        }
+
+        /// <summary>
+        /// Validates a view.
+        /// </summary>
+        /// <param name="ViewEnt">View entity struct</param>
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal virtual unsafe bool Validate(view_ent* ViewEnt)
+        {
+            // Returns false both for an object marked invalid and for a view that cannot be found;
+            // the two cases are not told apart.
+            return (!m_Valid || !GetView(ViewEnt)) ? false : true;
+        }
+
+        /// <summary>
+        /// Deletes a view.
+        /// </summary>
+        /// <param name="ViewEnt">View entity struct</param>
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal virtual unsafe bool Delete(view_ent* ViewEnt)
+        {
+            // Requests on an invalid object fail quietly, while a valid object whose view is
+            // missing throws.
+            if (!m_Valid)
+                return false;
+
+            if (!GetView(ViewEnt))
+                throw new IDNotFoundException();
+
+            // Locked views and views in use are refused without raising an error.
+            if (IsLockedView || IsInUseView)
+                return false;
+
+
+            // A nonzero result from the plane search makes the delete refuse and return false.
+            if (0 != Imports.SeekPlane(Imports.getDorririaPlanes(), *(Int16*)ViewEnt, 0, 0, 0L, 1L))
+                return false;
+
+
+            // m_Valid is cleared only after the host delete succeeds; a failed delete throws and
+            // leaves the object valid.
+            if (0 != Imports.DeleteView(Imports.getDorririaPlanes(), *(Int16*)ViewEnt, true))
+                m_Valid = false;
+            else
+                throw new EntityWriteFailedException();
+
+            return true;
+        }
+
+        /// <summary>
+        /// Retrieves an active entity's information.
+        /// </summary>
+        /// <param name="ViewEnt">View entity struct.</param>
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal virtual unsafe bool Retrieve(view_ent* ViewEnt)
+        {
+            if (m_Valid)
+            {
+                // The return value of GetView is ignored here, so the defaults are loaded from
+                // whatever the struct holds.
+                GetView(ViewEnt);
+                LoadDefaults(ViewEnt);
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Gets or sets the coordinates of the current view.
+        /// </summary>
+        public Dorriria.Math.Matrix3D ViewMatrix
+        {
+            get { return m_ViewMatrix; }
+            set { m_ViewMatrix = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets view origin.
+        /// </summary>
+        public Dorriria.Math.Point3D ViewOrigin
+        {
+            get { return m_ViewOrigin; }
+            set { m_ViewOrigin = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets view work offset number.
+        /// </summary>
+        public Int16 WorkOffsetNumber
+        {
+            get { return m_WorkOffsetNumber; }
+            set { m_WorkOffsetNumber = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets view name.
+        /// </summary>
+        public String ViewName
+        {
+            get { return m_ViewName; }
+            set
+            {
+                // Names longer than 40 characters are cut to 39. A name of exactly 40 is kept as
+                // is.
+                if (value.Length > 40)
+                    m_ViewName = value.Substring(0, 39);
+                else
+                    m_ViewName = value;
+                // An unacceptable name is then replaced with a generated one, so the stored name
+                // can differ from the value that was assigned.
+                EnsureNameValid();
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets view comment.
+        /// </summary>
+        public String ViewComment
+        {
+            get { return m_ViewComment; }
+            set
+            {
+                // Comments longer than 255 characters are cut to 254; a null value throws on
+                // Length.
+                if (value.Length > 255)
+                    m_ViewComment = value.Substring(0, 254);
+                else
+                    m_ViewComment = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets view number.
+        /// </summary>
+        public Int16 ViewNumber { get { return m_ViewNumber; } }
+
+        /// <summary>
+        /// Gets view ID.
+        /// </summary>
+        public Int16 ViewID { get { return m_ViewID; } }
+
+        /// <summary>
+        /// Returns true if the current view is locked.
+        /// </summary>
+        public unsafe bool IsLockedView
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                Plane* plane = Imports.GetPlane(Imports.getDorririaPlanes(), m_ViewID);
+                // A view counts as locked if the host marks its plane locked, or if its ID falls
+                // in the 1 to 7 range.
+                if (null != plane && Imports.IsLocked(plane, true))
+                    return true;
+
+                return (m_ViewID >= 1 && m_ViewID <= 7) ? true : false;
+            }
+        }
+
+        /// <summary>
+        /// Returns true of the current view is in use.
+        /// </summary>
+        public unsafe bool IsInUseView
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get { return (0 != Imports.IsViewInUse(Imports.getDorririaPlanes(), m_ViewID)) ? true : false; }
+        }
+
+        /// <summary>
+        /// This loops until IsViewNameOkay accepts the name, trying "NETHOOK VIEW [1]", then [2],
+        /// and so on. It does not end if no candidate is ever accepted.
+        /// </summary>
+        private void EnsureNameValid()
+        {
+            Int32 unnamedSuffixNumber = 1;
+            Boolean exitLoop = false;
+
+            while (!exitLoop)
+            {
+                if (IsViewNameOkay(m_ViewName))
+                    exitLoop = true;
+                else
+                {
+                    m_ViewName = "NETHOOK VIEW [" + unnamedSuffixNumber.ToString() + "]";
+                    unnamedSuffixNumber++;
+                }
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,348 @@
+using System;
+using System.Linq;
+using Dorriria.IO;
+using Dorriria.Support;
+using Dorriria.Database;
+using Dorriria.Database.Types;
+using Dorriria.NETHook.ResourceStrings;
+
+namespace Dorriria.Math
+{
+    public sealed partial class VectorManager
+    {
+        private VectorManager()
+        {
+        }
+
+        /// <summary>
+        ///  Adds two three-dimensional points.
+        /// </summary>
+        public static Point3D Add(Point3D Point1, Point3D Point2)
+        {
+            Point3D point3D;
+            // Component-wise sum; for example (1,2,3) + (4,5,6) gives (5,7,9).
+            Point3D sum = new Point3D(Point1.x + Point2.x, Point1.y + Point2.y,
+                Point1.z + Point2.z);
+            point3D = sum;
+            return point3D;
+        }
+
+        /// <summary>
+        ///  Adds two two-dimensional points.
+        /// </summary>
+        public static Point2D Add(Point2D Point1, Point2D Point2)
+        {
+            Point2D point2D;
+            Point2D sum = new Point2D(Point1.x + Point2.x, Point1.y + Point2.y);
+            point2D = sum;
+            return point2D;
+        }
+
+        /// <summary>
+        ///  Subtracts two three-dimensional points.
+        /// </summary>
+        public static Point3D Subtract(Point3D Point1, Point3D Point2)
+        {
+            Point3D point3D;
+            // Component-wise difference, Point1 minus Point2; the argument order matters, for
+            // example (4,5,6) - (1,2,3) gives (3,3,3).
+            Point3D sum = new Point3D(Point1.x - Point2.x, Point1.y - Point2.y,
+                Point1.z - Point2.z);
+            point3D = sum;
+            return point3D;
+        }
+
+        /// <summary>
+        ///  Subtracts two two-dimensional points.
+        /// </summary>
+        public static Point2D Subtract(Point2D Point1, Point2D Point2)
+        {
+            Point2D point2D;
+            // Point1 minus Point2, so this is the vector pointing from Point2 to Point1.
+            Point2D difference = new Point2D(Point1.x - Point2.x, Point1.y - Point2.y);
+            point2D = difference;
+            return point2D;
+        }
+
+        /// <summary>
+        ///  Forms the linear combination of two three-dimensional points.
+        /// </summary>
+        public static Point3D LinearCombination(Point3D Point1, double ScalePoint1,
+            Point3D Point2, double ScalePoint2)
+        {
+            Point3D point3D;
+            // Computes a*P1 + b*P2 per component; with a = 1-t and b = t it interpolates between
+            // the points, for example t = 0.5 gives the midpoint.
+            Point3D combination = new Point3D(ScalePoint1 * Point1.x + ScalePoint2 * Point2.x,
+               ScalePoint1 * Point1.y + ScalePoint2 * Point2.y,
+               ScalePoint1 * Point1.z + ScalePoint2 * Point2.z);
+            point3D = combination;
+            return point3D;
+        }
+
+        /// <summary>
+        ///  Forms the linear combination of two two-dimensional points.
+        /// </summary>
+        public static Point2D LinearCombination(Point2D Point1, double ScalePoint1,
+            Point2D Point2, double ScalePoint2)
+        {
+            Point2D point2D;
+            // 2D form of a*P1 + b*P2; for example a = b = 0.5 on (0,0) and (2,4) gives (1,2).
+            Point2D combination = new Point2D(ScalePoint1 * Point1.x + ScalePoint2 * Point2.x,
+               ScalePoint1 * Point1.y + ScalePoint2 * Point2.y);
+            point2D = combination;
+            return point2D;
+        }
+
+        /// <summary>
+        ///  Scale a three-dimensional point.
+        /// </summary>
+        public static Point3D Scale(Point3D Point, double ScaleValue)
+        {
+            Point3D point3D;
+            // Each component is multiplied by ScaleValue; a negative value also reverses the
+            // direction.
+            Point3D scaledPoint = new Point3D(ScaleValue * Point.x, ScaleValue * Point.y, ScaleValue * Point.z);
+            point3D = scaledPoint;
+            return point3D;
+        }
+
+        /// <summary>
+        ///  Scale a two-dimensional point.
+        /// </summary>
+        public static Point2D Scale(Point2D Point, double ScaleValue)
+        {
+            Point2D point2D;
+            Point2D scaledPoint = new Point2D(ScaleValue * Point.x, ScaleValue * Point.y);
+            point2D = scaledPoint;
+            return point2D;
+        }
+
+        /// <summary>
+        ///  Creates a unit vector in the direction of the vector of the given three-dimensional point.
+        /// </summary>
+        public static Point3D Normalize(Point3D Point)
+        {
+            // Length is 0 only for the exact zero vector; very small vectors are still divided and
+            // may lose precision.
+            double d = Length(Point);
+            Point3D point3D;
+
+            // An exact zero-length vector is returned unchanged as (0,0,0), not as a unit vector,
+            // so callers cannot assume a length of 1.
+            if ((d != 0.0))
+            {
+                // Example: (3,0,4) has length 5 and becomes (0.6,0,0.8).
+                Point3D unitPoint = new Point3D(Point.x / d, Point.y / d, Point.z / d);
+                point3D = unitPoint;
+            }
+
+            else
+                point3D = Point;
+
+            return point3D;
+        }
+
+        /// <summary>
+        ///  Creates a unit vector in the direction of the vector of the given two-dimensional point.
+        /// </summary>
+        public static Point2D Normalize(Point2D Point)
+        {
+            double d = Length(Point);
+            Point2D point2D;
+            // Don't divide by 0.0
+            if ((d != 0.0))
+            {
+                // Example: (3,4) has length 5 and becomes (0.6,0.8).
+                Point2D unitPoint = new Point2D(Point.x / d, Point.y / d);
+                point2D = unitPoint;
+            }
+
+            else
+                point2D = Point;
+
+            return point2D;
+        }
+
+        /// <summary>
+        ///  Rotates a three-dimensional point about a given anchor point around a given axis. 
+        /// </summary>
+        public static Point3D Rotate(Point3D Point, Point3D AnchorPoint, Point3D Axis, double RotationAngle)
+        {
+            Point3D point3D, vectorToRotate, rotatedVector;
+            // The point is moved so the anchor sits at the origin, rotated about the axis there,
+            // then moved back.
+            vectorToRotate = Subtract(Point, AnchorPoint);
+            // Calls the axis-and-angle overload that has no anchor point; the axis is passed
+            // through as given.
+            rotatedVector = Rotate(vectorToRotate, Axis, RotationAngle);
+            point3D = Add(AnchorPoint, rotatedVector);
+            return point3D;
+        }
+
+        /// <summary>
+        ///  Rotates a two-dimensional point about a given anchor point. 
+        /// </summary>
+        public static Point2D Rotate(Point2D Point, Point2D AnchorPoint, double Cosine, double Sine)
+        {
+            Point2D point2D, rotatedPoint, vectorToRotate;
+            vectorToRotate = Subtract(Point, AnchorPoint);
+            // Standard 2D rotation matrix applied to the offset from the anchor. The caller
+            // supplies the cosine and sine of one angle; values that are not a matching pair also
+            // scale the point.
+            rotatedPoint = new Point2D(Cosine * vectorToRotate.x - Sine * vectorToRotate.y,
+                Sine * vectorToRotate.x + Cosine * vectorToRotate.y);
+            point2D = Add(AnchorPoint, rotatedPoint);
+            return point2D;
+        }
+
+        /// <summary>
+        ///  Returns the z component of the cross product of two two-dimensional points.
+        /// </summary>
+        public static double CrossZComponent(Point2D Point1, Point2D Point2)
+        {
+            double ret;
+            // The sign tells the turn direction: positive when Point2 lies counterclockwise of
+            // Point1. Example: (1,0) and (0,1) give 1.
+            ret = (Point1.x * Point2.y - Point1.y * Point2.x);
+            return ret;
+        }
+
+        /// <summary>
+        ///  Returns the dot product of two three-dimensional points. 
+        /// </summary>
+        public static double Dot(Point3D Point1, Point3D Point2)
+        {
+            double dot;
+            // Zero for perpendicular vectors; for unit vectors it equals the cosine of the angle
+            // between them.
+            dot = Point1.x * Point2.x + Point1.y * Point2.y + Point1.z * Point2.z;
+            return dot;
+        }
+
+        /// <summary>
+        ///  Returns the dot product of two two-dimensional points. 
+        /// </summary>
+        public static double Dot(Point2D Point1, Point2D Point2)
+        {
+            double dot;
+            dot = Point1.x * Point2.x + Point1.y * Point2.y;
+            return dot;
+        }
+
+        /// <summary>
+        ///  Returns the length of a three-dimensional position vector.
+        /// </summary>
+        public static double Length(Point3D Point)
+        {
+            double length;
+            // Euclidean norm with no guard against overflow for very large components.
+            length = System.Math.Sqrt(Point.x * Point.x + Point.y * Point.y + Point.z * Point.z);
+            return length;
+        }
+
+        /// <summary>
+        ///  Returns the length of a two-dimensional position vector.
+        /// </summary>
+        public static double Length(Point2D Point)
+        {
+            double length = System.Math.Sqrt(Point.x * Point.x + Point.y * Point.y);
+            return length;
+        }
+
+        /// <summary>
+        ///  Returns the angle to the direction of a two-dimensional vector in degrees.
+        ///  Angles are measured CCW from [1, 0].
+        /// </summary>
+        public static double AngleDegrees(Point2D Point)
+        {
+            double degrees;
+            // The result lies in [0, 360) because AngleRadians returns [0, 2π).
+            degrees = RadiansToDegrees(AngleRadians(Point));
+            return degrees;
+        }
+
+        /// <summary>
+        ///  Returns the angle to the direction of a two-dimensional vector in radians.
+        ///  If the vector is [0, 0] it returns 0.0.
+        ///  Angles are returned in radians from 0 to 2 PI.
+        /// </summary>
+        public static double AngleRadians(Point2D Point)
+        {
+            double a, angle;
+            // Vectors with a squared length below 1e-12, that is a length below 1e-6, are treated
+            // as zero and give angle 0.
+            if ((Point.x * Point.x + Point.y * Point.y) < 0.000000000001)
+            {
+                angle = 0.0;
+            }
+            else
+            {
+                a = System.Math.Atan2(Point.y, Point.x);
+                // Atan2 returns (-π, π]; negative results are shifted by 2π so the range is [0,
+                // 2π). For example, (0,-1) gives 3π/2.
+                if (a < 0.0) a = a + 2.0 * System.Math.PI;
+                angle = a;
+            }
+            return angle;
+        }
+
+        /// <summary>
+        ///  Returns the number of radians for an angle in degrees.
+        /// </summary>
+        public static double DegreesToRadians(double Degrees)
+        {
+            // The factor is π/180; for example 180 degrees gives π.
+            double Radians = Degrees * 0.01745329251994329;
+            return Radians;
+        }
+
+        /// <summary>
+        ///  Returns the number of degrees for an angle in radians.
+        /// </summary>
+        public static double RadiansToDegrees(double Radians)
+        {
+            // The factor is 180/π; for example π/2 gives 90 degrees.
+            double Degrees = Radians * 57.29577951308233;
+            return Degrees;
+        }
+
+        /// <summary>
+        ///  Returns the distance between two three-dimensional points.
+        /// </summary>
+        public static double Distance(Point3D Point1, Point3D Point2)
+        {
+            double distance;
+            // Equals Length(Subtract(Point2, Point1)), written out directly.
+            distance = System.Math.Sqrt((Point2.x - Point1.x) * (Point2.x - Point1.x) +
+               (Point2.y - Point1.y) * (Point2.y - Point1.y) +
+               (Point2.z - Point1.z) * (Point2.z - Point1.z));
+            return distance;
+        }
+
+        /// <summary>
+        /// Returns the distance between two two-dimensional points.
+        /// </summary>
+        public static double Distance(Point2D Point1, Point2D Point2)
+        {
+            double distance;
+            distance = System.Math.Sqrt((Point2.x - Point1.x) * (Point2.x - Point1.x) +
+               (Point2.y - Point1.y) * (Point2.y - Point1.y));
+            return distance;
+        }
+
+        /// <summary>
+        ///  Returns a Point3D object with values set to the cross product of two three-dimensional points.
+        /// </summary>
+        public static Point3D Cross(Point3D Point1, Point3D Point2)
+        {
+            Point3D point3D;
+            // Right-handed cross product; for example x cross y gives z. The argument order flips
+            // the sign.
+            Point3D cross = new Point3D(Point1.y * Point2.z - Point1.z * Point2.y,
+               Point1.z * Point2.x - Point1.x * Point2.z, Point1.x * Point2.y - Point1.y * Point2.x);
+            point3D = cross;
+            return point3D;
+        }
+    }
+}

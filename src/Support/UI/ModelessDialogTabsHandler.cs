@@ -1,0 +1,55 @@
+using System;
+using System.Diagnostics;
+using System.Windows.Forms;
+using Dorriria.Database.Internal.Types;
+using Dorriria.Database.Internal;
+using Dorriria.Database.Interop;
+using Dorriria.Database;
+using Dorriria.Database.Types;
+using Dorriria.Support.UI;
+using Dorriria.Support.Types;
+using Dorriria.Support.Events;
+using Dorriria.Support;
+using Dorriria.Math;
+using Dorriria.Math.Graphics;
+using Dorriria.Math.Utility;
+using Dorriria.GeometryUtility;
+using Dorriria.GeometryUtility.IO;
+using Dorriria.IO.Types;
+using Dorriria.IO;
+using Dorriria.IO.Internal;
+using Dorriria.BasicGeometry;
+using Dorriria.BasicGeometry.Gcode;
+using Dorriria.MachineGroupUI;
+using Dorriria.NETHook;
+
+namespace Dorriria.Support.UI
+{
+    /// <summary>
+    /// A class that handles the tab processing for a modeless dialog
+    /// </summary>
+    public class ModelessDialogTabsHandler
+    {
+        private ModelessDialogTabs.ModelessDialogTabs modelessDialogTabs;
+        /// <summary>
+        /// Constructor to initiate the tab search on the dialog fields
+        /// </summary>
+        /// <param name="dialog">A dialog box to find tab and control objects in</param>
+        public ModelessDialogTabsHandler(Control dialog)
+        {
+            // Any exception from the tab setup is caught and written to debug output. The handler
+            // is still built, with no tab object behind it.
+            Exception ex = null;
+            string className = "ModelessDialogTabsHandler";
+            try
+            {
+                modelessDialogTabs = new ModelessDialogTabs.ModelessDialogTabs(dialog);
+            }
+            catch (Exception error)
+            {
+                ex = error;
+                Debug.WriteLine(ex.Message, className);
+            }
+        }
+    }
+}
