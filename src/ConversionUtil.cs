@@ -23,10 +23,10 @@ namespace Dorriria
         [System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.Demand, Flags = System.Security.Permissions.SecurityPermissionFlag.UnmanagedCode)]
         unsafe public static char* ToLPCTSTR(string InputString)
         {
-            // StringToHGlobalAuto allocates unmanaged memory that the caller owns and must release
+            // StringToHGlobalUni allocates unmanaged memory that the caller owns and must release
             // with FreeHGlobal, for example through FreeString or ReleaseNativeString. The result
-            // is cast to char*, which assumes the allocation holds UTF-16 characters.
-            return (char*)Marshal.StringToHGlobalAuto(InputString).ToPointer();
+            // is cast to char*, and the allocation holds UTF-16 characters on every platform.
+            return (char*)Marshal.StringToHGlobalUni(InputString).ToPointer();
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace Dorriria
         {
             // This method has the same body as ToLPCTSTR, so the same ownership rule applies: each
             // returned pointer must be freed exactly once with FreeHGlobal.
-            return (char*)Marshal.StringToHGlobalAuto(InputString).ToPointer();
+            return (char*)Marshal.StringToHGlobalUni(InputString).ToPointer();
         }
 
         /// <summary>
@@ -55,10 +55,10 @@ namespace Dorriria
             // never reaches the native copy.
             CopyOfString = string.Copy(InputString);
 
-            // OutputSize counts the terminator as well as the text. When the string is too long it
-            // is cut to OutputSize - 1 characters, so with OutputSize 10 a 12-character input
-            // keeps 9 characters plus the terminator.
-            if (CopyOfString.Length > OutputSize)
+            // OutputSize counts the terminator as well as the text. A string of OutputSize or more
+            // characters is cut to OutputSize - 1 characters, so with OutputSize 10 a 10-character
+            // input keeps 9 characters plus the terminator.
+            if (CopyOfString.Length >= OutputSize)
                 CopyOfString = CopyOfString.Substring(0, OutputSize - 1);
 
             // This temporary native buffer is released only after a successful copy. If wcscpy_s
@@ -85,9 +85,9 @@ namespace Dorriria
             string CopyOfString = null;
             CopyOfString = string.Copy(InputString);
 
-            // OutputSize counts the terminator. A string longer than the buffer is cut to
-            // OutputSize - 1 characters so that the terminator still fits.
-            if (CopyOfString.Length > OutputSize)
+            // OutputSize counts the terminator. A string that fills the buffer or is longer is cut
+            // to OutputSize - 1 characters so that the terminator still fits.
+            if (CopyOfString.Length >= OutputSize)
                 CopyOfString = CopyOfString.Substring(0, OutputSize - 1);
 
             // This temporary buffer is freed only on the success path. When wcscpy_s throws, the

@@ -8,6 +8,11 @@ using Dorriria.NETHook3;
 
 internal partial class Module1
 {
+	/// <summary>
+	/// True once ResolveAssemblyFromDirectory is subscribed to AssemblyResolve.
+	/// </summary>
+	internal static bool assemblyResolverRegistered;
+
 	internal static void EnsureAssemblyResolver()
 	{
 		// The flag stops the resolver from being subscribed twice. A second subscription would run
@@ -17,6 +22,31 @@ internal partial class Module1
 			AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(ResolveAssemblyFromDirectory);
 		}
 		assemblyResolverRegistered = true;
+	}
+
+	/// <summary>
+	/// Writes an exception to the event log as an error. It runs inside catch blocks, so it
+	/// throws nothing.
+	/// </summary>
+	internal static void LogException(Exception ex)
+	{
+		LogException(ex, null);
+	}
+
+	internal static void LogException(Exception ex, string details)
+	{
+		try
+		{
+			string message = ex.ToString();
+			if (!string.IsNullOrEmpty(details))
+			{
+				message = message + Environment.NewLine + details;
+			}
+			Dorriria.IO.EventManager.LogEvent(MessageSeverityType.ErrorMessage, ex.Source ?? "", message);
+		}
+		catch (Exception)
+		{
+		}
 	}
 
 	internal static unsafe InitializeCOM* InitializeComApartment(InitializeCOM* self)
@@ -971,7 +1001,7 @@ internal partial class Module1
 		return GetNodePointer(self) != null;
 	}
 
-	internal static unsafe std.StdNoNode* GetNodeValue(std.NoPointerBox* self)
+	internal static unsafe std.no* GetNodeValue(std.NoPointerBox* self)
 	{
 		return GetNodePointer(self);
 	}
@@ -981,10 +1011,31 @@ internal partial class Module1
 		// The node is freed only when it is set, so an empty box is left alone.
 		if (GetNodePointer(self) != null)
 		{
-			std.StdVqHandle* allocator = GetNodeAllocator((std.NodeBase*)self);
-			std.StdNoNode* node = GetNodePointer(self);
+			std.vq* allocator = GetNodeAllocator((std.NodeBase*)self);
+			std.no* node = GetNodePointer(self);
 			FreeNode(allocator, node);
 		}
+	}
+
+	/// <summary>
+	/// The node pointer a NoPointerBox holds at offset 0.
+	/// </summary>
+	internal static unsafe std.no* GetNodePointer(std.NoPointerBox* self)
+	{
+		return *(std.no**)self;
+	}
+
+	/// <summary>
+	/// The box's deleter. It is an empty object stored at the box's own address.
+	/// </summary>
+	internal static unsafe std.vq* GetNodeAllocator(std.NodeBase* self)
+	{
+		return (std.vq*)self;
+	}
+
+	internal static unsafe void FreeNode(std.vq* allocator, std.no* node)
+	{
+		delete(node);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -996,5 +1047,13 @@ internal partial class Module1
 	internal static unsafe PlaneType* GetPlaneTypeValue(std.PlaneTypeBox* self)
 	{
 		return GetPlaneTypePointer(self);
+	}
+
+	/// <summary>
+	/// The plane type pointer a PlaneTypeBox holds at offset 0.
+	/// </summary>
+	internal static unsafe PlaneType* GetPlaneTypePointer(std.PlaneTypeBox* self)
+	{
+		return *(PlaneType**)self;
 	}
 }

@@ -67,6 +67,16 @@ internal partial class Module1
     Module1.flr(b);
   }
 
+  /// <summary>
+  /// Frees the block the heap pointer owns, if any, and clears the pointer.
+  /// </summary>
+  internal static unsafe void flr(ATL.ResourceHandle* b)
+  {
+    if (b->m_pData != null)
+      Module1.delete(b->m_pData);
+    b->m_pData = null;
+  }
+
   internal static int AlignUp(int n, uint nAlign)
   {
     // Rounds n up to the next multiple of nAlign using a mask, which is only correct when nAlign
@@ -101,39 +111,45 @@ internal partial class Module1
     Module1.fqw(b);
   }
 
+  internal static unsafe void fqw(rx* b)
+  {
+    // The record owns only its name string.
+    Module1.hid(&b->m_strName);
+  }
+
   internal static unsafe std.MatrixBox* MatrixBoxInit(std.MatrixBox* b)
   {
-    Module1.fyi((std.MatrixNodeBase*) b, null);
+    Module1.MatrixBoxInit(b, null);
     return b;
   }
 
   internal static unsafe std.P3DBox* P3DBoxInit(std.P3DBox* b)
   {
-    Module1.fyj((std.P3DNodeBase*) b, null);
+    Module1.P3DBoxInit(b, null);
     return b;
   }
 
   internal static unsafe std.CoordinateDisplayBox* DisplayBoxInit(std.CoordinateDisplayBox* b)
   {
-    Module1.fyk((std.DisplayNodeBase*) b, null);
+    Module1.DisplayBoxInit(b, null);
     return b;
   }
 
   internal static unsafe std.IntBox* IntBoxInit(std.IntBox* b)
   {
-    Module1.fyl((std.IntNodeBase*) b, null);
+    Module1.IntBoxInit(b, null);
     return b;
   }
 
   internal static unsafe std.PlaneTypeBox* PlaneBoxInit(std.PlaneTypeBox* b)
   {
-    Module1.fym((std.PlaneNodeBase*) b, null);
+    Module1.PlaneBoxInit(b, null);
     return b;
   }
 
   internal static unsafe std.NoPointerBox* NoPointerBoxInit(std.NoPointerBox* b)
   {
-    Module1.fyn((std.NodeBase*) b, null);
+    Module1.NoPointerBoxInit(b, null);
     return b;
   }
 
@@ -163,6 +179,15 @@ internal partial class Module1
   {
     Module1.ZeroTagPassThrough((std.ZeroTagBase*) b);
     Module1.fxo((std.ZeroTagBaseSecond*) b);
+    return b;
+  }
+
+  internal static unsafe std.ZeroTagBaseSecond* fxo(std.ZeroTagBaseSecond* b)
+  {
+    // An empty vector: first, last and end are all null.
+    b->_Myfirst = null;
+    b->_Mylast = null;
+    b->_Myend = null;
     return b;
   }
 
@@ -349,6 +374,21 @@ internal partial class Module1
     Module1.hkk((Cnc.Tool.TlLocator*) _Obj);
   }
 
+  /// <summary>
+  /// Destroys a string member: frees its characters. An empty string holds null.
+  /// </summary>
+  internal static unsafe void hid(ATL.ComponentHandle* b)
+  {
+    if (b->m_pszData != null)
+      Module1.delete((void*) b->m_pszData);
+  }
+
+  internal static unsafe void hkk(Cnc.Tool.TlLocator* b)
+  {
+    // A locator owns only its path string.
+    Module1.hid(&b->m_path);
+  }
+
   internal static unsafe std.NoPointerBox* AssignNodeBase(std.NoPointerBox* b, std.NoPointerBox* _Right)
   {
     // Self-assignment is skipped. Otherwise Take would null the pointer and Set would then store
@@ -358,8 +398,8 @@ internal partial class Module1
       // Take runs first, so _Right is empty before b releases its old pointer. Afterwards exactly
       // one box owns the moved pointer.
       Module1.SetNodeBasePointer(b, Module1.TakeNodeBasePointer(_Right));
-      Module1.NodeVqPassThrough(Module1.fmq((std.NodeBase*) _Right));
-      Module1.fmq((std.NodeBase*) b);
+      Module1.NodeVqPassThrough(Module1.GetNodeAllocator((std.NodeBase*) _Right));
+      Module1.GetNodeAllocator((std.NodeBase*) b);
     }
     return b;
   }
@@ -429,6 +469,13 @@ internal partial class Module1
     Module1.fxt((std.ListTargetBase*) _Container);
   }
 
+  internal static unsafe void fxt(std.ListTargetBase* b)
+  {
+    // Erases every node, then frees the head node itself.
+    Module1.fre((std.ListClearTarget*) b);
+    Module1.FreeNodeLinkArray((std.NodeListBase*) b, b->_Myhead, 1UL);
+  }
+
   internal static unsafe void FreeNodeArray(std.NodeAllocator* __unnamed000, std.NodePointer* _Ptr, ulong _Count)
   {
     // Frees a block of 32-byte node records. _Count must equal the count the block was allocated
@@ -457,10 +504,10 @@ internal partial class Module1
     // The old pointer is read before the slot is overwritten, and it is released only afterwards.
     // If the old pointer is also reachable from the new one, the slot never refers to freed
     // memory. A null old pointer is skipped.
-    std.no* _Valtmp = Module1.fmr(b);
+    std.no* _Valtmp = Module1.GetNodePointer(b);
     *Module1.NodeBaseSlot((std.NodeBase*) b) = _Ptr;
     if (_Valtmp != null)
-      Module1.fms(Module1.fmq((std.NodeBase*) b), _Valtmp);
+      Module1.FreeNode(Module1.GetNodeAllocator((std.NodeBase*) b), _Valtmp);
   }
 
   /// <summary>
@@ -469,7 +516,7 @@ internal partial class Module1
   /// </summary>
   internal static unsafe std.no* TakeNodeBasePointer(std.NoPointerBox* b)
   {
-    std.no* noPtr = Module1.fmr(b);
+    std.no* noPtr = Module1.GetNodePointer(b);
     *Module1.NodeBaseSlot((std.NodeBase*) b) = null;
     std.no* _Valtmp = noPtr;
     return _Valtmp;
@@ -478,16 +525,26 @@ internal partial class Module1
   internal static unsafe void SetPlaneNodePointer(std.PlaneTypeBox* b, PlaneType* _Ptr)
   {
     // Same read, store, then release order as SetNodeBasePointer, applied to the plane slot.
-    PlaneType* _Valtmp = Module1.fmu(b);
+    PlaneType* _Valtmp = Module1.GetPlaneTypePointer(b);
     *Module1.PlaneNodeSlot((std.PlaneNodeBase*) b) = _Ptr;
     if (_Valtmp != null)
       Module1.fmv(Module1.fmt((std.PlaneNodeBase*) b), _Valtmp);
   }
 
+  /// <summary>
+  /// The deleter is empty and shares the box's address; the same holds for the other boxes.
+  /// </summary>
+  internal static unsafe std.vs* fmt(std.PlaneNodeBase* b) => (std.vs*) b;
+
+  internal static unsafe void fmv(std.vs* _Dx, PlaneType* _Ptr)
+  {
+    Module1.delete((void*) _Ptr, (ulong) sizeof (PlaneType));
+  }
+
   internal static unsafe PlaneType* TakePlaneNodePointer(std.PlaneTypeBox* b)
   {
     // The slot is cleared so that only the caller owns the returned plane pointer.
-    PlaneType* planeTypePtr = Module1.fmu(b);
+    PlaneType* planeTypePtr = Module1.GetPlaneTypePointer(b);
     *Module1.PlaneNodeSlot((std.PlaneNodeBase*) b) = null;
     PlaneType* _Valtmp = planeTypePtr;
     return _Valtmp;
@@ -497,16 +554,23 @@ internal partial class Module1
   {
     // Old int pointer captured first, new one stored, then the old one released if it was not
     // null.
-    int* _Valtmp = Module1.fmx(b);
+    int* _Valtmp = *Module1.IntNodeSlot((std.IntNodeBase*) b);
     *Module1.IntNodeSlot((std.IntNodeBase*) b) = _Ptr;
     if (_Valtmp != null)
       Module1.fmy(Module1.fmw((std.IntNodeBase*) b), _Valtmp);
   }
 
+  internal static unsafe std.vu* fmw(std.IntNodeBase* b) => (std.vu*) b;
+
+  internal static unsafe void fmy(std.vu* _Dx, int* _Ptr)
+  {
+    Module1.delete((void*) _Ptr, (ulong) sizeof (int));
+  }
+
   internal static unsafe int* TakeIntNodePointer(std.IntBox* b)
   {
     // Clears the int slot; the caller now owns the returned pointer.
-    int* numPtr = Module1.fmx(b);
+    int* numPtr = *Module1.IntNodeSlot((std.IntNodeBase*) b);
     *Module1.IntNodeSlot((std.IntNodeBase*) b) = null;
     int* _Valtmp = numPtr;
     return _Valtmp;
@@ -515,16 +579,23 @@ internal partial class Module1
   internal static unsafe void SetDisplayNodePointer(std.CoordinateDisplayBox* b, CoordinateDisplayType* _Ptr)
   {
     // Display pointer is replaced before the old one is released, and null is not released.
-    CoordinateDisplayType* _Valtmp = Module1.fna(b);
+    CoordinateDisplayType* _Valtmp = *Module1.DisplayNodeSlot((std.DisplayNodeBase*) b);
     *Module1.DisplayNodeSlot((std.DisplayNodeBase*) b) = _Ptr;
     if (_Valtmp != null)
       Module1.fnb(Module1.fmz((std.DisplayNodeBase*) b), _Valtmp);
   }
 
+  internal static unsafe std.vw* fmz(std.DisplayNodeBase* b) => (std.vw*) b;
+
+  internal static unsafe void fnb(std.vw* _Dx, CoordinateDisplayType* _Ptr)
+  {
+    Module1.delete((void*) _Ptr, (ulong) sizeof (CoordinateDisplayType));
+  }
+
   internal static unsafe CoordinateDisplayType* TakeDisplayNodePointer(std.CoordinateDisplayBox* b)
   {
     // Clears the display slot; ownership moves to the caller.
-    CoordinateDisplayType* displayTypePtr = Module1.fna(b);
+    CoordinateDisplayType* displayTypePtr = *Module1.DisplayNodeSlot((std.DisplayNodeBase*) b);
     *Module1.DisplayNodeSlot((std.DisplayNodeBase*) b) = null;
     CoordinateDisplayType* _Valtmp = displayTypePtr;
     return _Valtmp;
@@ -533,16 +604,23 @@ internal partial class Module1
   internal static unsafe void SetP3DNodePointer(std.P3DBox* b, P3D* _Ptr)
   {
     // P3D pointer is replaced before the old one is released, and null is not released.
-    P3D* _Valtmp = Module1.fnd(b);
+    P3D* _Valtmp = *Module1.P3DNodeSlot((std.P3DNodeBase*) b);
     *Module1.P3DNodeSlot((std.P3DNodeBase*) b) = _Ptr;
     if (_Valtmp != null)
       Module1.fne(Module1.fnc((std.P3DNodeBase*) b), _Valtmp);
   }
 
+  internal static unsafe std.vy* fnc(std.P3DNodeBase* b) => (std.vy*) b;
+
+  internal static unsafe void fne(std.vy* _Dx, P3D* _Ptr)
+  {
+    Module1.delete((void*) _Ptr, (ulong) sizeof (P3D));
+  }
+
   internal static unsafe P3D* TakeP3DNodePointer(std.P3DBox* b)
   {
     // Clears the P3D slot; ownership moves to the caller.
-    P3D* p3DPtr = Module1.fnd(b);
+    P3D* p3DPtr = *Module1.P3DNodeSlot((std.P3DNodeBase*) b);
     *Module1.P3DNodeSlot((std.P3DNodeBase*) b) = null;
     P3D* _Valtmp = p3DPtr;
     return _Valtmp;
@@ -551,16 +629,23 @@ internal partial class Module1
   internal static unsafe void SetMatrixNodePointer(std.MatrixBox* b, Matrix33* _Ptr)
   {
     // Matrix pointer is replaced before the old one is released, and null is not released.
-    Matrix33* _Valtmp = Module1.fng(b);
+    Matrix33* _Valtmp = *Module1.MatrixNodeSlot((std.MatrixNodeBase*) b);
     *Module1.MatrixNodeSlot((std.MatrixNodeBase*) b) = _Ptr;
     if (_Valtmp != null)
       Module1.fnh(Module1.fnf((std.MatrixNodeBase*) b), _Valtmp);
   }
 
+  internal static unsafe std.wa* fnf(std.MatrixNodeBase* b) => (std.wa*) b;
+
+  internal static unsafe void fnh(std.wa* _Dx, Matrix33* _Ptr)
+  {
+    Module1.delete((void*) _Ptr, (ulong) sizeof (Matrix33));
+  }
+
   internal static unsafe Matrix33* TakeMatrixNodePointer(std.MatrixBox* b)
   {
     // Clears the matrix slot; ownership moves to the caller.
-    Matrix33* matrix33Ptr = Module1.fng(b);
+    Matrix33* matrix33Ptr = *Module1.MatrixNodeSlot((std.MatrixNodeBase*) b);
     *Module1.MatrixNodeSlot((std.MatrixNodeBase*) b) = null;
     Matrix33* _Valtmp = matrix33Ptr;
     return _Valtmp;
@@ -674,6 +759,14 @@ internal partial class Module1
     return b;
   }
 
+  internal static unsafe std.VariadicTargetChar* fxq(std.VariadicTargetChar* b)
+  {
+    // An empty string body: length and capacity 0. The narrow body has the same offsets.
+    b->_Mysize = 0UL;
+    b->_Myres = 0UL;
+    return b;
+  }
+
   internal static unsafe std.AllocatorRefSByte* AllocatorRefSBytePassThrough(std.AllocatorRefSByte* _Arg)
   {
     std.AllocatorRefSByte* ygPtr = _Arg;
@@ -686,7 +779,7 @@ internal partial class Module1
     std.AllocatorRefSByte* _Val1)
   {
     std.AllocatorRefSByte* ygPtr = Module1.AllocatorRefSBytePassThrough(_Val1);
-    Module1.fxs((std.VariadicTargetSByte*) b);
+    Module1.fxq((std.VariadicTargetChar*) b);
     return b;
   }
 
@@ -731,6 +824,14 @@ internal partial class Module1
     return b;
   }
 
+  internal static unsafe std.NodeHeadAdapter* fzz(std.NodeHeadAdapter* b)
+  {
+    // A set body with no head node yet and no elements.
+    b->_Myhead = null;
+    b->_Mysize = 0UL;
+    return b;
+  }
+
   internal static unsafe void AllocatorNoOpNodeLink(std.NodeListBase* __unnamed000, std.NodeLink** _Ptr)
   {
   }
@@ -742,7 +843,7 @@ internal partial class Module1
   internal static unsafe std.NodeListWrapperSecond* ZeroVariadicAssignSecond(std.NodeListWrapperSecond* b, std._Zero_then_variadic_args_t _Other)
   {
     Module1.NodeListBasePassThrough((std.NodeListBase*) b);
-    Module1.gab((std.NodeListHead*) b);
+    Module1.fzz((std.NodeHeadAdapter*) b);
     return b;
   }
 
@@ -848,13 +949,13 @@ internal partial class Module1
 
   internal static unsafe std.IntBox* IntBoxInit(std.IntBox* b, int* _Ptr)
   {
-    Module1.fyl((std.IntNodeBase*) b, _Ptr);
+    Module1.ZeroTagIntCopy((std.IntNodeBaseCast*) b, default, &_Ptr);
     return b;
   }
 
   internal static unsafe std.P3DBox* P3DBoxInit(std.P3DBox* b, P3D* _Ptr)
   {
-    Module1.fyj((std.P3DNodeBase*) b, _Ptr);
+    Module1.ZeroTagP3DCopy((std.P3DNodeBaseCast*) b, default, &_Ptr);
     return b;
   }
 
@@ -920,7 +1021,7 @@ internal partial class Module1
 
   internal static unsafe std.MatrixBox* MatrixBoxInit(std.MatrixBox* b, Matrix33* _Ptr)
   {
-    Module1.fyi((std.MatrixNodeBase*) b, _Ptr);
+    Module1.ZeroTagMatrixCopy((std.MatrixNodeBaseCast*) b, default, &_Ptr);
     return b;
   }
 
@@ -938,7 +1039,7 @@ internal partial class Module1
 
   internal static unsafe std.CoordinateDisplayBox* DisplayBoxInit(std.CoordinateDisplayBox* b, CoordinateDisplayType* _Ptr)
   {
-    Module1.fyk((std.DisplayNodeBase*) b, _Ptr);
+    Module1.ZeroTagDisplayCopy((std.DisplayNodeBaseCast*) b, default, &_Ptr);
     return b;
   }
 
@@ -950,7 +1051,7 @@ internal partial class Module1
 
   internal static unsafe std.PlaneTypeBox* PlaneBoxInit(std.PlaneTypeBox* b, PlaneType* _Ptr)
   {
-    Module1.fym((std.PlaneNodeBase*) b, _Ptr);
+    Module1.ZeroTagPlaneCopy((std.PlaneNodeBaseCast*) b, default, &_Ptr);
     return b;
   }
 
@@ -962,7 +1063,7 @@ internal partial class Module1
 
   internal static unsafe std.NoPointerBox* NoPointerBoxInit(std.NoPointerBox* b, std.no* _Ptr)
   {
-    Module1.fyn((std.NodeBase*) b, _Ptr);
+    Module1.ZeroTagNodeBaseCopy((std.NodeBaseCast*) b, default, &_Ptr);
     return b;
   }
 
@@ -974,6 +1075,23 @@ internal partial class Module1
   {
     std.NodeLink* xzPtr = Module1.gba((std.yb*) b, _Val);
     return xzPtr;
+  }
+
+  /// <summary>
+  /// Makes a set node holding *_Val: its three links point at the set's head node, it is red (0)
+  /// and it is not the end mark.
+  /// </summary>
+  internal static unsafe std.NodeLink* gba(std.yb* b, int* _Val)
+  {
+    std.NodeLink* node = (std.NodeLink*) Module1.AllocateBytesOrHuge(Module1.DoubleCountBytes32(1UL));
+    std.NodeLink* head = b->_Myhead;
+    Module1.StoreNodeLink((std.NodeListBase*) b, &node->_Left, &head);
+    Module1.StoreNodeLink((std.NodeListBase*) b, &node->_Parent, &head);
+    Module1.StoreNodeLink((std.NodeListBase*) b, &node->_Right, &head);
+    Module1.StoreIntPointer((std.NodeListBase*) b, &node->_Myval, _Val);
+    node->_Color = 0;
+    node->_Isnil = 0;
+    return node;
   }
 
   internal static unsafe std.NodeBlock* NodeBlockPassThrough(std.NodeBlock* _Ptr)
@@ -1006,7 +1124,7 @@ internal partial class Module1
 
   internal static unsafe void NodeBlockDestroy(std.NodeBlock* b)
   {
-    Module1.gat((std.arw*) b);
+    Module1.fxt((std.ListTargetBase*) b);
   }
 
   internal static unsafe Matrix33** MatrixPointerPassThrough(Matrix33** _Arg)
@@ -1050,6 +1168,17 @@ internal partial class Module1
     Module1.fwe(Module1.lyv(_Obj), _Pnode);
   }
 
+  internal static unsafe std.NodeListBase* lyv(std.yb* b) => (std.NodeListBase*) b;
+
+  /// <summary>
+  /// Frees one set node through the set's allocator: the int is destroyed, then the 32 bytes freed.
+  /// </summary>
+  internal static unsafe void fwe(std.NodeListBase* _Al, std.NodeLink* _Pnode)
+  {
+    Module1.NodeAllocatorNoOpInt(_Al, &_Pnode->_Myval);
+    Module1.FreeNodeLinkArray(_Al, _Pnode, 1UL);
+  }
+
   [SpecialName]
   internal static unsafe std.ListAssignTarget* MoveAssignList(std.ListAssignTarget* b, std.ListAssignTarget* _Other)
   {
@@ -1058,6 +1187,28 @@ internal partial class Module1
     Module1.fre((std.ListClearTarget*) b);
     Module1.gbg((std.ListClearTarget*) b, _Other);
     return b;
+  }
+
+  internal static unsafe void fre(std.ListClearTarget* b)
+  {
+    // Erases every node; the head node stays and links to itself again.
+    std.NodeLink* head = b->_Myhead;
+    Module1.TreeEraseSubtree((std.TreeNode*) head->_Parent, 32UL);
+    head->_Left = head;
+    head->_Parent = head;
+    head->_Right = head;
+    b->_Mysize = 0UL;
+  }
+
+  internal static unsafe void gbg(std.ListClearTarget* b, std.ListAssignTarget* _Other)
+  {
+    // Swaps head nodes and counts, so _Other keeps b's emptied head and stays usable.
+    std.NodeLink* head = b->_Myhead;
+    ulong size = b->_Mysize;
+    b->_Myhead = _Other->_Myhead;
+    b->_Mysize = _Other->_Mysize;
+    _Other->_Myhead = head;
+    _Other->_Mysize = size;
   }
 
   internal static unsafe int* IntPassThrough2(int* _Arg)
@@ -1095,6 +1246,29 @@ internal partial class Module1
     return b;
   }
 
+  /// <summary>
+  /// Copy-assigns a string member: b gets its own copy of _Other's characters and frees its old
+  /// ones. Assigning a string to itself changes nothing.
+  /// </summary>
+  internal static unsafe ATL.ComponentHandle* hjz(ATL.ComponentHandle* b, ATL.ComponentHandle* _Other)
+  {
+    if (b != _Other)
+    {
+      char* copy = null;
+      if (_Other->m_pszData != null)
+      {
+        ulong length = 0UL;
+        while (_Other->m_pszData[length] != char.MinValue)
+          ++length;
+        copy = (char*) Module1.@new((length + 1UL) * 2UL);
+        Module1.memcpy((void*) copy, (void*) _Other->m_pszData, (length + 1UL) * 2UL);
+      }
+      Module1.hid(b);
+      b->m_pszData = copy;
+    }
+    return b;
+  }
+
   [SpecialName]
   internal static unsafe FrameHeader* CopyAssignToolState(FrameHeader* b, FrameHeader* _Other)
   {
@@ -1102,18 +1276,46 @@ internal partial class Module1
     return b;
   }
 
+  internal static unsafe Cnc.Tool.TlLocator* hkn(Cnc.Tool.TlLocator* b, Cnc.Tool.TlLocator* _Other)
+  {
+    Module1.hjz(&b->m_path, &_Other->m_path);
+    return b;
+  }
+
   [SpecialName]
   internal static unsafe std.ListTargetOwner* MoveAssignListTarget(std.ListTargetOwner* _Mywrap, std.ListTargetOwner* _Other)
   {
     // The wrapper's current contents are dropped first, then _Other's are moved in.
-    Module1.gbr((std.ListTargetBase*) _Mywrap);
-    Module1.gbs((std.ListTargetBase*) _Mywrap, _Other);
+    Module1.fre((std.ListClearTarget*) _Mywrap);
+    Module1.gbg((std.ListClearTarget*) _Mywrap, (std.ListAssignTarget*) _Other);
     return _Mywrap;
   }
 
   internal static unsafe void ReleaseMapBase(std.MapBase* b)
   {
     Module1.gce((std.TreeMapBase*) b);
+  }
+
+  internal static unsafe void gce(std.TreeMapBase* b)
+  {
+    // Frees every node (the values need no destruction), then the head node.
+    Module1.TreeEraseSubtree(b->_Myhead->_Parent, 1712UL);
+    Module1.TreeRootReset((std.TreeNodeHolder*) b);
+  }
+
+  /// <summary>
+  /// Frees the nodes of the subtree under _Rootnode, _Nodesize bytes each. The head node, which
+  /// ends every branch, is not freed.
+  /// </summary>
+  internal static unsafe void TreeEraseSubtree(std.TreeNode* _Rootnode, ulong _Nodesize)
+  {
+    while (_Rootnode->_Isnil == 0)
+    {
+      Module1.TreeEraseSubtree(_Rootnode->_Right, _Nodesize);
+      std.TreeNode* left = _Rootnode->_Left;
+      Module1.eye((void*) _Rootnode, _Nodesize);
+      _Rootnode = left;
+    }
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
@@ -1123,6 +1325,32 @@ internal partial class Module1
   {
     Module1.gch((std.TreeIteratorBase*) _Left);
     return _Left;
+  }
+
+  /// <summary>
+  /// Moves the iterator to the in-order successor: the leftmost node of the right subtree, or else
+  /// the first ancestor reached from a left child. After the last node it reaches the head (end),
+  /// and the head itself does not move.
+  /// </summary>
+  internal static unsafe void gch(std.TreeIteratorBase* b)
+  {
+    std.TreeNode* node = b->_Ptr;
+    if (node->_Isnil != 0)
+      return;
+    if (node->_Right->_Isnil == 0)
+    {
+      node = node->_Right;
+      while (node->_Left->_Isnil == 0)
+        node = node->_Left;
+    }
+    else
+    {
+      std.TreeNode* parent;
+      while ((parent = node->_Parent)->_Isnil == 0 && node == parent->_Right)
+        node = parent;
+      node = parent;
+    }
+    b->_Ptr = node;
   }
 
   internal static unsafe std.TreeIteratorNode* TreeIteratorNodeOf(std.TreeIteratorWrapper* _Right)
@@ -1160,7 +1388,7 @@ internal partial class Module1
 
   /// <summary>
   /// Iterators are equal when the node pointers in their first 8 bytes match. The list part set by
-  /// fca is not compared.
+  /// AdoptIterator is not compared.
   /// </summary>
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool TreeIteratorEqual(std.TreeIteratorBase* _Left, std.TreeIteratorBase* _Right) => *(long*) _Left == *(long*) _Right;
@@ -1228,9 +1456,40 @@ internal partial class Module1
     return bdfPtr;
   }
 
+  /// <summary>
+  /// Lower bound: the first node whose key (the int at node + 32) is not less than *_Keyval, or the
+  /// head when every key is less.
+  /// </summary>
+  internal static unsafe std.TreeNode* gea(std.TreeMapBase* b, int* _Keyval)
+  {
+    std.TreeNode* result = b->_Myhead;
+    std.TreeNode* node = result->_Parent;
+    while (node->_Isnil == 0)
+    {
+      if (*(int*) ((byte*) node + 32) < *_Keyval)
+      {
+        node = node->_Right;
+      }
+      else
+      {
+        result = node;
+        node = node->_Left;
+      }
+    }
+    return result;
+  }
+
   internal static unsafe std.TreeMapBase* TreeAssignFrom(std.TreeMapBase* b, std.PairSource* _Parg)
   {
     Module1.gdf((std.TreeNodeHolder*) b, _Parg);
+    return b;
+  }
+
+  internal static unsafe std.TreeNodeHolder* gdf(std.TreeNodeHolder* b, std.PairSource* _Parg)
+  {
+    // The comparator is empty; the map gets its head node and no elements.
+    Module1.TreeRootAssign(b);
+    b->_Mysize = 0UL;
     return b;
   }
 
@@ -1267,7 +1526,7 @@ internal partial class Module1
   internal static unsafe std.TreeIteratorBase* TreeIteratorSet(std.TreeIteratorBase* b, std.TreeNode* node, std.TreeListHead* plist)
   {
     *(std.TreeNode**) b = node;
-    Module1.fca((std._Iterator_base0*) b, (void*) plist);
+    Module1.AdoptIterator((std._Iterator_base0*) b, (void*) plist);
     return b;
   }
 
@@ -1289,11 +1548,21 @@ internal partial class Module1
     Module1.gdz(Module1.TreeAllocatorRoot(b), node);
   }
 
+  internal static unsafe void gdz(std.TreeNodeAllocator* _Al, std.TreeNode* _Pnode)
+  {
+    Module1.TreeFreeNodes(_Al, _Pnode, 1UL);
+  }
+
   internal static unsafe int* TreeKeyAt(std.TreeMapBase* b, std.TreeIteratorNode* _Val)
   {
     int* numPtr = Module1.gec(_Val);
     return numPtr;
   }
+
+  /// <summary>
+  /// The key is the first member of the node's value.
+  /// </summary>
+  internal static unsafe int* gec(std.TreeIteratorNode* _Val) => (int*) _Val;
 
   internal static unsafe std.TreeIteratorResult* TreeFindUpper(std.TreeMapBase* b, std.TreeIteratorResult* _Result)
   {
@@ -1319,6 +1588,21 @@ internal partial class Module1
     *(std.TreeNode**) Module1.TreeRootSlot(b) = bdlPtr;
   }
 
+  /// <summary>
+  /// Allocates the head node: it links to itself on all three sides, is black (1) and is the end
+  /// mark, so an empty map's first node and its end are both the head.
+  /// </summary>
+  internal static unsafe std.TreeNode* gdn(std.TreeNodeHolder* b)
+  {
+    std.TreeNode* head = Module1.TreeAllocateNodes(Module1.TreeAllocatorRoot(b), 1UL);
+    head->_Left = head;
+    head->_Parent = head;
+    head->_Right = head;
+    head->_Color = 1;
+    head->_Isnil = 1;
+    return head;
+  }
+
   internal static unsafe std.TreeIteratorConst* TreeIteratorReset(std.TreeIteratorConst* b)
   {
     Module1.gch((std.TreeIteratorBase*) b);
@@ -1328,8 +1612,15 @@ internal partial class Module1
   internal static unsafe std.TreeNode* TreeAllocateNodes(std.TreeNodeAllocator* _Myal, ulong _Count)
   {
     // Allocates raw storage only; no node fields are initialized here.
-    std.TreeNode* bdlPtr = (std.TreeNode*) Module1.exm(Module1.gef(_Count));
+    std.TreeNode* bdlPtr = (std.TreeNode*) Module1.AllocateBytesOrHuge(Module1.gef(_Count));
     return bdlPtr;
+  }
+
+  internal static ulong gef(ulong _Count)
+  {
+    // Byte size for _Count 1712-byte nodes, saturating like DoubleCountBytes: 10774967332774270
+    // is ulong.MaxValue / 1712.
+    return _Count <= 10774967332774270UL ? _Count * 1712UL : ulong.MaxValue;
   }
 
   internal static unsafe void TreeFreeNodes(std.TreeNodeAllocator* _Myal, std.TreeNode* _Ptr, ulong _Count)
@@ -1346,9 +1637,139 @@ internal partial class Module1
     return _Result;
   }
 
+  /// <summary>
+  /// Erases the node at _Where and writes the iterator to its successor into *_Result. A node with
+  /// two children gives its place to its successor. The head's first and last links are renewed,
+  /// the node is freed and the count drops by one. The tree is not rebalanced.
+  /// </summary>
+  internal static unsafe std.TreeIteratorResult* gdh(std.TreeMapBase* b, std.TreeIteratorResult* _Result, std.TreeIteratorConst _Where)
+  {
+    std.TreeNode* head = b->_Myhead;
+    std.TreeNode* node = _Where._Ptr;
+    std.TreeIteratorBase next;
+    next._Ptr = node;
+    Module1.gch(&next);
+    if (head->_Left == node)
+      head->_Left = next._Ptr;
+    if (head->_Right == node)
+    {
+      // The new last node is the largest of the left subtree, else the parent (the head if none).
+      std.TreeNode* last = node->_Parent;
+      if (node->_Left->_Isnil == 0)
+      {
+        last = node->_Left;
+        while (last->_Right->_Isnil == 0)
+          last = last->_Right;
+      }
+      head->_Right = last;
+    }
+    if (node->_Left->_Isnil != 0)
+    {
+      Module1.TreeTransplant(head, node, node->_Right);
+    }
+    else if (node->_Right->_Isnil != 0)
+    {
+      Module1.TreeTransplant(head, node, node->_Left);
+    }
+    else
+    {
+      // The successor has no left child, so it can leave its place and take the node's.
+      std.TreeNode* successor = next._Ptr;
+      if (successor->_Parent != node)
+      {
+        Module1.TreeTransplant(head, successor, successor->_Right);
+        successor->_Right = node->_Right;
+        successor->_Right->_Parent = successor;
+      }
+      Module1.TreeTransplant(head, node, successor);
+      successor->_Left = node->_Left;
+      successor->_Left->_Parent = successor;
+    }
+    Module1.gdz(Module1.TreeAllocatorRoot((std.TreeNodeHolder*) b), node);
+    --b->_Mysize;
+    _Result->_Ptr = next._Ptr;
+    return _Result;
+  }
+
+  /// <summary>
+  /// Hangs the subtree _Newnode where _Oldnode hangs: in its parent's link, or as the root.
+  /// </summary>
+  internal static unsafe void TreeTransplant(std.TreeNode* _Head, std.TreeNode* _Oldnode, std.TreeNode* _Newnode)
+  {
+    std.TreeNode* parent = _Oldnode->_Parent;
+    if (parent == _Head)
+      _Head->_Parent = _Newnode;
+    else if (parent->_Left == _Oldnode)
+      parent->_Left = _Newnode;
+    else
+      parent->_Right = _Newnode;
+    if (_Newnode->_Isnil == 0)
+      _Newnode->_Parent = parent;
+  }
+
   internal static unsafe std.TreeSearchResult* TreeEraseRange(std.MapBase* b, std.TreeSearchResult* _Result, std.TreeKeyValue* _Val)
   {
     Module1.gej((std.TreeMapBase*) b, _Result, Module1.gei(_Val));
+    return _Result;
+  }
+
+  internal static unsafe std.TreeKeyValue* gei(std.TreeKeyValue* _Val)
+  {
+    std.TreeKeyValue* valPtr = _Val;
+    return valPtr;
+  }
+
+  /// <summary>
+  /// Inserts a copy of *_Val unless its key is already there. *_Result gets the node with that key
+  /// and whether it was added. The new node hangs as a leaf where the key search ends; the tree is
+  /// not rebalanced.
+  /// </summary>
+  internal static unsafe std.TreeSearchResult* gej(std.TreeMapBase* b, std.TreeSearchResult* _Result, std.TreeKeyValue* _Val)
+  {
+    std.TreeNode* head = b->_Myhead;
+    int key = _Val->first;
+    std.TreeNode* bound = Module1.gea(b, &key);
+    if (bound != head && *(int*) ((byte*) bound + 32) == key)
+    {
+      _Result->_Ptr = bound;
+      _Result->second = false;
+      return _Result;
+    }
+    std.TreeNode* node = Module1.TreeAllocateNodes(Module1.TreeAllocatorRoot((std.TreeNodeHolder*) b), 1UL);
+    Module1.memcpy((void*) ((byte*) node + 32), (void*) _Val, (ulong) sizeof (std.TreeKeyValue));
+    node->_Left = head;
+    node->_Right = head;
+    node->_Color = 0;
+    node->_Isnil = 0;
+    std.TreeNode* parent = head;
+    std.TreeNode* cursor = head->_Parent;
+    while (cursor->_Isnil == 0)
+    {
+      parent = cursor;
+      cursor = key < *(int*) ((byte*) cursor + 32) ? cursor->_Left : cursor->_Right;
+    }
+    node->_Parent = parent;
+    if (parent == head)
+    {
+      head->_Parent = node;
+      head->_Left = node;
+      head->_Right = node;
+    }
+    else if (key < *(int*) ((byte*) parent + 32))
+    {
+      parent->_Left = node;
+      if (parent == head->_Left)
+        head->_Left = node;
+    }
+    else
+    {
+      parent->_Right = node;
+      if (parent == head->_Right)
+        head->_Right = node;
+    }
+    ++b->_Mysize;
+    _Result->_Ptr = node;
+    _Result->second = true;
     return _Result;
   }
 

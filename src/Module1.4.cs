@@ -7,18 +7,63 @@ using Dorriria.Support;
 
 internal partial class Module1
 {
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void delete(void* p0, [MarshalAs(UnmanagedType.U8)] ulong p1);
+	internal static unsafe void delete(void* p0, [MarshalAs(UnmanagedType.U8)] ulong p1)
+	{
+		Marshal.FreeHGlobal((System.IntPtr)p0);
+	}
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void delete(void* p0);
+	internal static unsafe void delete(void* p0)
+	{
+		Marshal.FreeHGlobal((System.IntPtr)p0);
+	}
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	/// <summary>
+	/// wcsncpy_s: copies at most p3 characters of p2 into p0, which holds p1 characters, and
+	/// terminates it. Returns 0, 22 (EINVAL) for a missing buffer or source, 34 (ERANGE) when the
+	/// copy does not fit, or 80 (STRUNCATE) when p3 is _TRUNCATE and the copy was cut short.
+	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int CopyWideString(char* p0, [MarshalAs(UnmanagedType.U8)] ulong p1, char* p2, [MarshalAs(UnmanagedType.U8)] ulong p3);
+	internal static unsafe int CopyWideString(char* p0, [MarshalAs(UnmanagedType.U8)] ulong p1, char* p2, [MarshalAs(UnmanagedType.U8)] ulong p3)
+	{
+		if (p0 == null || p1 == 0)
+		{
+			return 22;
+		}
+		if (p3 == 0)
+		{
+			*p0 = '\0';
+			return 0;
+		}
+		if (p2 == null)
+		{
+			*p0 = '\0';
+			return 22;
+		}
+		ulong length = 0;
+		while (length < p3 && p2[length] != '\0')
+		{
+			length++;
+		}
+		int result = 0;
+		if (length >= p1)
+		{
+			if (p3 != ulong.MaxValue)
+			{
+				*p0 = '\0';
+				return 34;
+			}
+			length = p1 - 1;
+			result = 80;
+		}
+		for (ulong i = 0; i < length; i++)
+		{
+			p0[i] = p2[i];
+		}
+		p0[length] = '\0';
+		return result;
+	}
 
 	/// <summary>
 	/// Frees the node block only when the first slot is non-zero. The destroy range is read from
@@ -27,7 +72,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ClearListHeader(std.ListHeader* b)
 	{
-		gmv((std.ListBase*)b);
+		OrphanAllIterators((std._Container_base0*)b);
 		if (*(long*)mah((std.ListBase*)b) != 0)
 		{
 			long last = *(long*)gnk((std.ListBase*)b);
@@ -49,9 +94,64 @@ internal partial class Module1
 		ClearListHeader(b);
 	}
 
+	internal static unsafe void** mah(std.ListBase* b)
+	{
+		return &b->_Myfirst;
+	}
+
+	internal static unsafe void** gnk(std.ListBase* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe void** mae(std.ListBase* b)
+	{
+		return &b->_Myend;
+	}
+
+	internal static unsafe std.ListNodeBlock* gne(std.ListBase* b)
+	{
+		return (std.ListNodeBlock*)b;
+	}
+
+	/// <summary>
+	/// Capacity in 8-byte elements, the count gnc frees.
+	/// </summary>
+	internal static unsafe ulong gnj(std.ListHeader* b)
+	{
+		return (ulong)((*(long*)mae((std.ListBase*)b) - *(long*)mah((std.ListBase*)b)) >> 3);
+	}
+
+	/// <summary>
+	/// Does nothing, since the elements need no destruction.
+	/// </summary>
+	internal static unsafe void gnb(std.ListHeader* b, long _First, long _Last)
+	{
+	}
+
+	internal static unsafe void gnc(std.ListNodeBlock* b, long _Ptr, ulong _Count)
+	{
+		eye((void*)_Ptr, _Count * 8);
+	}
+
 	internal static unsafe void ReleaseDataBlock(_bstr_t.Data_t* b)
 	{
 		gnn(b);
+	}
+
+	/// <summary>
+	/// Frees the BSTR and the narrow copy that the data block holds.
+	/// </summary>
+	internal static unsafe void gnn(_bstr_t.Data_t* b)
+	{
+		if (b->m_wstr != null)
+		{
+			SysFreeString(b->m_wstr);
+		}
+		if (b->m_str != null)
+		{
+			delete_array(b->m_str);
+		}
 	}
 
 	/// <summary>
@@ -80,6 +180,18 @@ internal partial class Module1
 		{
 			gnq((long)(*(long*)b));
 			*(long*)b = 0L;
+		}
+	}
+
+	/// <summary>
+	/// Drops one reference to the data block at address data. The last one destroys and frees it.
+	/// </summary>
+	internal static unsafe void gnq(long data)
+	{
+		_bstr_t.Data_t* block = (_bstr_t.Data_t*)data;
+		if (--block->m_RefCount == 0)
+		{
+			DisposeDataBlock(block, 1u);
 		}
 	}
 
@@ -162,6 +274,26 @@ internal partial class Module1
 		}
 	}
 
+	internal static unsafe int** mai(std.VectorStorage* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe int** gnz(std.VectorStorage* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe int** god(std.VectorStorage* b)
+	{
+		return &b->_Myend;
+	}
+
+	internal static unsafe int** mak(std.VectorStorage* b)
+	{
+		return &b->_Myend;
+	}
+
 	internal static unsafe std.VectorProxy* GetVectorProxyConst(std.VectorStorage* b)
 	{
 		return GetCoreProxyConst((std.VectorCore*)b);
@@ -179,12 +311,12 @@ internal partial class Module1
 
 	internal static unsafe void OrphanVectorIterators(std.VectorStorage* b)
 	{
-		exy((std._Container_base0*)GetVectorProxy(b));
+		OrphanAllIterators((std._Container_base0*)GetVectorProxy(b));
 	}
 
 	internal static unsafe void DestroyVectorRange(std.Block24_12* b, int* _First, int* _Last)
 	{
-		gon(_First, _Last, GetVectorAllocator((std.VectorStorage*)b));
+		DestroyIntRange(_First, _Last, GetVectorAllocator((std.VectorStorage*)b), default(std.AllocatorTag));
 	}
 
 	internal static unsafe ulong GetVectorCapacity(std.Block24_12* b)
@@ -216,6 +348,17 @@ internal partial class Module1
 	{
 		GetAllocatorSelf((std.VectorAllocator*)b);
 		goo((std.VectorProxy*)b);
+		return b;
+	}
+
+	/// <summary>
+	/// Makes the vector empty: first, last and end all null.
+	/// </summary>
+	internal static unsafe std.VectorProxy* goo(std.VectorProxy* b)
+	{
+		b->_Myfirst = null;
+		b->_Mylast = null;
+		b->_Myend = null;
 		return b;
 	}
 
@@ -278,6 +421,17 @@ internal partial class Module1
 	{
 		GetPtrListAllocatorSelf((std.PtrListAllocator*)b);
 		gpc((std.PtrListProxy*)b);
+		return b;
+	}
+
+	/// <summary>
+	/// Makes the list empty: first, last and end all null.
+	/// </summary>
+	internal static unsafe std.PtrListProxy* gpc(std.PtrListProxy* b)
+	{
+		b->_Myfirst = null;
+		b->_Mylast = null;
+		b->_Myend = null;
 		return b;
 	}
 
@@ -353,6 +507,26 @@ internal partial class Module1
 		}
 	}
 
+	internal static unsafe DB_LIST_ENT*** mao(std.PtrListStorage* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe DB_LIST_ENT*** gpa(std.PtrListStorage* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe DB_LIST_ENT*** map(std.PtrListStorage* b)
+	{
+		return &b->_Myend;
+	}
+
+	internal static unsafe DB_LIST_ENT*** gpq(std.PtrListStorage* b)
+	{
+		return &b->_Myend;
+	}
+
 	internal static unsafe void ClearPtrList(std.PtrListBase* b)
 	{
 		TidyPtrList(b);
@@ -360,7 +534,7 @@ internal partial class Module1
 
 	internal static unsafe void OrphanPtrListIterators(std.PtrListStorage* b)
 	{
-		exy((std._Container_base0*)GetPtrListProxy(b));
+		OrphanAllIterators((std._Container_base0*)GetPtrListProxy(b));
 	}
 
 	/// <summary>
@@ -382,7 +556,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyPtrListRange(std.PtrListBase* b, DB_LIST_ENT** _First, DB_LIST_ENT** _Last)
 	{
-		gpz(_First, _Last, GetPtrListAllocator((std.PtrListStorage*)b));
+		DestroyListEntryRange(_First, _Last, GetPtrListAllocator((std.PtrListStorage*)b), default(std.AllocatorTag));
 	}
 
 	internal static unsafe std.PtrListProxy* GetPtrListCoreProxy(std.PtrListCore* b)
@@ -453,7 +627,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleasePlaneStorage(std.PlaneVectorStorage* b)
 	{
-		exy((std._Container_base0*)GetPlaneProxy(b));
+		OrphanAllIterators((std._Container_base0*)GetPlaneProxy(b));
 	}
 
 	internal static unsafe Plane* PassPlanePointer(Plane* _Ptr)
@@ -464,6 +638,13 @@ internal partial class Module1
 	internal static unsafe void DestroyPlaneRange(std.Block24_04* b, Plane* _First, Plane* _Last)
 	{
 		gqs(_First, _Last, GetPlaneAllocator((std.PlaneVectorStorage*)b));
+	}
+
+	/// <summary>
+	/// Does nothing, since planes are plain records that need no destruction.
+	/// </summary>
+	internal static unsafe void gqs(Plane* _First, Plane* _Last, std.PlaneVectorAllocator* _Al)
+	{
 	}
 
 	internal static unsafe void DeallocatePlanes(std.PlaneVectorAllocator* b, Plane* _Ptr, ulong _Count)
@@ -540,6 +721,21 @@ internal partial class Module1
 		}
 	}
 
+	internal static unsafe Plane** grc(std.PlaneVectorStorage* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe Plane** mav(std.PlaneVectorStorage* b)
+	{
+		return &b->_Myend;
+	}
+
+	internal static unsafe Plane** gqx(std.PlaneVectorStorage* b)
+	{
+		return &b->_Myend;
+	}
+
 	internal static unsafe void ResetPlaneVector(std.Block24_04* b)
 	{
 		ClearPlaneVector(b);
@@ -553,9 +749,28 @@ internal partial class Module1
 		return *lxf(vec1, 0) * *lxf(vec2, 0) + *lxf(vec1, 1) * *lxf(vec2, 1) + *lxf(vec1, 2) * *lxf(vec2, 2);
 	}
 
+	/// <summary>
+	/// The address of coordinate i (0 x, 1 y, 2 z).
+	/// </summary>
+	internal static unsafe double* lxf(p_3d* v, int i)
+	{
+		return v->p + i;
+	}
+
 	internal static unsafe void ReleaseColorTable(std.ByteVectorBase* b)
 	{
 		grs((std.ColorTableHolder*)b);
+	}
+
+	/// <summary>
+	/// Deletes the held colour table manager, if any. The slot keeps its value.
+	/// </summary>
+	internal static unsafe void grs(std.ColorTableHolder* b)
+	{
+		if (GetColorTableHolder(b) != null)
+		{
+			delete(GetColorTableHolder(b));
+		}
 	}
 
 	internal static unsafe byte* GetByteStringBegin(std.Block24_28* b)
@@ -614,6 +829,26 @@ internal partial class Module1
 		}
 	}
 
+	internal static unsafe byte** maz(std.ByteStringStorage* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe byte** grp(std.ByteStringStorage* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe byte** grx(std.ByteStringStorage* b)
+	{
+		return &b->_Myend;
+	}
+
+	internal static unsafe byte** mbd(std.ByteStringStorage* b)
+	{
+		return &b->_Myend;
+	}
+
 	/// <summary>
 	/// Always clears the first, last and end slots before anything else, so any buffer held before
 	/// the call is dropped without being freed. Call it only on storage that is empty or already
@@ -630,11 +865,11 @@ internal partial class Module1
 		*(long*)grx((std.ByteStringStorage*)b) = 0L;
 		if (_Newcapacity != 0)
 		{
-			// gsa is called when the request is larger than the value from gsd. The allocation
-			// below still follows in the same path.
+			// exp throws when the request is larger than the value from gsd, so the allocation
+			// below is not reached.
 			if (_Newcapacity > gsd(b))
 			{
-				gsa();
+				exp();
 			}
 			byte* buffer = AllocateBytes(GetByteStringAllocator((std.ByteStringStorage*)b), _Newcapacity);
 			*(long*)GetByteStringFirst((std.ByteStringStorage*)b) = (long)buffer;
@@ -646,6 +881,16 @@ internal partial class Module1
 			return true;
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// The largest length: the smaller of the allocator's limit and long.MaxValue.
+	/// </summary>
+	internal static unsafe ulong gsd(std.Block24_28* b)
+	{
+		ulong maxSize = GetMaxAllocationSize(GetByteStringAllocatorConst((std.ByteStringStorage*)b));
+		ulong maxLong = (ulong)MaxLongValue();
+		return *MinPointer(&maxSize, &maxLong);
 	}
 
 	internal static unsafe ulong GetByteStringLength(std.Block24_28* b)
@@ -676,12 +921,12 @@ internal partial class Module1
 
 	internal static unsafe void OrphanByteStringIterators(std.ByteStringStorage* b)
 	{
-		exy((std._Container_base0*)GetByteStringProxy(b));
+		OrphanAllIterators((std._Container_base0*)GetByteStringProxy(b));
 	}
 
 	internal static unsafe void DestroyByteRange(std.Block24_28* b, byte* _First, byte* _Last)
 	{
-		gsl(_First, _Last, GetByteStringAllocator((std.ByteStringStorage*)b));
+		DestroyByteRangeTrivial(_First, _Last, GetByteStringAllocator((std.ByteStringStorage*)b), default(std.AllocatorTag));
 	}
 
 	internal static unsafe ulong GetByteStringCapacity(std.Block24_28* b)
@@ -692,7 +937,15 @@ internal partial class Module1
 
 	internal static unsafe byte* AllocateBytes(std.ByteAllocator* b, ulong _Count)
 	{
-		return (byte*)exm(fec(_Count));
+		return (byte*)AllocateBytesOrHuge(fec(_Count));
+	}
+
+	/// <summary>
+	/// The byte size of _Count one-byte elements, which is _Count itself.
+	/// </summary>
+	internal static ulong fec(ulong _Count)
+	{
+		return _Count;
 	}
 
 	/// <summary>
@@ -748,7 +1001,7 @@ internal partial class Module1
 
 	internal static unsafe byte* CopyBytes(std.Block24_28* b, byte* _First, byte* _Last, byte* _Dest)
 	{
-		return gsp(_First, _Last, _Dest, GetByteStringAllocator((std.ByteStringStorage*)b));
+		return CopyBytesTrivial(_First, _Last, _Dest, GetByteStringAllocator((std.ByteStringStorage*)b), default(std._Really_trivial_ptr_iterator_tag), default(std.AllocatorTag));
 	}
 
 	internal static unsafe IColorTableManager* GetColorTableHolder(std.ColorTableHolder* b)
@@ -765,6 +1018,17 @@ internal partial class Module1
 	{
 		ForwardByteAllocator(_Val1);
 		gss((std.ByteStringProxy*)b);
+		return b;
+	}
+
+	/// <summary>
+	/// Makes the byte string empty: first, last and end all null.
+	/// </summary>
+	internal static unsafe std.ByteStringProxy* gss(std.ByteStringProxy* b)
+	{
+		b->_Myfirst = null;
+		b->_Mylast = null;
+		b->_Myend = null;
 		return b;
 	}
 
@@ -798,6 +1062,17 @@ internal partial class Module1
 		return gsy(_First, _Last, _Dest);
 	}
 
+	/// <summary>
+	/// Copies the bytes of [_First, _Last) to _Dest, overlapping or not, and returns the end of the
+	/// copy.
+	/// </summary>
+	internal static unsafe byte* gsy(byte* _First, byte* _Last, byte* _Dest)
+	{
+		long count = _Last - _First;
+		System.Buffer.MemoryCopy(_First, _Dest, count, count);
+		return _Dest + count;
+	}
+
 	internal static unsafe void SetByteIterator(byte** _It, byte* _UIt)
 	{
 		*(long*)_It = (long)_UIt;
@@ -806,6 +1081,14 @@ internal partial class Module1
 	internal static unsafe uint* GetDWordAt(CDWordArray* b, long nIndex)
 	{
 		return gsz(b, nIndex);
+	}
+
+	/// <summary>
+	/// The address of element nIndex, with no bounds check.
+	/// </summary>
+	internal static unsafe uint* gsz(CDWordArray* b, long nIndex)
+	{
+		return b->m_pData + nIndex;
 	}
 
 	/// <summary>
@@ -878,9 +1161,20 @@ internal partial class Module1
 		gub((std.ToolCore*)b);
 	}
 
+	/// <summary>
+	/// Deletes the held mill tool, if any. The slot keeps its value.
+	/// </summary>
+	internal static unsafe void gub(std.ToolCore* b)
+	{
+		if (GetToolCoreMill(b) != null)
+		{
+			delete(GetToolCoreMill(b));
+		}
+	}
+
 	internal static unsafe std.ItemHandle* DisposeItemHandle(std.ItemHandle* b)
 	{
-		gua((std.ItemHandleCore*)b);
+		ewq((std.ItemHandleCore*)b);
 		return b;
 	}
 
@@ -940,6 +1234,26 @@ internal partial class Module1
 		}
 	}
 
+	internal static unsafe std.TypedItem** mbi(std.TypedVectorStorage* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe std.TypedItem** gue(std.TypedVectorStorage* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe std.TypedItem** gus(std.TypedVectorStorage* b)
+	{
+		return &b->_Myend;
+	}
+
+	internal static unsafe std.TypedItem** mbo(std.TypedVectorStorage* b)
+	{
+		return &b->_Myend;
+	}
+
 	/// <summary>
 	/// Steals the three slots from _Right and then zeroes them there. This leaves _Right empty, so
 	/// only b owns the buffer. Any buffer b held before is overwritten without being freed, so b
@@ -973,6 +1287,26 @@ internal partial class Module1
 		}
 	}
 
+	internal static unsafe Plane*** mbg(std.PlanePtrStorage* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe Plane*** guc(std.PlanePtrStorage* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe Plane*** gun(std.PlanePtrStorage* b)
+	{
+		return &b->_Myend;
+	}
+
+	internal static unsafe Plane*** mbm(std.PlanePtrStorage* b)
+	{
+		return &b->_Myend;
+	}
+
 	internal static unsafe Cnc.Tool.TlID** GetTlIdBegin(std.TlIdStorage* b)
 	{
 		return (Cnc.Tool.TlID**)GetTlIdProxyConst(b);
@@ -997,6 +1331,26 @@ internal partial class Module1
 		}
 	}
 
+	internal static unsafe Cnc.Tool.TlID** mbk(std.TlIdStorage* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe Cnc.Tool.TlID** guk(std.TlIdStorage* b)
+	{
+		return &b->_Mylast;
+	}
+
+	internal static unsafe Cnc.Tool.TlID** gvc(std.TlIdStorage* b)
+	{
+		return &b->_Myend;
+	}
+
+	internal static unsafe Cnc.Tool.TlID** mbq(std.TlIdStorage* b)
+	{
+		return &b->_Myend;
+	}
+
 	internal static unsafe std.PlanePtrProxy* GetPlanePtrProxyConst(std.PlanePtrStorage* b)
 	{
 		return GetPlanePtrCoreProxyConst((std.PlanePtrCore*)b);
@@ -1014,7 +1368,7 @@ internal partial class Module1
 
 	internal static unsafe void OrphanPlanePtrIterators(std.PlanePtrStorage* b)
 	{
-		exy((std._Container_base0*)GetPlanePtrProxy(b));
+		OrphanAllIterators((std._Container_base0*)GetPlanePtrProxy(b));
 	}
 
 	internal static unsafe std.TypedVectorAllocator* GetTypedCoreAllocator(std.TypedVectorCore* b)
@@ -1039,14 +1393,32 @@ internal partial class Module1
 		SwapContainerBase((std._Container_base0*)left, (std._Container_base0*)right);
 	}
 
+	/// <summary>
+	/// Does nothing, since a _Container_base0 keeps no iterators to swap.
+	/// </summary>
+	internal static unsafe void SwapContainerBase(std._Container_base0* _Left, std._Container_base0* _Right)
+	{
+	}
+
 	internal static unsafe void OrphanTypedVectorIterators(std.TypedVectorStorage* b)
 	{
-		exy((std._Container_base0*)GetTypedVectorProxy(b));
+		OrphanAllIterators((std._Container_base0*)GetTypedVectorProxy(b));
 	}
 
 	internal static unsafe void DestroyTypedItemRange(std.Block24_23* b, std.TypedItem* _First, std.TypedItem* _Last)
 	{
 		gvs(_First, _Last, GetTypedVectorAllocator((std.TypedVectorStorage*)b));
+	}
+
+	/// <summary>
+	/// Drops the reference each item in [_First, _Last) holds.
+	/// </summary>
+	internal static unsafe void gvs(std.TypedItem* _First, std.TypedItem* _Last, std.TypedVectorAllocator* _Al)
+	{
+		for (; _First != _Last; _First++)
+		{
+			DestroyTypedItem(_First);
+		}
 	}
 
 	internal static unsafe ulong GetTypedVectorCapacity(std.Block24_23* b)
@@ -1064,6 +1436,13 @@ internal partial class Module1
 	internal static unsafe void DestroyPlanePtrRange(std.Block24_03* b, Plane** _First, Plane** _Last)
 	{
 		gvt(_First, _Last, GetPlanePtrAllocator((std.PlanePtrStorage*)b));
+	}
+
+	/// <summary>
+	/// Does nothing, because the entries are raw pointers that this range does not own.
+	/// </summary>
+	internal static unsafe void gvt(Plane** _First, Plane** _Last, std.PlanePtrAllocator* _Al)
+	{
 	}
 
 	internal static unsafe ulong GetPlanePtrCapacity(std.Block24_03* b)
@@ -1094,12 +1473,19 @@ internal partial class Module1
 
 	internal static unsafe void OrphanTlIdIterators(std.TlIdStorage* b)
 	{
-		exy((std._Container_base0*)GetTlIdProxy(b));
+		OrphanAllIterators((std._Container_base0*)GetTlIdProxy(b));
 	}
 
 	internal static unsafe void DestroyTlIdRange(std.TlIdVectorBase* b, Cnc.Tool.TlID* _First, Cnc.Tool.TlID* _Last)
 	{
 		gvu(_First, _Last, GetTlIdAllocator((std.TlIdStorage*)b));
+	}
+
+	/// <summary>
+	/// Does nothing, since tool ids are plain records that need no destruction.
+	/// </summary>
+	internal static unsafe void gvu(Cnc.Tool.TlID* _First, Cnc.Tool.TlID* _Last, std.TlIdAllocator* _Al)
+	{
 	}
 
 	internal static unsafe ulong GetTlIdCount(std.TlIdVectorBase* b)
@@ -1173,6 +1559,17 @@ internal partial class Module1
 		std.TypedVectorAllocator* allocator = ForwardTypedAllocatorValue(_Al);
 		std._One_then_variadic_args_t tag = default(std._One_then_variadic_args_t);
 		ConstructWithValue((std.TypedVectorCore*)b, tag, allocator);
+		return b;
+	}
+
+	/// <summary>
+	/// Constructs the vector with the given allocator, empty: first, last and end all null.
+	/// </summary>
+	internal static unsafe std.TypedVectorCore* ConstructWithValue(std.TypedVectorCore* b, std._One_then_variadic_args_t __unnamed000, std.TypedVectorAllocator* _Val1)
+	{
+		b->_Myfirst = null;
+		b->_Mylast = null;
+		b->_Myend = null;
 		return b;
 	}
 

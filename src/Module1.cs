@@ -61,7 +61,7 @@ internal partial class Module1 {
         return self;
     }
     internal static unsafe std.dm* InitEntryPointer(std.dm* self, ent* _Ptr) {
-        eud((std.dn*)self, _Ptr);
+        InitEntryPair((std.dq*)self, default, &_Ptr);
         return self;
     }
     /// <summary>
@@ -98,6 +98,13 @@ internal partial class Module1 {
             }
             result = angle;
         }
+        return result;
+    }
+    /// <summary>
+    /// Address of coordinate i of the point: 0 is x, 1 is y.
+    /// </summary>
+    internal static unsafe double* eui(p_2d* v, int i) {
+        double* result = &v->p[i];
         return result;
     }
     /// <summary>
@@ -174,6 +181,25 @@ internal partial class Module1 {
         euq((std.ga*)self);
         return self;
     }
+    internal static unsafe std.ga* euq(std.ga* self) {
+        self->_Ptr = null;
+        self->_Rep = null;
+        return self;
+    }
+    /// <summary>
+    /// Drops one reference. The last one deletes the planes object, and the last weak reference
+    /// then frees the reference-count block.
+    /// </summary>
+    internal static unsafe void eus(std.ga* self) {
+        std._Ref_count_base* rep = self->_Rep;
+        if (rep != null && --rep->_Uses == 0) {
+            euu(null, ((std.gd*)rep)->_Ptr);
+            if (--rep->_Weaks == 0) {
+                DestroyRefCount((std.gd*)rep);
+                delete((void*)rep, (ulong)sizeof(std.gd));
+            }
+        }
+    }
     /// <summary>
     /// Does nothing when no planes object is held.
     /// </summary>
@@ -183,6 +209,17 @@ internal partial class Module1 {
             DorririaPlanes.SaveRestoreActivePlanes* planes = ReadPlanesPointer(self);
             euu(deleter, planes);
         }
+    }
+    /// <summary>
+    /// Deletes the planes object: restores the active planes it saved, then frees it.
+    /// </summary>
+    internal static unsafe void euu(std.fx* deleter, DorririaPlanes.SaveRestoreActivePlanes* p) {
+        DorririaPlanes* planes = getPlanesManager();
+        mcp_set_base_view_id(planes, PlaneType.GView, (short)p->gview);
+        mcp_set_base_view_id(planes, PlaneType.CPlane, (short)p->cplane);
+        mcp_set_base_view_id(planes, PlaneType.TPlane, (short)p->tplane);
+        mcp_set_base_view_id(planes, PlaneType.WCS, (short)p->wcs);
+        delete((void*)p, (ulong)sizeof(DorririaPlanes.SaveRestoreActivePlanes));
     }
     internal static unsafe std.fx* GetPlanesDeleter(std.gb* self) {
         std.fx* result = CastToPlanesDeleter((std.gc*)self);
@@ -206,6 +243,11 @@ internal partial class Module1 {
     }
     internal static unsafe void SwapPlanesShared(std.fy* self, std.fy* _Other) {
         eva((std.ga*)self, (std.ga*)_Other);
+    }
+    internal static unsafe void eva(std.ga* a, std.ga* b) {
+        std.ga held = *a;
+        *a = *b;
+        *b = held;
     }
     internal static unsafe std.fz* ForwardPlanesOwner(std.fz* _Arg) {
         std.fz* result = _Arg;
@@ -240,7 +282,11 @@ internal partial class Module1 {
     }
     internal static unsafe void SetPlanesPointer(std.fy* self, DorririaPlanes.SaveRestoreActivePlanes* _Px, std._Ref_count_base* _Rx) {
         evq((std.ga*)self, _Px, _Rx);
-        evr(self, _Px);
+        EnableSharedFromThisPlanes(self, _Px, default);
+    }
+    internal static unsafe void evq(std.ga* self, DorririaPlanes.SaveRestoreActivePlanes* _Px, std._Ref_count_base* _Rx) {
+        self->_Ptr = _Px;
+        self->_Rep = _Rx;
     }
     internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** ForwardPlanesSlot(DorririaPlanes.SaveRestoreActivePlanes** _Arg) {
         DorririaPlanes.SaveRestoreActivePlanes** result = _Arg;
@@ -271,7 +317,7 @@ internal partial class Module1 {
         DorririaPlanes.SaveRestoreActivePlanes** result = _Arg;
         return result;
     }
-    internal static unsafe void EnableSharedFromThisPlanes(std.fy* owner, DorririaPlanes.SaveRestoreActivePlanes* planes, EmptyTag tag) {
+    internal static unsafe void EnableSharedFromThisPlanes(std.fy* owner, DorririaPlanes.SaveRestoreActivePlanes* planes, std.EmptyTag tag) {
     }
     internal static unsafe void DestroyRefCountBase(std._Ref_count_base* self) {
     }
@@ -298,15 +344,36 @@ internal partial class Module1 {
         *(long*)self = time;
         return self;
     }
-    internal static unsafe void DestroyTypedItem(TypedItem* self) {
+    internal static unsafe void DestroyTypedItem(std.TypedItem* self) {
         ewr((std.he*)self);
     }
-    internal static unsafe TypedItem* ConstructTypedItem(TypedItem* self) {
+    internal static unsafe std.TypedItem* ConstructTypedItem(std.TypedItem* self) {
         ewp((std.he*)self);
         return self;
     }
-    internal static unsafe void DestroyItemHandle(ItemHandle* self) {
-        ewq((ItemHandleCore*)self);
+    internal static unsafe void DestroyItemHandle(std.ItemHandle* self) {
+        ewq((std.ItemHandleCore*)self);
+    }
+    /// <summary>
+    /// Drops one reference to the tool assembly. The last one frees the assembly, and the last weak
+    /// reference then frees the reference-count block.
+    /// </summary>
+    internal static unsafe void ewr(std.he* self) {
+        std._Ref_count_base* rep = self->_Rep;
+        if (rep != null && --rep->_Uses == 0) {
+            delete((void*)self->_Ptr, (ulong)sizeof(Cnc.Tool.TlAssembly));
+            if (--rep->_Weaks == 0) {
+                delete((void*)rep, (ulong)sizeof(std._Ref_count_base));
+            }
+        }
+    }
+    internal static unsafe std.he* ewp(std.he* self) {
+        self->_Ptr = null;
+        self->_Rep = null;
+        return self;
+    }
+    internal static unsafe void ewq(std.ItemHandleCore* self) {
+        ewr((std.he*)self);
     }
     internal static unsafe std.hh* CopyIntAllocator(std.hh* self, std.hh* _Al) {
         std.hh* result = self;
@@ -342,12 +409,32 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe Cnc.Tool.TlAssembly* GetTypedItemAssembly(TypedItem* self) {
+    internal static unsafe int** lxk(std.hi* self) {
+        int** result = &self->_Mylast;
+        return result;
+    }
+    internal static unsafe int** lxn(std.hi* self) {
+        int** result = &self->_Myend;
+        return result;
+    }
+    internal static unsafe ulong ext(std.hb* self) {
+        ulong maxCount = GetMaxIntCount(GetIntAllocatorView((std.hi*)self));
+        ulong maxLong = (ulong)MaxLongValue();
+        ulong result = *MinPointer(&maxCount, &maxLong);
+        return result;
+    }
+    /// <summary>
+    /// Never returns: a vector asked for more elements than it can hold.
+    /// </summary>
+    internal static void exp() {
+        throw new System.InvalidOperationException("vector too long");
+    }
+    internal static unsafe Cnc.Tool.TlAssembly* GetTypedItemAssembly(std.TypedItem* self) {
         Cnc.Tool.TlAssembly* result = ReadTypedItemAssembly((std.he*)self);
         return result;
     }
-    internal static unsafe Cnc.Tool.TlAssembly* GetItemHandleAssembly(ItemHandle* self) {
-        Cnc.Tool.TlAssembly* result = ReadItemHandleAssembly((ItemHandleCore*)self);
+    internal static unsafe Cnc.Tool.TlAssembly* GetItemHandleAssembly(std.ItemHandle* self) {
+        Cnc.Tool.TlAssembly* result = ReadItemHandleAssembly((std.ItemHandleCore*)self);
         return result;
     }
     internal static unsafe std.hi* InitIntVectorValue(std.hi* self, std.hh* _Al) {
@@ -357,10 +444,10 @@ internal partial class Module1 {
         return self;
     }
     internal static unsafe int* UninitializedMoveInts(std.hb* self, int* _First, int* _Last, int* _Dest) {
-        int* result = exc(_First, _Last, _Dest, GetIntAllocator((std.hi*)self));
+        int* result = UninitializedCopyIntsTrivial(_First, _Last, _Dest, GetIntAllocator((std.hi*)self), default, default);
         return result;
     }
-    internal static unsafe Cnc.Tool.TlAssembly* ReadItemHandleAssembly(ItemHandleCore* self) {
+    internal static unsafe Cnc.Tool.TlAssembly* ReadItemHandleAssembly(std.ItemHandleCore* self) {
         Cnc.Tool.TlAssembly* result = *(Cnc.Tool.TlAssembly**)self;
         return result;
     }
@@ -377,8 +464,23 @@ internal partial class Module1 {
         eyo((std.hn*)self);
         return self;
     }
-    internal static unsafe int* UninitializedCopyIntsTrivial(int* _First, int* _Last, int* _Dest, std.hh* allocator, std._Really_trivial_ptr_iterator_tag iteratorTag, AllocatorTag allocatorTag) {
+    internal static unsafe std.hn* eyo(std.hn* self) {
+        self->_Myfirst = null;
+        self->_Mylast = null;
+        self->_Myend = null;
+        return self;
+    }
+    internal static unsafe int* UninitializedCopyIntsTrivial(int* _First, int* _Last, int* _Dest, std.hh* allocator, std._Really_trivial_ptr_iterator_tag iteratorTag, std.AllocatorTag allocatorTag) {
         int* result = exf(_First, _Last, _Dest);
+        return result;
+    }
+    /// <summary>
+    /// Moves the ints (the ranges may overlap) and returns the end of the destination range.
+    /// </summary>
+    internal static unsafe int* exf(int* _First, int* _Last, int* _Dest) {
+        long bytes = (long)((byte*)_Last - (byte*)_First);
+        System.Buffer.MemoryCopy(_First, _Dest, bytes, bytes);
+        int* result = _Dest + (_Last - _First);
         return result;
     }
     internal static unsafe void SeekIntIterator(int** _It, int* _UIt) {
@@ -400,6 +502,17 @@ internal partial class Module1 {
         void* result = @new(_Bytes);
         return result;
     }
+    /// <summary>
+    /// operator new: a block from the one native heap, freed by delete or eye. Throws
+    /// OutOfMemoryException when the heap cannot supply it.
+    /// </summary>
+    internal static unsafe void* @new(ulong _Size) {
+        if (_Size > (ulong)long.MaxValue) {
+            throw new System.OutOfMemoryException();
+        }
+        void* result = (void*)System.Runtime.InteropServices.Marshal.AllocHGlobal((System.IntPtr)(long)_Size);
+        return result;
+    }
     internal static unsafe void* AllocateBytesOrHuge(ulong _Bytes) {
         void* result;
         if (_Bytes >= 4096ul) {
@@ -409,6 +522,13 @@ internal partial class Module1 {
         } else {
             result = null;
         }
+        return result;
+    }
+    /// <summary>
+    /// Allocates a block of 4096 bytes or more from the same heap; eye frees it.
+    /// </summary>
+    internal static unsafe void* exk(ulong _Bytes) {
+        void* result = @new(_Bytes);
         return result;
     }
     /// <summary>
@@ -461,6 +581,10 @@ internal partial class Module1 {
         ulong result = (ulong)(*(long*)exu((std.hi*)self) - *(long*)GetIntFirstSlotView((std.hi*)self) >> 2);
         return result;
     }
+    internal static unsafe int** exu(std.hi* self) {
+        int** result = &self->_Mylast;
+        return result;
+    }
     internal static unsafe std.hh* CastPairToIntAllocatorView(std.hj* self) {
         std.hh* result = (std.hh*)self;
         return result;
@@ -474,10 +598,10 @@ internal partial class Module1 {
     internal static unsafe void OrphanIntIterators(std.hi* self) {
         OrphanAllIterators((std._Container_base0*)GetIntStorage(self));
     }
-    internal static unsafe void DestroyIntRange(int* first, int* last, std.hh* allocator, AllocatorTag tag) {
+    internal static unsafe void DestroyIntRange(int* first, int* last, std.hh* allocator, std.AllocatorTag tag) {
     }
     internal static unsafe void DestroyInts(std.hb* self, int* _First, int* _Last) {
-        eyb(_First, _Last, GetIntAllocator((std.hi*)self));
+        DestroyIntRange(_First, _Last, GetIntAllocator((std.hi*)self), default);
     }
     /// <summary>
     /// The byte count is _Count * 4. _Count must be the capacity the block was allocated with, not
@@ -485,6 +609,12 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void DeallocateInts(std.hh* self, int* _Ptr, ulong _Count) {
         eye((void*)_Ptr, _Count * 4ul);
+    }
+    /// <summary>
+    /// Frees a block from AllocateBytesOrHuge, whichever way it was allocated.
+    /// </summary>
+    internal static unsafe void eye(void* _Ptr, ulong _Bytes) {
+        delete(_Ptr, _Bytes);
     }
     internal static unsafe std.hh* CastPairToIntAllocator(std.hj* self) {
         std.hh* result = (std.hh*)self;
@@ -508,6 +638,10 @@ internal partial class Module1 {
     }
     internal static unsafe ulong GetIntCapacity(std.hb* self) {
         ulong result = (ulong)(*(long*)eyg((std.hi*)self) - *(long*)GetIntFirstSlotView((std.hi*)self) >> 2);
+        return result;
+    }
+    internal static unsafe int** eyg(std.hi* self) {
+        int** result = &self->_Myend;
         return result;
     }
     internal static unsafe int** GetIntFirstSlot(std.hi* self) {
@@ -602,6 +736,10 @@ internal partial class Module1 {
         returned = iterator;
         return returned;
     }
+    internal static unsafe std.hq** ezk(std.hu* self) {
+        std.hq** result = &self->_Mylast;
+        return result;
+    }
     /// <summary>
     /// Same as ItemsEnd but starts at the first slot. With an empty buffer both slots are null, so
     /// begin equals end.
@@ -637,6 +775,34 @@ internal partial class Module1 {
         return returned;
     }
     /// <summary>
+    /// Inserts the value at _Whereptr into a new block grown by GrowCapacity, moves the old items
+    /// around it, frees the old block and returns the new item's address.
+    /// </summary>
+    internal static unsafe std.hq* fat(Block24_20* self, std.hq* _Whereptr, std.hq* value) {
+        std.hw* allocator = GetItemAllocator((std.hu*)self);
+        std.hq* first = *GetItemFirstSlot((std.hu*)self);
+        std.hq* last = *ezk((std.hu*)self);
+        ulong oldSize = GetItemSize(self);
+        if (oldSize == fbd(self)) {
+            exp();
+        }
+        ulong newSize = oldSize + 1ul;
+        ulong newCapacity = GrowCapacity(self, newSize);
+        std.hq* newFirst = AllocateItems(allocator, newCapacity);
+        std.hq* inserted = newFirst + (_Whereptr - first);
+        fas(allocator, inserted, value);
+        UninitializedMoveItems(self, first, _Whereptr, newFirst);
+        UninitializedMoveItems(self, _Whereptr, last, inserted + 1);
+        if (first != null) {
+            DestroyItemRange(self, first, last);
+            DeallocateItems(allocator, first, GetItemCapacity(self));
+        }
+        *GetItemFirstSlot((std.hu*)self) = newFirst;
+        *ezk((std.hu*)self) = newFirst + newSize;
+        *lxz((std.hu*)self) = newFirst + newCapacity;
+        return inserted;
+    }
+    /// <summary>
     /// Constructs the value in place at the current end, then advances the end by one 16-byte item.
     /// The returned pointer is read before the advance, so it addresses the new item.
     /// </summary>
@@ -656,6 +822,9 @@ internal partial class Module1 {
         returned = inserted;
         return returned;
     }
+    internal static unsafe void fas(std.hw* self, std.hq* _Ptr, std.hq* value) {
+        *(std.hq*)@new(16ul, (void*)_Ptr) = *value;
+    }
     internal static unsafe void DestroyItems(Block24_20* self) {
         TidyItems(self);
     }
@@ -671,8 +840,16 @@ internal partial class Module1 {
         ulong result = (ulong)((*(long*)ezs((std.hx*)self) - *(long*)GetEntryTableFirstSlotView((std.hx*)self)) / 1672L);
         return result;
     }
+    internal static unsafe EntryTable** ezs(std.hx* self) {
+        EntryTable** result = &self->_Mylast;
+        return result;
+    }
     internal static unsafe EntryTable* GetEntryTableLast(Block24_11* self) {
         EntryTable* result = (EntryTable*)*(long*)lxv((std.hx*)self);
+        return result;
+    }
+    internal static unsafe EntryTable** lxv(std.hx* self) {
+        EntryTable** result = &self->_Mylast;
         return result;
     }
     internal static unsafe EntryTable* GetEntryTableFirst(Block24_11* self) {
@@ -751,6 +928,10 @@ internal partial class Module1 {
             *(long*)lxz((std.hu*)self) = 0L;
         }
     }
+    internal static unsafe std.hq** lxz(std.hu* self) {
+        std.hq** result = &self->_Myend;
+        return result;
+    }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool HasUnusedCapacity(Block24_20* self) {
         int flag;
@@ -760,6 +941,14 @@ internal partial class Module1 {
             flag = 0;
         }
         bool result = flag != 0;
+        return result;
+    }
+    internal static unsafe std.hq** ezz(std.hu* self) {
+        std.hq** result = &self->_Myend;
+        return result;
+    }
+    internal static unsafe std.hq** lxr(std.hu* self) {
+        std.hq** result = &self->_Mylast;
         return result;
     }
     internal static unsafe EntryTable** GetEntryTableFirstSlotView(std.hx* self) {
@@ -791,6 +980,10 @@ internal partial class Module1 {
             *(long*)fae((std.hx*)self) = 0L;
         }
     }
+    internal static unsafe EntryTable** fae(std.hx* self) {
+        EntryTable** result = &self->_Myend;
+        return result;
+    }
     internal static unsafe std.hv* CastToItemStorage(std.hy* self) {
         std.hv* result = (std.hv*)self;
         return result;
@@ -810,7 +1003,7 @@ internal partial class Module1 {
         OrphanAllIterators((std._Container_base0*)GetItemStorage(self));
     }
     internal static unsafe void DestroyItemRange(Block24_20* self, std.hq* _First, std.hq* _Last) {
-        fav(_First, _Last, GetItemAllocator((std.hu*)self));
+        DestroyItemRangeTrivial(_First, _Last, GetItemAllocator((std.hu*)self), default);
     }
     /// <summary>
     /// Shifting by 4 divides by the 16-byte item size. Example: 64 bytes of capacity hold 4 items.
@@ -841,10 +1034,14 @@ internal partial class Module1 {
         OrphanAllIterators((std._Container_base0*)GetEntryTableStorage(self));
     }
     internal static unsafe void DestroyEntryTableRange(Block24_11* self, EntryTable* _First, EntryTable* _Last) {
-        faw(_First, _Last, GetEntryTableAllocator((std.hx*)self));
+        DestroyEntryTableRangeTrivial(_First, _Last, GetEntryTableAllocator((std.hx*)self), default);
     }
     internal static unsafe ulong GetEntryTableCapacity(Block24_11* self) {
         ulong result = (ulong)((*(long*)lya((std.hx*)self) - *(long*)GetEntryTableFirstSlotView((std.hx*)self)) / 1672L);
+        return result;
+    }
+    internal static unsafe EntryTable** lya(std.hx* self) {
+        EntryTable** result = &self->_Myend;
         return result;
     }
     /// <summary>
@@ -898,6 +1095,12 @@ internal partial class Module1 {
         fax((std.hv*)self);
         return self;
     }
+    internal static unsafe std.hv* fax(std.hv* self) {
+        self->_Myfirst = null;
+        self->_Mylast = null;
+        self->_Myend = null;
+        return self;
+    }
     /// <summary>
     /// Grows by half the current capacity, but never below _Newsize. If growing by half would pass
     /// the limit from fbd, _Newsize is used as is. Example: capacity 10 needing 11 gives 15, and
@@ -918,8 +1121,23 @@ internal partial class Module1 {
         }
         return result;
     }
+    internal static unsafe ulong fbd(Block24_20* self) {
+        ulong maxCount = GetMaxItemCount(GetItemAllocatorView((std.hu*)self));
+        ulong maxLong = (ulong)MaxLongValue();
+        ulong result = *MinPointer(&maxCount, &maxLong);
+        return result;
+    }
     internal static unsafe std.hq* UninitializedMoveItems(Block24_20* self, std.hq* _First, std.hq* _Last, std.hq* _Dest) {
         std.hq* result = fbn(_First, _Last, _Dest, GetItemAllocator((std.hu*)self));
+        return result;
+    }
+    /// <summary>
+    /// Moves the 16-byte items (the ranges may overlap) and returns the end of the destination range.
+    /// </summary>
+    internal static unsafe std.hq* fbn(std.hq* _First, std.hq* _Last, std.hq* _Dest, std.hw* allocator) {
+        long bytes = (long)((byte*)_Last - (byte*)_First);
+        System.Buffer.MemoryCopy(_First, _Dest, bytes, bytes);
+        std.hq* result = _Dest + (_Last - _First);
         return result;
     }
     internal static unsafe ulong GetItemSize(Block24_20* self) {
@@ -944,7 +1162,7 @@ internal partial class Module1 {
         std.hw* result = CastToItemAllocatorView((std.hy*)self);
         return result;
     }
-    internal static unsafe void UninitializedMoveItemsTagged(Block24_20* self, std.hq* _First, std.hq* _Last, std.hq* _Dest, AllocatorTag tag) {
+    internal static unsafe void UninitializedMoveItemsTagged(Block24_20* self, std.hq* _First, std.hq* _Last, std.hq* _Dest, std.AllocatorTag tag) {
         fbn(_First, _Last, _Dest, GetItemAllocator((std.hu*)self));
     }
     internal static unsafe std.hw* CastToItemAllocatorView(std.hy* self) {
@@ -959,9 +1177,9 @@ internal partial class Module1 {
         short* result = _Arg;
         return result;
     }
-    internal static unsafe void DestroyItemRangeTrivial(std.hq* first, std.hq* last, std.hw* allocator, AllocatorTag tag) {
+    internal static unsafe void DestroyItemRangeTrivial(std.hq* first, std.hq* last, std.hw* allocator, std.AllocatorTag tag) {
     }
-    internal static unsafe void DestroyEntryTableRangeTrivial(EntryTable* first, EntryTable* last, std.ia* allocator, AllocatorTag tag) {
+    internal static unsafe void DestroyEntryTableRangeTrivial(EntryTable* first, EntryTable* last, std.ia* allocator, std.AllocatorTag tag) {
     }
     internal static unsafe long ItemDistance(std.hq** _First, std.hq** _Last) {
         long result = *(long*)_Last - *(long*)_First >> 4;
@@ -978,7 +1196,7 @@ internal partial class Module1 {
     internal static unsafe void SeekItemIterator(std.hq** _It, std.hq* _UIt) {
         *(long*)_It = (long)_UIt;
     }
-    internal static unsafe std._Unused_parameter* ConstructUnusedParameter(std._Unused_parameter* self, AllocatorTag* tag) {
+    internal static unsafe std._Unused_parameter* ConstructUnusedParameter(std._Unused_parameter* self, std.AllocatorTag* tag) {
         return self;
     }
     /// <summary>
@@ -1026,9 +1244,9 @@ internal partial class Module1 {
                 }
             }
         } catch (System.Exception exception) {
-            // Any exception thrown while resolving is passed to fce, and the handler then returns
+            // Any exception thrown while resolving is passed to LogException, and the handler then returns
             // null.
-            fce(exception);
+            LogException(exception);
             return null;
         }
         return null;

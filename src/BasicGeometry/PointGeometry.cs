@@ -36,6 +36,24 @@ namespace Dorriria.BasicGeometry
           }
         }
 
+        internal override unsafe void LoadData(ent* Ent)
+        {
+            Data = new Point3D(&Ent->u.pt);
+        }
+
+        internal override unsafe bool StoreData(ent* Ent)
+        {
+            Ent->id_type = Module1.P_ID;
+            Data.ConvertDorriria(&Ent->u.pt);
+            return true;
+        }
+
+        internal override bool XformData(Point3D Fixed, Matrix3D Linear, Point3D Shift)
+        {
+            Data = Apply(Fixed, Linear, Shift, Data);
+            return true;
+        }
+
         #region Operator methods
 
         public override string ToString()

@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using System.Runtime.InteropServices;
 using Dorriria.Database.Types;
-using Dorriria.Geometry;
 using Dorriria.App.Exceptions;
 
 namespace Dorriria.Database

@@ -56,9 +56,152 @@ namespace Dorriria.Database
             LoadDefaults();
         }
 
+        /// <summary>
+        /// Loads the view with the given number; the view is invalid and holds the defaults if there is none.
+        /// </summary>
+        /// <param name="ViewNumber">View number (the view ID).</param>
+        internal unsafe MCView(Int16 ViewNumber)
+        {
+            view_ent ViewEnt;
+            m_ViewID = ViewNumber;
+            m_Valid = true;
+            if (GetView(&ViewEnt))
+                LoadDefaults(&ViewEnt);
+            else
+            {
+                m_Valid = false;
+                LoadDefaults();
+            }
+        }
+
+        /// <summary>
+        /// Loads the view from a host view record.
+        /// </summary>
+        /// <param name="ViewEnt">Pointer to a view_ent.</param>
+        internal unsafe MCView(IntPtr ViewEnt)
+        {
+            m_Valid = true;
+            LoadDefaults((view_ent*)ViewEnt);
+        }
+
         #endregion
 
         #region Public Methods and Properties
+
+        /// <summary>
+        /// Stores the view in the database: a new view is added, an existing one is updated.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override unsafe bool Commit()
+        {
+            view_ent ViewEnt = new view_ent();
+            if (m_Valid && !GetView(&ViewEnt))
+                return false;
+            m_ViewMatrix.ConvertDorriria(&ViewEnt.matrix);
+            m_ViewOrigin.ConvertDorriria(&ViewEnt.origin);
+            ViewEnt.work_offset = m_WorkOffsetNumber;
+            fixed (char* name = m_ViewName)
+                Module1.wcscpy_s(ViewEnt.name, 41, name);
+            fixed (char* comment = m_ViewComment)
+                Module1.wcscpy_s(ViewEnt.comment, 256, comment);
+            if (m_Valid)
+                return Module1.update_view(Module1.getDorririaPlanes(), &ViewEnt);
+            m_ViewID = Module1.add_view(Module1.getDorririaPlanes(), &ViewEnt);
+            m_ViewNumber = m_ViewID;
+            m_Valid = true;
+            return true;
+        }
+
+        /// <summary>
+        /// Returns true while the view exists in the database.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override unsafe bool Validate()
+        {
+            view_ent ViewEnt;
+            return Validate(&ViewEnt);
+        }
+
+        /// <summary>
+        /// Deletes the view from the database; locked views, views in use and views of a plane are kept.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override unsafe bool Delete()
+        {
+            view_ent ViewEnt;
+            return Delete(&ViewEnt);
+        }
+
+        /// <summary>
+        /// Reloads the view from the database.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override unsafe bool Retrieve()
+        {
+            view_ent ViewEnt;
+            return Retrieve(&ViewEnt);
+        }
+
+        /// <summary>
+        /// Fetches the view from the database.
+        /// </summary>
+        /// <param name="ViewEnt">View entity struct</param>
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe bool GetView(view_ent* ViewEnt)
+        {
+            return Module1.get_view(Module1.getDorririaPlanes(), m_ViewID, ViewEnt);
+        }
+
+        /// <summary>
+        /// Sets a new view: the Top orientation at the world origin, no comment, and an unused name.
+        /// </summary>
+        protected override void LoadDefaults()
+        {
+            m_ViewMatrix = new Matrix3D(new Point3D(1, 0, 0), new Point3D(0, 1, 0), new Point3D(0, 0, 1));
+            m_ViewOrigin = new Point3D();
+            m_WorkOffsetNumber = -1;
+            m_ViewComment = "";
+            m_ViewName = "";
+            EnsureNameValid();
+        }
+
+        /// <summary>
+        /// Loads the view from a view entity.
+        /// </summary>
+        /// <param name="ViewEnt">View entity struct</param>
+        internal unsafe void LoadDefaults(view_ent* ViewEnt)
+        {
+            m_ViewID = ViewEnt->format_important_attributes;
+            m_ViewNumber = m_ViewID;
+            m_ViewMatrix = new Matrix3D(&ViewEnt->matrix);
+            m_ViewOrigin = new Point3D(&ViewEnt->origin);
+            m_WorkOffsetNumber = ViewEnt->work_offset;
+            m_ViewName = new String(ViewEnt->name);
+            m_ViewComment = new String(ViewEnt->comment);
+        }
+
+        /// <summary>
+        /// A name is okay if it is not empty and no other view has it.
+        /// </summary>
+        private unsafe bool IsViewNameOkay(String Name)
+        {
+            if (String.IsNullOrEmpty(Name))
+                return false;
+            fixed (char* name = Name)
+            {
+                Int16 owner = Module1.view_num_by_name(Module1.getDorririaPlanes(), name);
+                return owner == 0 || (m_Valid && owner == m_ViewID);
+            }
+        }
+
+        /// <summary>
+        /// Converts a point from this view's coordinates to world coordinates.
+        /// </summary>
+        internal Point3D ToWorld(Point3D ViewPoint)
+        {
+            return m_ViewOrigin + VectorManager.Scale(m_ViewMatrix.Row1, ViewPoint.X) +
+                VectorManager.Scale(m_ViewMatrix.Row2, ViewPoint.Y) + VectorManager.Scale(m_ViewMatrix.Row3, ViewPoint.Z);
+        }
 
         /// <summary>
         /// Reinitializes a view.
@@ -104,13 +247,13 @@ namespace Dorriria.Database
 
 
             // A nonzero result from the plane search makes the delete refuse and return false.
-            if (0 != Imports.SeekPlane(Imports.getDorririaPlanes(), *(Int16*)ViewEnt, 0, 0, 0L, 1L))
+            if (0 != Module1.SeekPlane(Module1.getDorririaPlanes(), *(Int16*)ViewEnt, 0, 0, 0L, 1L))
                 return false;
 
 
             // m_Valid is cleared only after the host delete succeeds; a failed delete throws and
             // leaves the object valid.
-            if (0 != Imports.DeleteView(Imports.getDorririaPlanes(), *(Int16*)ViewEnt, true))
+            if (0 != Module1.DeleteView(Module1.getDorririaPlanes(), *(Int16*)ViewEnt, true))
                 m_Valid = false;
             else
                 throw new EntityWriteFailedException();
@@ -218,10 +361,10 @@ namespace Dorriria.Database
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                Plane* plane = Imports.GetPlane(Imports.getDorririaPlanes(), m_ViewID);
+                Plane* plane = Module1.GetPlane(Module1.getDorririaPlanes(), m_ViewID);
                 // A view counts as locked if the host marks its plane locked, or if its ID falls
                 // in the 1 to 7 range.
-                if (null != plane && Imports.IsLocked(plane, true))
+                if (null != plane && Module1.IsLocked(plane, true))
                     return true;
 
                 return (m_ViewID >= 1 && m_ViewID <= 7) ? true : false;
@@ -234,7 +377,7 @@ namespace Dorriria.Database
         public unsafe bool IsInUseView
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return (0 != Imports.IsViewInUse(Imports.getDorririaPlanes(), m_ViewID)) ? true : false; }
+            get { return (0 != Module1.IsViewInUse(Module1.getDorririaPlanes(), m_ViewID)) ? true : false; }
         }
 
         /// <summary>

@@ -1,8 +1,6 @@
 using System;
 
 using Dorriria;
-using Dorriria.Database.Index;
-using Dorriria.CADCAM.Types;
 
 namespace Dorriria.Database
 {
@@ -12,8 +10,7 @@ namespace Dorriria.Database
   public class MeshGeometry : Geometry
   {
     /// <summary>
-    /// These fields have no setters in this class, so they keep their default values unless
-    /// something else fills them.
+    /// These fields have no setters; LoadData fills them from the mesh entity.
     /// </summary>
     private short m_MeshType;
     private long m_DataIndex;
@@ -36,6 +33,20 @@ namespace Dorriria.Database
     /// </summary>
     /// <param name="ID">The requested Entity ID.</param>
     internal MeshGeometry(int ID) : base(ID) {}
+
+    /// <summary>
+    /// Fills the fields from the mesh entity.
+    /// </summary>
+    internal override unsafe void LoadData(ent* Ent)
+    {
+      m_MeshType = Ent->u.mesh.mesh_type;
+      m_DataIndex = Ent->u.mesh.data_index;
+      m_MinPt = new Dorriria.Math.Point3D(&Ent->u.mesh.min_pt);
+      m_MaxPt = new Dorriria.Math.Point3D(&Ent->u.mesh.max_pt);
+      m_MinMaxIsValid = Ent->u.mesh.min_max_valid;
+      m_UseType = Ent->u.mesh.use_type;
+      m_RenderFlags = Ent->u.mesh.render_flags;
+    }
 
     /// <summary>
     /// The type of transformation used (if any)

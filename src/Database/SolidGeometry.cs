@@ -31,6 +31,26 @@ namespace Dorriria.Database
         }
 
         /// <summary>
+        /// Loads the solid with the given entity ID.
+        /// </summary>
+        /// <param name="ID">The requested Entity ID.</param>
+        internal SolidGeometry(int ID) : base(ID)
+        {
+        }
+
+        /// <summary>
+        /// Fills the placement and the name from the solid entity.
+        /// </summary>
+        internal override unsafe void LoadData(ent* Ent)
+        {
+            m_basePoint = new Point3D(&Ent->u.solid.base_pt);
+            m_xAxisVector = new Point3D(&Ent->u.solid.x_axis);
+            m_yAxisVector = new Point3D(&Ent->u.solid.y_axis);
+            m_zAxisVector = new Point3D(&Ent->u.solid.z_axis);
+            m_name = new string(Ent->u.solid.name);
+        }
+
+        /// <summary>
         /// Gets the base point.
         /// </summary>
         /// <value>the base point</value>

@@ -70,6 +70,167 @@ namespace Dorriria.Database
             this.LoadDefaults(ToolType.Undefined);
         }
 
+        /// <summary>
+        /// Loads the host's default record for the tool type into every field.
+        /// </summary>
+        internal unsafe void LoadDefaults(ToolType toolType)
+        {
+            tp_tool Tl = new tp_tool();
+            Module1.tl_defaults((short)toolType, &Tl);
+            this.LoadDefaults(&Tl);
+        }
+
+        /// <summary>
+        /// Copies every field of the host record into this tool, the type and slot included.
+        /// </summary>
+        internal unsafe void SettingsFrom(tp_tool* Tl)
+        {
+            m_SlotID = m_Slot = Tl->slot;
+            m_toolTypeID = (ToolType)Tl->type;
+            m_Number = Tl->number;
+            m_LengthOffset = Tl->length_offset;
+            m_DiameterOffset = Tl->dia_offset;
+            m_LevelNumber = Tl->level;
+            m_RadiusCompType = (ToolRadiusType)Tl->rad_type;
+            m_Coolant = (CoolantMode)Tl->coolant;
+            m_Material = Tl->material;
+            m_Flutes = Tl->flutes;
+            m_SpindleRotation = Tl->spindle_rot;
+            m_ToolDisplay = Tl->display;
+            m_HolderDia = Tl->holder_dia;
+            m_HolderLength = Tl->holder_length;
+            m_ShankDia = Tl->shank_dia;
+            m_ShoulderDia = Tl->shoulder_dia;
+            m_TaperLength = Tl->taper_length;
+            m_Feed = Tl->feed;
+            m_PlungeFeed = Tl->plunge;
+            m_RetractFeed = Tl->retract;
+            m_RPM = Tl->rpm;
+            m_MatlSFM = Tl->matl_sfm;
+            m_MatlFeedPerTooth = Tl->matl_fpt;
+            m_PilotDia = Tl->pilot_dia;
+            m_FileName = new string(Tl->file_name);
+            m_Name = new string(Tl->name);
+            m_MfgToolCode = new string(Tl->mfg_code);
+            m_Chuck = new string(Tl->chuck);
+            m_FluteLength = Tl->flute_length;
+            m_ShoulderLength = Tl->shoulder_length;
+            m_Length = Tl->length;
+            m_CornerRadius = Tl->corner_rad;
+            m_Diameter = Tl->dia;
+            m_TipAngle = Tl->tip_angle;
+            m_Threads = Tl->threads;
+            m_Metric = Tl->metric != 0;
+            m_MillToolAttribs = new MillToolSpecificAttribs();
+            m_MillToolAttribs.CapableOf = (MillCutterCapableOf)Tl->mill_capable;
+            m_MillToolAttribs.RoughXY = Tl->rough_xy;
+            m_MillToolAttribs.RoughZ = Tl->rough_z;
+            m_MillToolAttribs.FinishXY = Tl->finish_xy;
+            m_MillToolAttribs.FinishZ = Tl->finish_z;
+            m_MillToolAttribs.TipDia = Tl->tip_dia;
+            m_MillToolAttribs.ThrdMillRootDia = Tl->thrd_mill_root_dia;
+            m_MillToolAttribs.ThrdMillFaceAngle = Tl->thrd_mill_face_angle;
+            m_DrillToolAttribs = new DrillToolSpecificAttribs();
+            m_DrillToolAttribs.DrillCycle = (DrillCycleType)Tl->drill_cycle;
+            m_DrillToolAttribs.Peck1 = Tl->peck1;
+            m_DrillToolAttribs.Peck2 = Tl->peck2;
+            m_DrillToolAttribs.PeckClear = Tl->peck_clear;
+            m_DrillToolAttribs.ChipBreak = Tl->chip_break;
+            m_DrillToolAttribs.Dwell = Tl->dwell;
+            m_DrillToolAttribs.SpotShldrAngle = Tl->spot_shldr_angle;
+            m_DrillToolAttribs.TapRootDia = Tl->tap_root_dia;
+            m_DrillToolAttribs.FineBoreShift = Tl->fine_bore_shift;
+        }
+
+        /// <summary>
+        /// Copies every field of this tool into the host record for Commit. The slot and the
+        /// machine group stay as the record holds them; a null attribute block leaves its part of
+        /// the record as it is.
+        /// </summary>
+        internal unsafe void SettingsTo(tp_tool* Tl)
+        {
+            Tl->type = (short)m_toolTypeID;
+            Tl->number = m_Number;
+            Tl->length_offset = m_LengthOffset;
+            Tl->dia_offset = m_DiameterOffset;
+            Tl->level = m_LevelNumber;
+            Tl->rad_type = (short)m_RadiusCompType;
+            Tl->coolant = (int)m_Coolant;
+            Tl->material = m_Material;
+            Tl->flutes = m_Flutes;
+            Tl->spindle_rot = m_SpindleRotation;
+            Tl->display = m_ToolDisplay;
+            Tl->holder_dia = m_HolderDia;
+            Tl->holder_length = m_HolderLength;
+            Tl->shank_dia = m_ShankDia;
+            Tl->shoulder_dia = m_ShoulderDia;
+            Tl->taper_length = m_TaperLength;
+            Tl->feed = m_Feed;
+            Tl->plunge = m_PlungeFeed;
+            Tl->retract = m_RetractFeed;
+            Tl->rpm = m_RPM;
+            Tl->matl_sfm = m_MatlSFM;
+            Tl->matl_fpt = m_MatlFeedPerTooth;
+            Tl->pilot_dia = m_PilotDia;
+            CopyString(Tl->file_name, m_FileName, 260);
+            CopyString(Tl->name, m_Name, 121);
+            CopyString(Tl->mfg_code, m_MfgToolCode, 121);
+            CopyString(Tl->chuck, m_Chuck, 121);
+            Tl->flute_length = m_FluteLength;
+            Tl->shoulder_length = m_ShoulderLength;
+            Tl->length = m_Length;
+            Tl->corner_rad = m_CornerRadius;
+            Tl->dia = m_Diameter;
+            Tl->tip_angle = m_TipAngle;
+            Tl->threads = m_Threads;
+            Tl->metric = (byte)(m_Metric ? 1 : 0);
+            if (m_MillToolAttribs != null)
+            {
+                Tl->mill_capable = (int)m_MillToolAttribs.CapableOf;
+                Tl->rough_xy = m_MillToolAttribs.RoughXY;
+                Tl->rough_z = m_MillToolAttribs.RoughZ;
+                Tl->finish_xy = m_MillToolAttribs.FinishXY;
+                Tl->finish_z = m_MillToolAttribs.FinishZ;
+                Tl->tip_dia = m_MillToolAttribs.TipDia;
+                Tl->thrd_mill_root_dia = m_MillToolAttribs.ThrdMillRootDia;
+                Tl->thrd_mill_face_angle = m_MillToolAttribs.ThrdMillFaceAngle;
+            }
+            if (m_DrillToolAttribs != null)
+            {
+                Tl->drill_cycle = (int)m_DrillToolAttribs.DrillCycle;
+                Tl->peck1 = m_DrillToolAttribs.Peck1;
+                Tl->peck2 = m_DrillToolAttribs.Peck2;
+                Tl->peck_clear = m_DrillToolAttribs.PeckClear;
+                Tl->chip_break = m_DrillToolAttribs.ChipBreak;
+                Tl->dwell = m_DrillToolAttribs.Dwell;
+                Tl->spot_shldr_angle = m_DrillToolAttribs.SpotShldrAngle;
+                Tl->tap_root_dia = m_DrillToolAttribs.TapRootDia;
+                Tl->fine_bore_shift = m_DrillToolAttribs.FineBoreShift;
+            }
+        }
+
+        /// <summary>
+        /// Writes a string into a NUL-terminated record buffer of Size characters, cut to fit; null
+        /// writes an empty string.
+        /// </summary>
+        private static unsafe void CopyString(char* Dest, string Source, int Size)
+        {
+            int length = (Source == null) ? 0 : System.Math.Min(Source.Length, Size - 1);
+            for (int i = 0; i < length; i++)
+                Dest[i] = Source[i];
+            Dest[length] = '\0';
+        }
+
+        /// <summary>
+        /// Fills the record from the host tool list by this tool's slot. False when the host holds
+        /// no such tool; the record is then left as it was.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe bool GetTool(tp_tool* Tl)
+        {
+            return Module1.tl_read(m_SlotID, Tl);
+        }
+
         #endregion Interop functions
 
         #region General functions
@@ -94,6 +255,23 @@ namespace Dorriria.Database
             this.ShoulderLength = ShoulderLength;
             this.Name = Name;
             this.ToolTypeID = ToolTypeID;
+        }
+
+        /// <summary>
+        /// Wraps the host tool in slot ID: the type and every field come from its record. The
+        /// object stays invalid, with the Undefined defaults, when the host holds no such tool.
+        /// </summary>
+        internal unsafe Tool(int ID)
+        {
+            this.LoadDefaults();
+            tp_tool Tl = new tp_tool();
+            m_EntityType = EntityIDType.ToolID;
+            m_SlotID = m_Slot = ID;
+            m_Valid = true;
+            if (Validate(&Tl))
+                LoadDefaults(&Tl);
+            else
+                m_Valid = false;
         }
 
         protected Tool(ToolType toolTypeID)
@@ -171,6 +349,56 @@ namespace Dorriria.Database
                 return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// Adds a new tool to the host tool list, where it gets a slot, or updates the stored one.
+        /// The host refuses an Undefined tool.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override unsafe bool Commit()
+        {
+            tp_tool Tl = new tp_tool();
+            // A stored tool starts from its own record, a new one from its type's defaults, so the
+            // host-only fields (machine group) are kept.
+            if (!(m_Valid ? GetTool(&Tl) : Module1.tl_defaults((short)m_toolTypeID, &Tl)))
+                return false;
+            SettingsTo(&Tl);
+            if (m_Valid)
+                return Module1.tl_update(m_SlotID, &Tl);
+            int slot = Module1.tl_add(&Tl);
+            if (slot == 0)
+                return false;
+            m_EntityType = EntityIDType.ToolID;
+            m_SlotID = m_Slot = slot;
+            m_Valid = true;
+            return true;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override unsafe bool Validate()
+        {
+            tp_tool Tl = new tp_tool();
+            return Validate(&Tl);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override unsafe bool Retrieve()
+        {
+            tp_tool Tl = new tp_tool();
+            return Retrieve(&Tl);
+        }
+
+        /// <summary>
+        /// Removes the tool from the host tool list; the object is then invalid.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override bool Delete()
+        {
+            if (!m_Valid || !Module1.tl_delete(m_SlotID))
+                return false;
+            m_Valid = false;
+            return true;
         }
 
         #endregion Common interface functions

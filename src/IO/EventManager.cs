@@ -24,6 +24,21 @@ namespace Dorriria.IO
     #region Methods
 
     /// <summary>
+    /// Adds an entry to the Dorriria event log.
+    /// </summary>
+    /// <param name="severity">The severity of the entry.</param>
+    /// <param name="source">Where the event comes from, for example a file name; may be empty.</param>
+    /// <param name="message">The text of the entry.</param>
+    public static unsafe void LogEvent(MessageSeverityType severity, string source, string message)
+    {
+      char* sourceText = ConversionUtil.ToLPCTSTR(source);
+      char* messageText = ConversionUtil.ToLPCTSTR(message);
+      Module1.LogDorririaEvent((int)severity, sourceText, messageText);
+      ConversionUtil.FreeString(sourceText);
+      ConversionUtil.FreeString(messageText);
+    }
+
+    /// <summary>
     /// Sets the Action performed by Dorriria when an event is logged. Events may or may not
     /// be shown to the user. 
     /// </summary>
@@ -32,7 +47,7 @@ namespace Dorriria.IO
     {
       // The enum goes to the native side as its integer value, so MessageLogAction values must
       // match the integers the native layer expects.
-      NETHook3_0.SetMessageReportAction((int)newAction);
+      Module1.SetMessageReportAction((int)newAction);
     }
 
     /// <summary>
@@ -43,7 +58,7 @@ namespace Dorriria.IO
     {
       // The native integer is cast straight back to the enum. A value with no matching member
       // still comes through, just unnamed.
-      return (MessageLogAction)NETHook3_0.GetMessageReportAction();
+      return (MessageLogAction)Module1.GetMessageReportAction();
     }
 
     /// <summary>
@@ -52,7 +67,7 @@ namespace Dorriria.IO
     public static void ShowEventLog() 
     {
       // Whether the log actually appears depends on the action set through SetLogReportAction.
-      NETHook3_0.ShowDorririaEventLog();
+      Module1.ShowDorririaEventLog();
     }
     #endregion
   }

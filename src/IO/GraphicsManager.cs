@@ -31,6 +31,18 @@ namespace Dorriria.IO
         }
 
         /// <summary>
+        /// Fits the graphics view to the window between two corners.
+        /// </summary>
+        /// <param Name="UpperLeftX">screen upper left x</param>
+        /// <param Name="UpperLeftY">screen upper left y</param>
+        /// <param Name="LowerRightX">screen lower right x</param>
+        /// <param Name="LowerRightY">screen lower right y</param>
+        public static void FitScreen(double UpperLeftX, double UpperLeftY, double LowerRightX, double LowerRightY)
+        {
+            Module1.zoom_window(UpperLeftX, UpperLeftY, LowerRightX, LowerRightY);
+        }
+
+        /// <summary>
         /// Fits all visible geometry to the graphics view.
         /// </summary>
         public static void FitScreen()

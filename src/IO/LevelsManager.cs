@@ -173,6 +173,20 @@ namespace Dorriria.IO
         }
 
         /// <summary>
+        /// Returns an array of the numbers of the visible levels, in ascending order.
+        /// </summary>
+        public static int[] GetVisibleLevelNumbers()
+        {
+            System.Collections.Generic.List<int> Numbers = new System.Collections.Generic.List<int>();
+            for (int Level = Module1.next_level(0); Level != 0; Level = Module1.next_level(Level))
+            {
+                if (IsLevelVisible(Level))
+                    Numbers.Add(Level);
+            }
+            return Numbers.ToArray();
+        }
+
+        /// <summary>
         /// Sets the visible property of all levels with name or level set equal to LevelName.
         /// Returns the number of affected levels.
         /// </summary>
@@ -249,7 +263,7 @@ namespace Dorriria.IO
             {
                 // The managed string is turned into a native char buffer, and that buffer must be
                 // released after the call.
-                sbyte* Ptr = ConversionUtil.ToChar(NewLevelName);
+                char* Ptr = ConversionUtil.ToChar(NewLevelName);
                 boolResult = Module1.SetLevelName(LevelNumber, Ptr);
                 // The buffer is freed right after the native call, so the native side must not
                 // keep the pointer.
@@ -271,7 +285,7 @@ namespace Dorriria.IO
             unsafe
             {
                 // The same native string handling as in SetLevelName applies here.
-                sbyte* Ptr = ConversionUtil.ToChar(NewLevelSetName);
+                char* Ptr = ConversionUtil.ToChar(NewLevelSetName);
                 boolResult = Module1.SetLevelSetName(LevelNumber, Ptr);
                 ConversionUtil.ReleaseNativeString(Ptr);
             }
@@ -287,6 +301,27 @@ namespace Dorriria.IO
             // The empty set name makes the match depend on the level name alone.
             int[] Numbers = GetLevelNumbersByName(LevelName, "");
             return (Numbers);
+        }
+
+        /// <summary>
+        /// Returns an array of level numbers, in ascending order, that match the specified level name and level set name.
+        /// An empty name or set name matches any.
+        /// </summary>
+        /// <param Name="LevelName">The name of the levels to retrieve</param>
+        /// <param Name="LevelSetName">The level set name of the levels to retrieve</param>
+        public static unsafe int[] GetLevelNumbersByName(string LevelName, string LevelSetName)
+        {
+            System.Collections.Generic.List<int> Numbers = new System.Collections.Generic.List<int>();
+            char* Buffer = stackalloc char[LevelTextSize];
+            for (int Level = Module1.next_level(0); Level != 0; Level = Module1.next_level(Level))
+            {
+                if (!string.IsNullOrEmpty(LevelName) && (!Module1.GetLevelName(Level, Buffer, LevelTextSize) || new string(Buffer) != LevelName))
+                    continue;
+                if (!string.IsNullOrEmpty(LevelSetName) && (!Module1.GetLevelSetName(Level, Buffer, LevelTextSize) || new string(Buffer) != LevelSetName))
+                    continue;
+                Numbers.Add(Level);
+            }
+            return Numbers.ToArray();
         }
 
         /// <summary>
@@ -340,6 +375,40 @@ namespace Dorriria.IO
                 }
             }
             return (intResult);
+        }
+
+        /// <summary>
+        /// Returns an array of the numbers of the active levels (levels that hold entities), in ascending order.
+        /// </summary>
+        public static int[] GetActiveLevelNumbers()
+        {
+            System.Collections.Generic.List<int> Numbers = new System.Collections.Generic.List<int>();
+            for (int Level = Module1.next_level(0); Level != 0; Level = Module1.next_level(Level))
+            {
+                if (Module1.level_ent_count(Level) > 0)
+                    Numbers.Add(Level);
+            }
+            return Numbers.ToArray();
+        }
+
+        /// <summary>
+        /// Returns the name of a level, or null if the level does not exist.
+        /// </summary>
+        /// <param Name="LevelNumber">The number of the level</param>
+        public static unsafe string GetLevelName(int LevelNumber)
+        {
+            char* Buffer = stackalloc char[LevelTextSize];
+            return Module1.GetLevelName(LevelNumber, Buffer, LevelTextSize) ? new string(Buffer) : null;
+        }
+
+        /// <summary>
+        /// Deletes a level. Returns true if the level was deleted.
+        /// </summary>
+        /// <param Name="LevelNumber">The number of the level to delete</param>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static bool DeleteLevel(int LevelNumber)
+        {
+            return Module1.DeleteLevel(LevelNumber);
         }
 
         /// <summary>
@@ -407,5 +476,10 @@ namespace Dorriria.IO
         /// Nothing in this file uses this field.
         /// </summary>
         private static string tildeSeparator = "~~~";
+
+        /// <summary>
+        /// The size in characters of the buffers the host copies level names into.
+        /// </summary>
+        private const int LevelTextSize = 256;
     }
 }

@@ -1,10 +1,9 @@
+using System;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using Dorriria.IO.Types;
 using Dorriria.Database;
-using Dorriria.Castings;
 using Dorriria.Math;
-using Dorriria.Solids;
 using Dorriria.Support;
 
 namespace Dorriria.IO
@@ -42,7 +41,7 @@ namespace Dorriria.IO
 		{
 			// 16 << 5 is 512. The same value appears in UnselectAllGeometryForChaining with its
 			// argument positions swapped, so the two calls set and clear the same bit.
-			Dorriria.App.NativeMethods.set_clr_sel_bits(16 << 5, 0, 16 << 5, 0, ent_mask, true, false);
+			Module1.set_clr_sel_bits(16 << 5, 0, 16 << 5, 0, ent_mask, true, false);
 		}
 
 		/// <summary>
@@ -52,7 +51,7 @@ namespace Dorriria.IO
 		{
 			// The mirror of SelectGeometryForChaining, with 512 moved to the second and fourth
 			// arguments and the entity mask spanning all types.
-			Dorriria.App.NativeMethods.set_clr_sel_bits(0, 16 << 5, 0, 16 << 5, AllEntityMask, true, false);
+			Module1.set_clr_sel_bits(0, 16 << 5, 0, 16 << 5, AllEntityMask, true, false);
 		}
 
 		/// <summary>
@@ -62,7 +61,7 @@ namespace Dorriria.IO
 		{
 			// Combines the 512 value used for chaining with the value 4 used by SelectAllGeometry.
 			// The entity mask here differs from AllEntityMask.
-			Dorriria.App.NativeMethods.set_clr_sel_bits(16 << 5, 4, 0, 4, 65935, true, false);
+			Module1.set_clr_sel_bits(16 << 5, 4, 0, 4, 65935, true, false);
 		}
 
 		/// <summary>
@@ -90,13 +89,45 @@ namespace Dorriria.IO
 		}
 
 		/// <summary>
+		/// Asks the user to select a point, and gives the surface normal at it.
+		/// </summary>
+		/// <param name="PromptText">Text to display at the the message prompt when asking for point</param>
+		/// <param name="allowCreatePoint">If true, a new point can be created. Otherwise, it must be one that already exists</param>
+		/// <param name="allowSolid">If true allows user to select a point on to a solid or surface.</param>
+		/// <param name="geometry">The geometry object that the point belongs to. Null of a free standing point was selected</param>
+		/// <param name="pointType">The type of the point selected</param>
+		/// <param name="point">The selected point, expressed in terms of the current construction's world space.</param>
+		/// <param name="SurfaceNormal">Replaced by the three components of the normal at the point</param>
+		/// <returns>Returns true if the user selected a point, false if the user cancelled</returns>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static unsafe bool AskForPoint(string PromptText, [MarshalAs(UnmanagedType.U1)] bool allowCreatePoint, [MarshalAs(UnmanagedType.U1)] bool allowSolid, ref Geometry geometry, ref PointMask pointType, ref Point3D point, ref double[] SurfaceNormal)
+		{
+			p_3d PickedPoint;
+			p_3d Normal;
+			int PickedType = 0;
+			IntPtr PickedEntity = IntPtr.Zero;
+
+			char* Prompt = ConversionUtil.ToChar(PromptText);
+			bool Picked = Module1.get_point_pick(Prompt, allowCreatePoint, allowSolid, &PickedPoint, &PickedType, &PickedEntity, &Normal);
+			ConversionUtil.ReleaseNativeString(Prompt);
+			if (!Picked)
+				return false;
+
+			point = new Point3D(&PickedPoint);
+			pointType = (PointMask)PickedType;
+			geometry = PickedEntity == IntPtr.Zero ? null : Typecaster.GeometryCaster(PickedEntity);
+			SurfaceNormal = new double[] { Normal.p[0], Normal.p[1], Normal.p[2] };
+			return true;
+		}
+
+		/// <summary>
 		/// Select all Geometries in the drawing
 		/// </summary>
 		public static void SelectAllGeometry()
 		{
 			// Uses 4 where the chaining calls use 512. UnselectAllGeometry swaps the argument
 			// positions to clear it.
-			Dorriria.App.NativeMethods.set_clr_sel_bits(4, 0, 4, 0, AllEntityMask, true, false);
+			Module1.set_clr_sel_bits(4, 0, 4, 0, AllEntityMask, true, false);
 		}
 
 		/// <summary>
@@ -104,7 +135,7 @@ namespace Dorriria.IO
 		/// </summary>
 		public static void UnselectAllGeometry()
 		{
-			Dorriria.App.NativeMethods.set_clr_sel_bits(0, 4, 0, 4, AllEntityMask, true, false);
+			Module1.set_clr_sel_bits(0, 4, 0, 4, AllEntityMask, true, false);
 		}
 
 		/// <summary>
@@ -118,59 +149,59 @@ namespace Dorriria.IO
 			switch (Mask)
 			{
 				case QuickMaskType.Points:
-					Dorriria.App.NativeMethods.QuickMaskPoints(0);
+					Module1.QuickMaskPoints(0);
 					break;
 
 				case QuickMaskType.Lines:
-					Dorriria.App.NativeMethods.QuickMaskLines(0);
+					Module1.QuickMaskLines(0);
 					break;
 
 				case QuickMaskType.Arcs:
-					Dorriria.App.NativeMethods.QuickMaskArcs(0);
+					Module1.QuickMaskArcs(0);
 					break;
 
 				case QuickMaskType.Splines:
-					Dorriria.App.NativeMethods.QuickMaskSplines(0);
+					Module1.QuickMaskSplines(0);
 					break;
 
 				case QuickMaskType.SurfaceCurves:
-					Dorriria.App.NativeMethods.QuickMaskSurfaceCurves(0);
+					Module1.QuickMaskSurfaceCurves(0);
 					break;
 
 				case QuickMaskType.Surfaces:
-					Dorriria.App.NativeMethods.QuickMaskSurfaces(0);
+					Module1.QuickMaskSurfaces(0);
 					break;
 
 				case QuickMaskType.Solids:
-					Dorriria.App.NativeMethods.QuickMaskSolid(0);
+					Module1.QuickMaskSolid(0);
 					break;
 
 				case QuickMaskType.Wireframe:
-					Dorriria.App.NativeMethods.QuickMaskWireframe(0);
+					Module1.QuickMaskWireframe(0);
 					break;
 
 				case QuickMaskType.Color:
-					Dorriria.App.NativeMethods.QuickMaskColor(0);
+					Module1.QuickMaskColor(0);
 					break;
 
 				case QuickMaskType.Level:
-					Dorriria.App.NativeMethods.QuickMaskLevel(0);
+					Module1.QuickMaskLevel(0);
 					break;
 
 				case QuickMaskType.Group:
-					Dorriria.App.NativeMethods.QuickMaskGroup(0);
+					Module1.QuickMaskGroup(0);
 					break;
 
 				case QuickMaskType.Result:
-					Dorriria.App.NativeMethods.QuickMaskResult(0);
+					Module1.QuickMaskResult(0);
 					break;
 
 				case QuickMaskType.NamedGroups:
-					Dorriria.App.NativeMethods.QuickMaskNamedGroups(0);
+					Module1.QuickMaskNamedGroups(0);
 					break;
 
 				case QuickMaskType.PolygonalMeshes:
-					Dorriria.App.NativeMethods.QuickMaskPolygonalMeshes(0);
+					Module1.QuickMaskPolygonalMeshes(0);
 					break;
 
 				default:

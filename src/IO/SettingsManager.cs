@@ -2,7 +2,7 @@ using System;
 using Dorriria.App;
 using Dorriria.Support;
 using Dorriria.Curves;
-using Dorriria.Support.Colors;
+using static Dorriria.Support.Colors;
 
 namespace Dorriria.IO
 {
@@ -52,10 +52,19 @@ namespace Dorriria.IO
         /// </summary>
         public static unsafe Int32 MainLevel
         {
-            // Reads and writes go straight through a host pointer, with no range check on the
+            // Reads and writes go straight to the host's main level, with no range check on the
             // level value.
-            get { return *Imports.main_level; }
-            set { *Imports.main_level = value; }
+            get { return Module1.main_level; }
+            set { Module1.main_level = value; }
+        }
+
+        /// <summary>
+        /// Gets the Dorriria system tolerance: values closer than this are considered equal.
+        /// </summary>
+        public static Double SystemTolerance
+        {
+            // Read live from the host on every use.
+            get { return Module1.system_tolerance; }
         }
 
         #endregion
@@ -67,10 +76,10 @@ namespace Dorriria.IO
         /// </summary>
         public static bool Metric
         {
-            get { return Imports.IsMetric(); }
+            get { return Module1.IsMetric(); }
             // The second argument is always passed as true; the getter reports the host's state,
             // so it may not equal the value just set if the host rejects the change.
-            set { Imports.SetUnits(value, true); }
+            set { Module1.SetUnits(value, true); }
         }
 
         #endregion
@@ -82,8 +91,8 @@ namespace Dorriria.IO
         /// </summary>
         public static Int32 MainColor
         {
-            get { return Imports.ReadColorIndex(ColorId.Wireframe); }
-            set { Imports.WriteColorIndex(ColorId.Wireframe, value); }
+            get { return Module1.ReadColorIndex(ColorId.Wireframe); }
+            set { Module1.WriteColorIndex(ColorId.Wireframe, value); }
         }
 
         /// <summary>
@@ -91,8 +100,8 @@ namespace Dorriria.IO
         /// </summary>
         public static Int32 SurfaceFrontColor
         {
-            get { return Imports.ReadColorIndex(ColorId.SurfaceFront); }
-            set { Imports.WriteColorIndex(ColorId.SurfaceFront, value); }
+            get { return Module1.ReadColorIndex(ColorId.SurfaceFront); }
+            set { Module1.WriteColorIndex(ColorId.SurfaceFront, value); }
         }
 
         /// <summary>
@@ -100,8 +109,8 @@ namespace Dorriria.IO
         /// </summary>
         public static Int32 SurfaceEdgeColor
         {
-            get { return Imports.ReadColorIndex(ColorId.SurfaceEdge); }
-            set { Imports.WriteColorIndex(ColorId.SurfaceEdge, value); }
+            get { return Module1.ReadColorIndex(ColorId.SurfaceEdge); }
+            set { Module1.WriteColorIndex(ColorId.SurfaceEdge, value); }
         }
 
         /// <summary>
@@ -109,8 +118,8 @@ namespace Dorriria.IO
         /// </summary>
         public static Int32 SolidsColor
         {
-            get { return Imports.ReadColorIndex(ColorId.Solid); }
-            set { Imports.WriteColorIndex(ColorId.Solid, value); }
+            get { return Module1.ReadColorIndex(ColorId.Solid); }
+            set { Module1.WriteColorIndex(ColorId.Solid, value); }
         }
 
         /// <summary>
@@ -118,8 +127,8 @@ namespace Dorriria.IO
         /// </summary>
         public static Int32 GroupColor
         {
-            get { return Imports.ReadColorIndex(ColorId.Group); }
-            set { Imports.WriteColorIndex(ColorId.Group, value); }
+            get { return Module1.ReadColorIndex(ColorId.Group); }
+            set { Module1.WriteColorIndex(ColorId.Group, value); }
         }
 
         /// <summary>
@@ -127,8 +136,8 @@ namespace Dorriria.IO
         /// </summary>
         public static Int32 ResultColor
         {
-            get { return Imports.ReadColorIndex(ColorId.Result); }
-            set { Imports.WriteColorIndex(ColorId.Result, value); }
+            get { return Module1.ReadColorIndex(ColorId.Result); }
+            set { Module1.WriteColorIndex(ColorId.Result, value); }
         }
 
         /// <summary>
@@ -136,8 +145,8 @@ namespace Dorriria.IO
         /// </summary>
         public static Int32 SelectColor
         {
-            get { return Imports.ReadColorIndex(ColorId.Select); }
-            set { Imports.WriteColorIndex(ColorId.Select, value); }
+            get { return Module1.ReadColorIndex(ColorId.Select); }
+            set { Module1.WriteColorIndex(ColorId.Select, value); }
         }
 
         /// <summary>
@@ -145,8 +154,8 @@ namespace Dorriria.IO
         /// </summary>
         public static Int32 LiveEntityColor
         {
-            get { return Imports.ReadColorIndex(ColorId.LiveEntity); }
-            set { Imports.WriteColorIndex(ColorId.LiveEntity, value); }
+            get { return Module1.ReadColorIndex(ColorId.LiveEntity); }
+            set { Module1.WriteColorIndex(ColorId.LiveEntity, value); }
         }
 
         /// <summary>
@@ -154,8 +163,8 @@ namespace Dorriria.IO
         /// </summary>
         public static Int32 AxisColor
         {
-            get { return Imports.ReadColorIndex(ColorId.Axis); }
-            set { Imports.WriteColorIndex(ColorId.Axis, value); }
+            get { return Module1.ReadColorIndex(ColorId.Axis); }
+            set { Module1.WriteColorIndex(ColorId.Axis, value); }
         }
 
         /// <summary>
@@ -164,11 +173,11 @@ namespace Dorriria.IO
         public static unsafe Int32 PlaneColor
         {
             // Unlike the other colours, this one is a raw host field rather than a ColorId entry.
-            get { return *Imports.defaultPlaneColor; }
+            get { return *Module1.defaultPlaneColor; }
             // Out-of-range indices are dropped without error, so a read after a rejected write
             // returns the old colour. The value is narrowed to SByte, which is why the index check
             // has to come first.
-            set { if (Imports.IsValidColorIndex(value)) *Imports.defaultPlaneColor = (SByte)value; }
+            set { if (Module1.IsValidColorIndex(value)) *Module1.defaultPlaneColor = (SByte)value; }
         }
 
         /// <summary>
@@ -176,8 +185,8 @@ namespace Dorriria.IO
         /// </summary>
         public static Int32 BackgroundColor
         {
-            get { return Imports.ReadColorIndex(ColorId.Background); }
-            set { Imports.WriteColorIndex(ColorId.Background, value); }
+            get { return Module1.ReadColorIndex(ColorId.Background); }
+            set { Module1.WriteColorIndex(ColorId.Background, value); }
         }
 
         /// <summary>
@@ -187,8 +196,8 @@ namespace Dorriria.IO
         {
             // This shares ColorId.Background with BackgroundColor, so setting either one changes
             // both.
-            get { return Imports.ReadColorIndex(ColorId.Background); }
-            set { Imports.WriteColorIndex(ColorId.Background, value); }
+            get { return Module1.ReadColorIndex(ColorId.Background); }
+            set { Module1.WriteColorIndex(ColorId.Background, value); }
         }
 
         /// <summary>
@@ -196,8 +205,8 @@ namespace Dorriria.IO
         /// </summary>
         public static Int32 GradientBackgroundEndColor
         {
-            get { return Imports.ReadColorIndex(ColorId.BackgroundGradientEnd); }
-            set { Imports.WriteColorIndex(ColorId.BackgroundGradientEnd, value); }
+            get { return Module1.ReadColorIndex(ColorId.BackgroundGradientEnd); }
+            set { Module1.WriteColorIndex(ColorId.BackgroundGradientEnd, value); }
         }
 
         /// <summary>
@@ -207,10 +216,10 @@ namespace Dorriria.IO
         {
             // The stored direction is reported only while the gradient is enabled; otherwise Off
             // is returned whatever the direction field holds.
-            get { if (Imports.UseGradientBkgnd()) return (IO.Types.GradientOption)(*Imports.gradient_direction); else return Types.GradientOption.Off; }
+            get { if (Module1.UseGradientBkgnd()) return (IO.Types.GradientOption)(*Module1.gradient_direction); else return Types.GradientOption.Off; }
             // Off only disables the gradient and leaves the stored direction untouched. Any other
             // value enables the gradient and then stores the enum as a short.
-            set { if (value == Types.GradientOption.Off) Imports.SetUseGradientBkgnd(false); else { Imports.SetUseGradientBkgnd(true); *Imports.gradient_direction = (short)value; } }
+            set { if (value == Types.GradientOption.Off) Module1.SetUseGradientBkgnd(false); else { Module1.SetUseGradientBkgnd(true); *Module1.gradient_direction = (short)value; } }
         }
         #endregion
 
@@ -221,10 +230,10 @@ namespace Dorriria.IO
         /// </summary>
         public static unsafe bool ConstructionView3D
         {
-            get { return *Imports.constr_view_is_3d; }
+            get { return *Module1.constr_view_is_3d; }
             // The status bar is refreshed after the flag is written so the displayed view mode
             // matches the new value.
-            set { *Imports.constr_view_is_3d = value; Imports.RefreshStatusBar(); }
+            set { *Module1.constr_view_is_3d = value; Module1.RefreshStatusBar(); }
         }
         #endregion
     }

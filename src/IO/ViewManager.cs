@@ -77,6 +77,38 @@ namespace Dorriria.IO
         }
 
         /// <summary>
+        ///  Converts a point from the coordinates of the view with the given ID to the world coordinates.
+        /// </summary>
+        public static Point3D ConvertToWorldCoordinates(Point3D ViewCoordinates, short viewID)
+        {
+            MCView view = Support.Typecaster.ViewCaster(viewID);
+            if (view == null)
+                throw new IDNotFoundException();
+
+            // The matrix rows are the view's axes in world coordinates, and the origin is in world
+            // coordinates.
+            Matrix3D m = view.ViewMatrix;
+            Point3D o = view.ViewOrigin;
+            return new Point3D(o.X + m.Row1.X * ViewCoordinates.X + m.Row2.X * ViewCoordinates.Y + m.Row3.X * ViewCoordinates.Z,
+                               o.Y + m.Row1.Y * ViewCoordinates.X + m.Row2.Y * ViewCoordinates.Y + m.Row3.Y * ViewCoordinates.Z,
+                               o.Z + m.Row1.Z * ViewCoordinates.X + m.Row2.Z * ViewCoordinates.Y + m.Row3.Z * ViewCoordinates.Z);
+        }
+
+        /// <summary>
+        ///  Converts a point from the world coordinates to the coordinates of the view with the given ID.
+        /// </summary>
+        public static Point3D ConvertToViewCoordinates(Point3D WorldCoordinates, short viewID)
+        {
+            MCView view = Support.Typecaster.ViewCaster(viewID);
+            if (view == null)
+                throw new IDNotFoundException();
+
+            Matrix3D m = view.ViewMatrix;
+            Point3D d = VectorManager.Subtract(WorldCoordinates, view.ViewOrigin);
+            return new Point3D(VectorManager.Dot(m.Row1, d), VectorManager.Dot(m.Row2, d), VectorManager.Dot(m.Row3, d));
+        }
+
+        /// <summary>
         ///  Holds the user's current graphics view.
         /// </summary>
         public unsafe static MCView GraphicsView

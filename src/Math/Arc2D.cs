@@ -115,12 +115,12 @@ namespace Dorriria.Math
             // tolerance of 0.0001, radii 5.0 and 5.00005 match, but 5.0 and 5.0001 do not. Angles
             // are compared as raw degrees, so 0 and 360 are treated as different.
             if (Point2D.Equals(Arc1.CenterPoint, Arc2.CenterPoint) &&
-                Module1.abs(Arc1.Radius -
+                Module1.Abs(Arc1.Radius -
                          Arc2.Radius) < Dorriria.IO.SettingsManager.SystemTolerance &&
-                Module1.abs(Arc1.StartAngleDegrees -
+                Module1.Abs(Arc1.StartAngleDegrees -
                                 Arc2.StartAngleDegrees) <
                                     Dorriria.IO.SettingsManager.SystemTolerance &&
-                Module1.abs(Arc1.EndAngleDegrees -
+                Module1.Abs(Arc1.EndAngleDegrees -
                                 Arc2.EndAngleDegrees) <
                                     Dorriria.IO.SettingsManager.SystemTolerance
             )

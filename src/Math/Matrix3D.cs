@@ -47,9 +47,9 @@ namespace Dorriria.Math
         /// </summary>
         internal unsafe Matrix3D(matrix_33* Matrix)
         {
-            Row1 = new Point3D(Imports.MatrixRow(Matrix, 0));
-            Row2 = new Point3D(Imports.MatrixRow(Matrix, 1));
-            Row3 = new Point3D(Imports.MatrixRow(Matrix, 2));
+            Row1 = new Point3D(Module1.MatrixRow(Matrix, 0));
+            Row2 = new Point3D(Module1.MatrixRow(Matrix, 1));
+            Row3 = new Point3D(Module1.MatrixRow(Matrix, 2));
         }
 
         /// <summary>
@@ -58,15 +58,15 @@ namespace Dorriria.Math
         /// </summary>
         internal unsafe void ConvertDorriria(matrix_33* MCamMatrix)
         {
-            *Imports.CoordinateAt(Imports.MatrixRow(MCamMatrix, 0), 0) = Row1[(Int32)Coordinate.X];
-            *Imports.CoordinateAt(Imports.MatrixRow(MCamMatrix, 0), 1) = Row1[(Int32)Coordinate.Y];
-            *Imports.CoordinateAt(Imports.MatrixRow(MCamMatrix, 0), 2) = Row1[(Int32)Coordinate.Z];
-            *Imports.CoordinateAt(Imports.MatrixRow(MCamMatrix, 1), 0) = Row2[(Int32)Coordinate.X];
-            *Imports.CoordinateAt(Imports.MatrixRow(MCamMatrix, 1), 1) = Row2[(Int32)Coordinate.Y];
-            *Imports.CoordinateAt(Imports.MatrixRow(MCamMatrix, 1), 2) = Row2[(Int32)Coordinate.Z];
-            *Imports.CoordinateAt(Imports.MatrixRow(MCamMatrix, 2), 0) = Row3[(Int32)Coordinate.X];
-            *Imports.CoordinateAt(Imports.MatrixRow(MCamMatrix, 2), 1) = Row3[(Int32)Coordinate.Y];
-            *Imports.CoordinateAt(Imports.MatrixRow(MCamMatrix, 2), 2) = Row3[(Int32)Coordinate.Z];
+            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 0), 0) = Row1[(Int32)Coordinate.X];
+            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 0), 1) = Row1[(Int32)Coordinate.Y];
+            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 0), 2) = Row1[(Int32)Coordinate.Z];
+            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 1), 0) = Row2[(Int32)Coordinate.X];
+            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 1), 1) = Row2[(Int32)Coordinate.Y];
+            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 1), 2) = Row2[(Int32)Coordinate.Z];
+            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 2), 0) = Row3[(Int32)Coordinate.X];
+            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 2), 1) = Row3[(Int32)Coordinate.Y];
+            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 2), 2) = Row3[(Int32)Coordinate.Z];
         }
         #endregion
 

@@ -21,8 +21,8 @@ namespace Dorriria.Math
         {
             Point3D point3D;
             // Component-wise sum; for example (1,2,3) + (4,5,6) gives (5,7,9).
-            Point3D sum = new Point3D(Point1.x + Point2.x, Point1.y + Point2.y,
-                Point1.z + Point2.z);
+            Point3D sum = new Point3D(Point1.X + Point2.X, Point1.Y + Point2.Y,
+                Point1.Z + Point2.Z);
             point3D = sum;
             return point3D;
         }
@@ -46,8 +46,8 @@ namespace Dorriria.Math
             Point3D point3D;
             // Component-wise difference, Point1 minus Point2; the argument order matters, for
             // example (4,5,6) - (1,2,3) gives (3,3,3).
-            Point3D sum = new Point3D(Point1.x - Point2.x, Point1.y - Point2.y,
-                Point1.z - Point2.z);
+            Point3D sum = new Point3D(Point1.X - Point2.X, Point1.Y - Point2.Y,
+                Point1.Z - Point2.Z);
             point3D = sum;
             return point3D;
         }
@@ -73,9 +73,9 @@ namespace Dorriria.Math
             Point3D point3D;
             // Computes a*P1 + b*P2 per component; with a = 1-t and b = t it interpolates between
             // the points, for example t = 0.5 gives the midpoint.
-            Point3D combination = new Point3D(ScalePoint1 * Point1.x + ScalePoint2 * Point2.x,
-               ScalePoint1 * Point1.y + ScalePoint2 * Point2.y,
-               ScalePoint1 * Point1.z + ScalePoint2 * Point2.z);
+            Point3D combination = new Point3D(ScalePoint1 * Point1.X + ScalePoint2 * Point2.X,
+               ScalePoint1 * Point1.Y + ScalePoint2 * Point2.Y,
+               ScalePoint1 * Point1.Z + ScalePoint2 * Point2.Z);
             point3D = combination;
             return point3D;
         }
@@ -102,7 +102,7 @@ namespace Dorriria.Math
             Point3D point3D;
             // Each component is multiplied by ScaleValue; a negative value also reverses the
             // direction.
-            Point3D scaledPoint = new Point3D(ScaleValue * Point.x, ScaleValue * Point.y, ScaleValue * Point.z);
+            Point3D scaledPoint = new Point3D(ScaleValue * Point.X, ScaleValue * Point.Y, ScaleValue * Point.Z);
             point3D = scaledPoint;
             return point3D;
         }
@@ -133,7 +133,7 @@ namespace Dorriria.Math
             if ((d != 0.0))
             {
                 // Example: (3,0,4) has length 5 and becomes (0.6,0,0.8).
-                Point3D unitPoint = new Point3D(Point.x / d, Point.y / d, Point.z / d);
+                Point3D unitPoint = new Point3D(Point.X / d, Point.Y / d, Point.Z / d);
                 point3D = unitPoint;
             }
 
@@ -181,6 +181,20 @@ namespace Dorriria.Math
         }
 
         /// <summary>
+        ///  Rotates a three-dimensional vector around a given axis through the origin by an angle in radians.
+        ///  The axis is normalized here, so any non-zero length will do.
+        /// </summary>
+        public static Point3D Rotate(Point3D Point, Point3D Axis, double RotationAngle)
+        {
+            // Rodrigues' formula: v cos + (k x v) sin + k (k . v)(1 - cos), with k the unit axis.
+            Point3D k = Normalize(Axis);
+            double cosine = System.Math.Cos(RotationAngle);
+            double sine = System.Math.Sin(RotationAngle);
+            return Add(Add(Scale(Point, cosine), Scale(Cross(k, Point), sine)),
+                Scale(k, Dot(k, Point) * (1.0 - cosine)));
+        }
+
+        /// <summary>
         ///  Rotates a two-dimensional point about a given anchor point. 
         /// </summary>
         public static Point2D Rotate(Point2D Point, Point2D AnchorPoint, double Cosine, double Sine)
@@ -216,7 +230,7 @@ namespace Dorriria.Math
             double dot;
             // Zero for perpendicular vectors; for unit vectors it equals the cosine of the angle
             // between them.
-            dot = Point1.x * Point2.x + Point1.y * Point2.y + Point1.z * Point2.z;
+            dot = Point1.X * Point2.X + Point1.Y * Point2.Y + Point1.Z * Point2.Z;
             return dot;
         }
 
@@ -237,7 +251,7 @@ namespace Dorriria.Math
         {
             double length;
             // Euclidean norm with no guard against overflow for very large components.
-            length = System.Math.Sqrt(Point.x * Point.x + Point.y * Point.y + Point.z * Point.z);
+            length = System.Math.Sqrt(Point.X * Point.X + Point.Y * Point.Y + Point.Z * Point.Z);
             return length;
         }
 
@@ -314,9 +328,9 @@ namespace Dorriria.Math
         {
             double distance;
             // Equals Length(Subtract(Point2, Point1)), written out directly.
-            distance = System.Math.Sqrt((Point2.x - Point1.x) * (Point2.x - Point1.x) +
-               (Point2.y - Point1.y) * (Point2.y - Point1.y) +
-               (Point2.z - Point1.z) * (Point2.z - Point1.z));
+            distance = System.Math.Sqrt((Point2.X - Point1.X) * (Point2.X - Point1.X) +
+               (Point2.Y - Point1.Y) * (Point2.Y - Point1.Y) +
+               (Point2.Z - Point1.Z) * (Point2.Z - Point1.Z));
             return distance;
         }
 
@@ -339,8 +353,8 @@ namespace Dorriria.Math
             Point3D point3D;
             // Right-handed cross product; for example x cross y gives z. The argument order flips
             // the sign.
-            Point3D cross = new Point3D(Point1.y * Point2.z - Point1.z * Point2.y,
-               Point1.z * Point2.x - Point1.x * Point2.z, Point1.x * Point2.y - Point1.y * Point2.x);
+            Point3D cross = new Point3D(Point1.Y * Point2.Z - Point1.Z * Point2.Y,
+               Point1.Z * Point2.X - Point1.X * Point2.Z, Point1.X * Point2.Y - Point1.Y * Point2.X);
             point3D = cross;
             return point3D;
         }

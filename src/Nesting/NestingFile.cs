@@ -95,8 +95,8 @@ namespace Dorriria.Nesting
                 Line = NestingReader.ReadLine();
             }
 
-            // The reader is closed only when the whole file has been read. If a section reader
-            // throws, this line is skipped and the caller's catch block does not close the stream.
+            // The reader is closed here when the whole file has been read. If a section reader
+            // throws, this line is skipped and the caller closes the stream.
             NestingReader.Close();
             return true;
         }
@@ -202,6 +202,17 @@ namespace Dorriria.Nesting
 
                     errorString.AppendFormat(dialogMessage, type, message);
                     DialogManager.Error(errorString.ToString(), dialogTitle);
+                }
+                // A value or section number that does not convert is invalid nesting information too.
+                catch (SystemException convertException) when (convertException is FormatException || convertException is OverflowException)
+                {
+                    errorString.AppendFormat(dialogMessage, convertException.GetType().ToString(), convertException.Message);
+                    DialogManager.Error(errorString.ToString(), dialogTitle);
+                }
+                finally
+                {
+                    if (NestingReader != null)
+                        NestingReader.Close();
                 }
             }
         }

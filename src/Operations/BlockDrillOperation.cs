@@ -69,6 +69,33 @@ namespace Dorriria.Operations
         }
 
         /// <summary>
+        ///  Loads the block drill parameters from the operation record.
+        /// </summary>
+        internal override unsafe void LoadDefaults(operation* Op)
+        {
+            RoughAmount = Op->blkdrill.rough;
+            FinishAmount = Op->blkdrill.finish;
+            BreakThrough = Op->blkdrill.brk_thru;
+            BlockLibraryName = new string(Op->blkdrill.lib);
+            BlockIDNumber = Op->blkdrill.blk_idn;
+            base.LoadDefaults(Op);
+        }
+
+        /// <summary>
+        ///  Writes the block drill parameters into the operation record.
+        /// </summary>
+        internal override unsafe bool Commit(operation* Op)
+        {
+            Op->opcode = OpTypeID;
+            Op->blkdrill.rough = RoughAmount;
+            Op->blkdrill.finish = FinishAmount;
+            Op->blkdrill.brk_thru = BreakThrough;
+            ConversionUtil.CopyIntoChar(BlockLibraryName, Op->blkdrill.lib, 256);
+            Op->blkdrill.blk_idn = BlockIDNumber;
+            return base.Commit(Op);
+        }
+
+        /// <summary>
         ///  Commits a block drill operation in the Dorriria Operation Manager.
         /// </summary>
         ///

@@ -34,6 +34,60 @@ namespace Dorriria.Operations
             : base(ID)
         {
         }
+
+        /// <summary>
+        ///  Loads the drilling parameters from the operation record.
+        /// </summary>
+        internal override unsafe void LoadDefaults(operation* Op)
+        {
+            m_Peck1 = Op->drill.peck1;
+            m_Peck2 = Op->drill.peck2;
+            m_PeckClearance = Op->drill.peck_clr;
+            m_ChipBreak = Op->drill.chip_brk;
+            m_Dwell = Op->drill.dwell;
+            m_ShiftDistance = Op->drill.shift;
+            m_BreakThrough = Op->drill.brk_thru;
+            CustomParameters = new DrillCustomParameters();
+            for (int i = 0; i < 10; ++i)
+                CustomParameters[i] = Op->drill.custom[i];
+            m_UseCustomParameters = Op->drill.use_custom != 0;
+            m_DrillTipAdjustment = Op->drill.tip_adjust != 0;
+            base.LoadDefaults(Op);
+        }
+
+        /// <summary>
+        ///  Writes the drilling parameters into the operation record.
+        /// </summary>
+        internal override unsafe bool Commit(operation* Op)
+        {
+            Op->opcode = OpTypeID;
+            Op->drill.peck1 = m_Peck1;
+            Op->drill.peck2 = m_Peck2;
+            Op->drill.peck_clr = m_PeckClearance;
+            Op->drill.chip_brk = m_ChipBreak;
+            Op->drill.dwell = m_Dwell;
+            Op->drill.shift = m_ShiftDistance;
+            Op->drill.brk_thru = m_BreakThrough;
+            for (int i = 0; i < 10; ++i)
+                Op->drill.custom[i] = CustomParameters[i];
+            Op->drill.use_custom = (byte)(m_UseCustomParameters ? 1 : 0);
+            Op->drill.tip_adjust = (byte)(m_DrillTipAdjustment ? 1 : 0);
+            return base.Commit(Op);
+        }
+
+        /// <summary>
+        ///  Takes the tool's feeds, speeds and drill cycle values.
+        /// </summary>
+        internal override unsafe void ToolSettingsFrom(tp_tool* Tl, operation* Op)
+        {
+            m_Peck1 = Tl->peck1;
+            m_Peck2 = Tl->peck2;
+            m_PeckClearance = Tl->peck_clear;
+            m_ChipBreak = Tl->chip_break;
+            m_Dwell = Tl->dwell;
+            m_ShiftDistance = Tl->fine_bore_shift;
+            base.ToolSettingsFrom(Tl, Op);
+        }
         
         /// <summary>
         ///  Commits a drill operation in the Dorriria Operation Manager. If

@@ -4,13 +4,8 @@ using Dorriria;
 using Dorriria.Database;
 using Dorriria.Database.Types;
 using Dorriria.Support;
-using Dorriria.GeometryUtility;
-using Dorriria.GraphicsUtility;
 using Dorriria.BasicGeometry;
-using Dorriria.CNC;
-using Dorriria.AllTasks;
 using Dorriria.Math;
-using Dorriria.Documents;
 using System.Runtime.InteropServices;
 
 
@@ -42,7 +37,7 @@ namespace Dorriria.Operations
     {
       // The null pointers and zero count pass no extra data to tree_init. The true argument is
       // passed to GetOpMgrTreeCtrl when fetching the tree control.
-      NETHook3_0.tree_init(NETHook3_0.GetOpMgrTreeCtrl(true), null, (char*)0, 0);
+      Module1.tree_init(Module1.GetOpMgrTreeCtrl(true), null, (char*)0, 0);
     }
 
     /// <summary>
@@ -53,7 +48,7 @@ namespace Dorriria.Operations
     {
       // When force is false, the native call is expected to skip the refresh if refresh is
       // disabled, as the parameter text describes.
-      NETHook3_0.OMrefreshOpManTree(force);
+      Module1.OMrefreshOpManTree(force);
     }
 
     /// <summary>
@@ -74,7 +69,7 @@ namespace Dorriria.Operations
     {
       // This only starts the computation. Call RefreshOperationsManager afterwards so the manager
       // shows the new data.
-      NETHook3_0.LaunchSetupSheet();
+      Module1.LaunchSetupSheet();
     }
 
     /// <summary>
@@ -137,6 +132,26 @@ namespace Dorriria.Operations
     }
 
     /// <summary>
+    /// Selects or unselects every Operation in the Operations Manager.
+    /// </summary>
+    private static void SetAllOperationsSelectedState(bool Selected)
+    {
+      Module1.OMselectAllOperations(Selected);
+    }
+
+    /// <summary>
+    /// Selects or unselects the given Operations, and with MarkNestingChildOps the child Operations of the nesting Operations among them.
+    /// </summary>
+    private static void SetOperationsSelectedState(Operation[] Ops, bool MarkNestingChildOps, bool Selected)
+    {
+      foreach (Operation Op in Ops)
+      {
+        if (Op.m_Valid)
+          Module1.OMselectOperation(Op.m_OpID, Selected, MarkNestingChildOps && Op is NestingOperation);
+      }
+    }
+
+    /// <summary>
     /// This function is equivalent to ops_post_flag(), which is the second half of ops_post(). 
     /// Be aware that post_operations() will just use the first operation of a group of joined operations.
     /// </summary>
@@ -161,6 +176,20 @@ namespace Dorriria.Operations
     {
       // The trailing false fills the extra option in the five-argument overload.
       PostAllOperations(NCDestinationPath, EditNCAfterwords, AlsoCreateNCIFile, false);
+    }
+
+    /// <summary>
+    /// Posts every Operation in the Operations Manager (ops_post_flag()).
+    /// </summary>
+    /// <param name="NCDestinationPath">Directory of the NC file; null uses the default NC path.</param>
+    /// <param name="EditNCAfterwords">If true, Dorriria displays the Edit NC Screen after posting.</param>
+    /// <param name="AlsoCreateNCIFile">If true, an NCI File is created as well.</param>
+    /// <param name="Option">The extra posting option, handed to Dorriria's post.</param>
+    public static unsafe void PostAllOperations(String NCDestinationPath, [MarshalAs(UnmanagedType.U1)] bool EditNCAfterwords, [MarshalAs(UnmanagedType.U1)] bool AlsoCreateNCIFile, [MarshalAs(UnmanagedType.U1)] bool Option)
+    {
+      char* path = NCDestinationPath == null ? null : ConversionUtil.ToChar(NCDestinationPath);
+      Module1.ops_post_flag(path, EditNCAfterwords, AlsoCreateNCIFile, Option);
+      ConversionUtil.ReleaseNativeString(path);
     }
 
     /// <summary>
@@ -248,6 +277,27 @@ namespace Dorriria.Operations
     {
       // The trailing false fills the fifth option of the full overload.
       PostOperations(OpsToPost, NCDestinationPath, EditNCAfterwords, AlsoCreateNCIFile, false);
+    }
+
+    /// <summary>
+    /// Posts the given Operations (post_operations()).
+    /// </summary>
+    /// <param name="OpsToPost">All Operations in this array will be posted.</param>
+    /// <param name="NCDestinationPath">Directory of the NC file; null uses the default NC path.</param>
+    /// <param name="EditNCAfterwords">If true, Dorriria displays the Edit NC Screen after posting.</param>
+    /// <param name="AlsoCreateNCIFile">If true, an NCI File is created as well.</param>
+    /// <param name="Option">The extra posting option, handed to Dorriria's post.</param>
+    public static unsafe void PostOperations(Operation[] OpsToPost, String NCDestinationPath, [MarshalAs(UnmanagedType.U1)] bool EditNCAfterwords, [MarshalAs(UnmanagedType.U1)] bool AlsoCreateNCIFile, [MarshalAs(UnmanagedType.U1)] bool Option)
+    {
+      int[] ids = new int[OpsToPost.Length];
+      for (int i = 0; i < ids.Length; i++)
+        ids[i] = OpsToPost[i].m_OpID;
+      char* path = NCDestinationPath == null ? null : ConversionUtil.ToChar(NCDestinationPath);
+      fixed (int* pIDs = ids)
+      {
+        Module1.post_operations(pIDs, ids.Length, path, EditNCAfterwords, AlsoCreateNCIFile, Option);
+      }
+      ConversionUtil.ReleaseNativeString(path);
     }
 
     /// <summary>
@@ -343,7 +393,7 @@ namespace Dorriria.Operations
     public static void ClearBufferedOps()
     {
       // The argument 2 is passed through unchanged to select which cached operations are deleted.
-      NETHook3_0.OMdeleteBufferedOperations(2);
+      Module1.OMdeleteBufferedOperations(2);
     }
 
     #endregion
@@ -359,7 +409,7 @@ namespace Dorriria.Operations
       { 
         // Zero selects which group's material name is read. The native character buffer is copied
         // into a managed string.
-        return new string(NETHook3_0.OMgetGrpMaterialName(0));  
+        return new string(Module1.OMgetGrpMaterialName(0));  
       }
     }
   
@@ -375,14 +425,14 @@ namespace Dorriria.Operations
         bool TakenOut;
         // Enabling refresh returns the state it had before the call. That previous value is the
         // one reported.
-        TakenOut = NETHook3_0.OMenableRefresh(true);
+        TakenOut = Module1.OMenableRefresh(true);
         // Restoring the previous state keeps this getter from enabling refresh as a side effect.
-        NETHook3_0.OMenableRefresh(TakenOut);
+        Module1.OMenableRefresh(TakenOut);
         return TakenOut;
       }
       set
       {
-        NETHook3_0.OMenableRefresh(value);    
+        Module1.OMenableRefresh(value);    
       }
     }
 
@@ -400,7 +450,7 @@ namespace Dorriria.Operations
         // The native string must be freed after SetActiveMachine returns, so keep the free step
         // right after the call.
         char* machine = ConversionUtil.ToLPCTSTR(value);
-        NETHook3_0.SetActiveMachine(machine);
+        Module1.SetActiveMachine(machine);
         ConversionUtil.FreeString(machine);
       }
     }
@@ -423,14 +473,14 @@ namespace Dorriria.Operations
       {
         // The zero arguments to ToolLibraryStr select the name query, and the result is copied
         // into a managed string.
-        return new string(NETHook3_0.ToolLibraryStr(0, 0, 0, 0));
+        return new string(Module1.ToolLibraryStr(0, 0, 0, 0));
       }
       set
       {
         // The native copy is released after SetToolLibrary, so the call must not keep the pointer
         // past that point.
         char* filename = ConversionUtil.ToChar(value);
-        NETHook3_0.SetToolLibrary(filename, 0, true);
+        Module1.SetToolLibrary(filename, 0, true);
         ConversionUtil.ReleaseNativeString(filename);
       }
     }
@@ -450,10 +500,10 @@ namespace Dorriria.Operations
       {
         // Bit 1 of the product enable bits takes priority. When it is set, a fixed demo post name
         // is returned whatever file is configured.
-        if ((NETHook3_0.GetProdEnableBits() & 1) != 0)
+        if ((Module1.GetProdEnableBits() & 1) != 0)
           return "DEMOPOST.PST";
-        else if ((NETHook3_0.GetProdEnableBits() & 376) != 0)
-          return new string(NETHook3_0.PostProcFileStr(0, 0, 0, 0));
+        else if ((Module1.GetProdEnableBits() & 376) != 0)
+          return new string(Module1.PostProcFileStr(0, 0, 0, 0));
         else
           return null;
       }
@@ -461,7 +511,7 @@ namespace Dorriria.Operations
       {
         // The native filename string is released right after SetPostProcFile uses it.
         char* FileName = ConversionUtil.ToChar(value);
-        NETHook3_0.SetPostProcFile(FileName, 0);
+        Module1.SetPostProcFile(FileName, 0);
         ConversionUtil.ReleaseNativeString(FileName);
       }
     }

@@ -1,12 +1,8 @@
 using Dorriria.App;
 using Dorriria.Database;
-using Dorriria.Database.Internal;
-using Dorriria.GenericFunctions;
 using Dorriria.IO;
-using Dorriria.Operations.Mplan;
 using Dorriria.Operations.Types;
 using Dorriria.Support;
-using Dorriria.Toolpaths;
 using System;
 using System.Runtime.InteropServices;
 
@@ -525,6 +521,64 @@ namespace Dorriria.Operations
 			// The base defaults load after every slot-specific group. Moving this call changes
 			// which values are written last when both touch the same data.
 			base.LoadDefaults(Op);
+		}
+
+		unsafe void LoadCutParams(operation* Op)
+		{
+			this.CutParams = Op->sm_cut;
+		}
+
+		unsafe void LoadCutterCompParams(operation* Op)
+		{
+			this.CutterComp = Op->comp;
+		}
+
+		unsafe void LoadRoughFinishParams(operation* Op)
+		{
+			this.RoughFinish = Op->sm_rough_finish;
+		}
+
+		unsafe void LoadDepthCutSettings(operation* Op)
+		{
+			this.DepthCuts = Op->depth_cuts;
+		}
+
+		unsafe void LoadBreakThroughSettings(operation* Op)
+		{
+			this.BreakThrough = Op->brk_thru;
+		}
+
+		unsafe void LoadToleranceDistributionParams(operation* Op)
+		{
+			this.ToleranceDistribution = Op->tolerance;
+		}
+
+		unsafe void LoadArcFilterParams(operation* Op)
+		{
+			this.ArcFilter = Op->arc_filter;
+		}
+
+		unsafe void LoadSmoothingParams(operation* Op)
+		{
+			this.Smoothing = Op->smoothing;
+		}
+
+		/// <summary>
+		/// Writes the slot mill parameters into the operation description
+		/// </summary>
+		/// <param name="Op">The operation description of the object</param>
+		unsafe internal override bool Commit(operation* Op)
+		{
+			Op->opcode = OpTypeID;
+			Op->sm_cut = this.CutParams;
+			Op->comp = this.CutterComp;
+			Op->sm_rough_finish = this.RoughFinish;
+			Op->depth_cuts = this.DepthCuts;
+			Op->brk_thru = this.BreakThrough;
+			Op->tolerance = this.ToleranceDistribution;
+			Op->arc_filter = this.ArcFilter;
+			Op->smoothing = this.Smoothing;
+			return base.Commit(Op);
 		}
 
 		#endregion

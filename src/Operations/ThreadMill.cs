@@ -1,13 +1,9 @@
 using Dorriria.App;
 using Dorriria.Database;
-using Dorriria.Database.Internal;
-using Dorriria.GenericFunctions;
 using Dorriria.IO;
 using Dorriria.Math;
-using Dorriria.Operations.Mplan;
 using Dorriria.Operations.Types;
 using Dorriria.Support;
-using Dorriria.Types;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -651,6 +647,40 @@ namespace Dorriria.Operations
 			// The base defaults load after the thread-mill groups, so the base runs last and its
 			// writes take effect for any shared data.
 			base.LoadDefaults(Op);
+		}
+
+		unsafe void LoadCutParams(operation* Op)
+		{
+			this.CutParams = Op->tm_cut;
+		}
+
+		unsafe void LoadLeadInLeadOutParams(operation* Op)
+		{
+			this.LeadInLeadOutParams = Op->tm_lead;
+		}
+
+		unsafe void LoadMultiPassesParams(operation* Op)
+		{
+			this.MultiPasses = Op->multi_passes;
+		}
+
+		unsafe void LoadCutterCompParams(operation* Op)
+		{
+			this.CutterComp = Op->comp;
+		}
+
+		/// <summary>
+		/// Writes the thread mill parameters into the operation description
+		/// </summary>
+		/// <param name="Op">The operation description of the object</param>
+		unsafe internal override bool Commit(operation* Op)
+		{
+			Op->opcode = OpTypeID;
+			Op->tm_cut = this.CutParams;
+			Op->tm_lead = this.LeadInLeadOutParams;
+			Op->multi_passes = this.MultiPasses;
+			Op->comp = this.CutterComp;
+			return base.Commit(Op);
 		}
 
 		#endregion

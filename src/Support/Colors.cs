@@ -1,5 +1,3 @@
-using Dorriria.Geometry;
-
 namespace Dorriria.Support
 {
     /// <summary>
@@ -11,6 +9,22 @@ namespace Dorriria.Support
         /// A class cannot be instantiated.
         /// </summary>
         private Colors() { }
+
+        /// <summary>
+        /// Gets the host's color index for a color ID.
+        /// </summary>
+        internal static int GetColorIndex(ColorId id)
+        {
+            return Module1.get_color_index((int)id);
+        }
+
+        /// <summary>
+        /// Sets the host's color index for a color ID.
+        /// </summary>
+        internal static void SetColorIndex(ColorId id, byte index)
+        {
+            Module1.set_color_index((int)id, index);
+        }
 
         /// <summary>
         /// Enumerated type representing general Dorriria colors.

@@ -1,7 +1,4 @@
 using System.Runtime.InteropServices;
-using Dorriria.Database.Internal.Types;
-using Dorriria.Database.Internal;
-using Dorriria.Database.Interop;
 using Dorriria.Database;
 using Dorriria.Database.Types;
 using Dorriria.Support.UI;
@@ -9,16 +6,9 @@ using Dorriria.Support.Types;
 using Dorriria.Support.Events;
 using Dorriria.Support;
 using Dorriria.Math;
-using Dorriria.Math.Graphics;
-using Dorriria.Math.Utility;
-using Dorriria.GeometryUtility;
-using Dorriria.GeometryUtility.IO;
 using Dorriria.IO.Types;
 using Dorriria.IO;
-using Dorriria.IO.Internal;
 using Dorriria.BasicGeometry;
-using Dorriria.BasicGeometry.Gcode;
-using Dorriria.MachineGroupUI;
 using Dorriria.NETHook;
 
 namespace Dorriria.Support
@@ -47,7 +37,7 @@ namespace Dorriria.Support
             // one.
             bool newFile = false;
             char* nativeFilename = ConversionUtil.ToChar(ExcelFileName);
-            bool nativeResult = Interop.openExcel(nativeFilename, newFile);
+            bool nativeResult = Module1.openExcel(nativeFilename, newFile);
             // The native copy of the name is released right after the call, so the native side
             // must not keep the pointer.
             ConversionUtil.ReleaseNativeString(nativeFilename);
@@ -60,7 +50,7 @@ namespace Dorriria.Support
         /// <returns>None</returns>
         public static void CloseFile()
         {
-            Interop.closeExcel();
+            Module1.closeExcel();
         }
         /// <summary>
         /// Saves changes to opened file.
@@ -71,7 +61,7 @@ namespace Dorriria.Support
         {
             // The name is converted to a native string for the call and released right after it.
             char* nativeFilename = ConversionUtil.ToChar(ExcelFileName);
-            Interop.saveExcel(nativeFilename);
+            Module1.saveExcel(nativeFilename);
             ConversionUtil.ReleaseNativeString(nativeFilename);
         }
         /// <summary>
@@ -85,7 +75,7 @@ namespace Dorriria.Support
             // Each Write overload converts every string argument to native memory and releases it
             // once the native write returns.
             char* nativeCellname = ConversionUtil.ToChar(CellName);
-            Interop.writeExcelDouble(nativeCellname, Value);
+            Module1.writeExcelDouble(nativeCellname, Value);
             ConversionUtil.ReleaseNativeString(nativeCellname);
         }
         /// <summary>
@@ -98,7 +88,7 @@ namespace Dorriria.Support
         {
 
             char* nativeCellname = ConversionUtil.ToChar(CellName);
-            Interop.writeExcelInt(nativeCellname, Value);
+            Module1.writeExcelInt(nativeCellname, Value);
             ConversionUtil.ReleaseNativeString(nativeCellname);
         }
         /// <summary>
@@ -112,7 +102,7 @@ namespace Dorriria.Support
             char* nativeCellname = ConversionUtil.ToChar(CellName);
             // Both native strings are released after the call, in the order they were created.
             char* nativeValue = ConversionUtil.ToChar(Value);
-            Interop.writeExcelString(nativeCellname, nativeValue);
+            Module1.writeExcelString(nativeCellname, nativeValue);
             ConversionUtil.ReleaseNativeString(nativeCellname);
             ConversionUtil.ReleaseNativeString(nativeValue);
         }
@@ -128,15 +118,14 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool Read(string CellName, ref string Value, int maxChars)
         {
-            // The current contents of Value are turned into the native buffer that receives the
-            // cell text. Value is replaced only when the read succeeds; on failure the caller
-            // keeps the old string.
-            char* nativeValue = ConversionUtil.ToChar(Value);
+            // The native buffer that receives the cell text holds maxChars characters. Value is
+            // replaced only when the read succeeds; on failure the caller keeps the old string.
+            char* nativeValue = ConversionUtil.ToChar(new string('\0', maxChars));
             bool nativeSuccessful;
             char* nativeCellname = ConversionUtil.ToChar(CellName);
             // maxChars is widened to ulong. A negative count would wrap to a very large value, so
             // callers should pass a non-negative count.
-            nativeSuccessful = Interop.readExcelString(nativeCellname, nativeValue, (ulong)maxChars);
+            nativeSuccessful = Module1.readExcelString(nativeCellname, nativeValue, (ulong)maxChars);
             if (nativeSuccessful) Value = new string(nativeValue);
             ConversionUtil.ReleaseNativeString(nativeValue);
             ConversionUtil.ReleaseNativeString(nativeCellname);

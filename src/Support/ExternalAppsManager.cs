@@ -87,5 +87,33 @@ namespace Dorriria.Support
             // Runs synchronously through the overload that takes a source name.
             RunFTCommand("Dorriria", CommandString);
         }
+
+        /// <summary>
+        /// Posts a Fast-Track command to the host's queue, under the name of its source.
+        /// </summary>
+        /// <param name="SourceName">The name of the command's source.</param>
+        /// <param name="CommandString">The Fast-Track command.</param>
+        public static unsafe void PostFTCommand(string SourceName, string CommandString)
+        {
+            char* Source = ConversionUtil.ToChar(SourceName);
+            char* Command = ConversionUtil.ToChar(CommandString);
+            Module1.PostFTCommand(Source, Command);
+            ConversionUtil.ReleaseNativeString(Source);
+            ConversionUtil.ReleaseNativeString(Command);
+        }
+
+        /// <summary>
+        /// Runs a Fast-Track command at once, under the name of its source.
+        /// </summary>
+        /// <param name="SourceName">The name of the command's source.</param>
+        /// <param name="CommandString">The Fast-Track command.</param>
+        public static unsafe void RunFTCommand(string SourceName, string CommandString)
+        {
+            char* Source = ConversionUtil.ToChar(SourceName);
+            char* Command = ConversionUtil.ToChar(CommandString);
+            Module1.RunFTCommand(Source, Command);
+            ConversionUtil.ReleaseNativeString(Source);
+            ConversionUtil.ReleaseNativeString(Command);
+        }
     }
 }

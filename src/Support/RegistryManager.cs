@@ -1,8 +1,5 @@
 using System;
 using System.Data;
-using Dorriria.Database.Internal.Types;
-using Dorriria.Database.Internal;
-using Dorriria.Database.Interop;
 using Dorriria.Database;
 using Dorriria.Database.Types;
 using Dorriria.Support.UI;
@@ -10,16 +7,9 @@ using Dorriria.Support.Types;
 using Dorriria.Support.Events;
 using Dorriria.Support;
 using Dorriria.Math;
-using Dorriria.Math.Graphics;
-using Dorriria.Math.Utility;
-using Dorriria.GeometryUtility;
-using Dorriria.GeometryUtility.IO;
 using Dorriria.IO.Types;
 using Dorriria.IO;
-using Dorriria.IO.Internal;
 using Dorriria.BasicGeometry;
-using Dorriria.BasicGeometry.Gcode;
-using Dorriria.MachineGroupUI;
 using Dorriria.NETHook;
 
 namespace Dorriria.Support
@@ -63,7 +53,7 @@ namespace Dorriria.Support
         [Obsolete("Please use GetSerialNumber() in the Support.Configuration class")]
         public static int GetSerialNumber()
         {
-            int result = Interop.GetLicenseNumber();
+            int result = Module1.GetLicenseNumber();
             return result;
         }
 
@@ -75,7 +65,7 @@ namespace Dorriria.Support
         public static ProductType GetCurrentProduct()
         {
             ProductType result;
-            int enableBits = Interop.GetProdEnableBits();
+            int enableBits = Module1.GetProdEnableBits();
             // The checks run in a fixed order, so when several bits are set the first match wins.
             // For example, bits 64 and 8 together (72) give Router.
             if ((enableBits & MC_CAM_ROUTER) != 0) result = ProductType.Router;
@@ -99,7 +89,7 @@ namespace Dorriria.Support
             // Any code with no matching case leaves ErrorType as the result.
             UserType result = UserType.ErrorType;
             int nativeResult;
-            int userType = Interop.GetLegacyUserType();
+            int userType = Module1.GetLegacyUserType();
             nativeResult = userType;
             switch (nativeResult)
             {
@@ -136,7 +126,7 @@ namespace Dorriria.Support
             Microsoft.Win32.RegistryKey hSoftware = null;
             Microsoft.Win32.RegistryKey hCNC = null;
             // This error text is returned when the key path cannot be opened.
-            string result = ResourceStrings.ApplicationStrings.GetString("RegistryError1");
+            string result = Dorriria.NETHook.ResourceStrings.ApplicationStrings.GetString("RegistryError1");
 
             hKLM = null;
             hSoftware = null;
@@ -166,7 +156,7 @@ namespace Dorriria.Support
         public static void ReloadConfigurationFile()
         {
             // Always reloads with false passed to the native call.
-            Interop.ReloadConfiguration(false);
+            Module1.ReloadConfiguration(false);
         }
 
         /// <summary>
@@ -181,7 +171,7 @@ namespace Dorriria.Support
         {
             // The enum value is narrowed to short for the native call, so it must fit in that
             // range.
-            Interop.ChangeConfiguration(Metric, (short)Change, RegenerateSolids);
+            Module1.ChangeConfiguration(Metric, (short)Change, RegenerateSolids);
         }
     }
 }

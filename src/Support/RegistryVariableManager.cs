@@ -1,6 +1,3 @@
-using Dorriria.Database.Internal.Types;
-using Dorriria.Database.Internal;
-using Dorriria.Database.Interop;
 using Dorriria.Database;
 using Dorriria.Database.Types;
 using Dorriria.Support.UI;
@@ -8,16 +5,9 @@ using Dorriria.Support.Types;
 using Dorriria.Support.Events;
 using Dorriria.Support;
 using Dorriria.Math;
-using Dorriria.Math.Graphics;
-using Dorriria.Math.Utility;
-using Dorriria.GeometryUtility;
-using Dorriria.GeometryUtility.IO;
 using Dorriria.IO.Types;
 using Dorriria.IO;
-using Dorriria.IO.Internal;
 using Dorriria.BasicGeometry;
-using Dorriria.BasicGeometry.Gcode;
-using Dorriria.MachineGroupUI;
 using Dorriria.NETHook;
 
 namespace Dorriria.Support
@@ -46,7 +36,7 @@ namespace Dorriria.Support
         {
             // Clears the stored variables in one native call, with no argument and no return value
             // to check.
-            Interop.FreeVariableRegistry();
+            Module1.FreeVariableRegistry();
         }
 
     }

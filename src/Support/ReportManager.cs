@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Dorriria.Database.Internal.Types;
-using Dorriria.Database.Internal;
-using Dorriria.Database.Interop;
 using Dorriria.Database;
 using Dorriria.Database.Types;
 using Dorriria.Support.UI;
@@ -10,16 +7,9 @@ using Dorriria.Support.Types;
 using Dorriria.Support.Events;
 using Dorriria.Support;
 using Dorriria.Math;
-using Dorriria.Math.Graphics;
-using Dorriria.Math.Utility;
-using Dorriria.GeometryUtility;
-using Dorriria.GeometryUtility.IO;
 using Dorriria.IO.Types;
 using Dorriria.IO;
-using Dorriria.IO.Internal;
 using Dorriria.BasicGeometry;
-using Dorriria.BasicGeometry.Gcode;
-using Dorriria.MachineGroupUI;
 using Dorriria.NETHook;
 using Microsoft.Win32;
 
@@ -82,6 +72,23 @@ namespace Dorriria.Support
             // Forwards every argument unchanged to the full overload and always adds a trailing
             // false. The lists are passed by ref, so that overload can replace the caller's lists.
             bool success = RunSetupSheetNoDialog(ref dlgItems, ref rpxFiles, anyImages, opImages, colors, opViewMode, useViewer, writePDF, ref xmlFiles, false);
+            return success;
+        }
+
+        /// <summary>
+        /// Runs the setup sheet without its dialog: hands the formats, templates, style sheets and
+        /// options to Dorriria, which writes the setup-sheet files.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static unsafe bool RunSetupSheetNoDialog(ref List<string> dlgItems, ref List<string> rpxFiles, [MarshalAs(UnmanagedType.U1)] bool anyImages, [MarshalAs(UnmanagedType.U1)] bool opImages, [MarshalAs(UnmanagedType.U1)] bool colors, int opViewMode, [MarshalAs(UnmanagedType.U1)] bool useViewer, [MarshalAs(UnmanagedType.U1)] bool writePDF, ref List<string> xmlFiles, [MarshalAs(UnmanagedType.U1)] bool option)
+        {
+            char* formats = ConversionUtil.ToChar(string.Join("\n", dlgItems));
+            char* templates = ConversionUtil.ToChar(string.Join("\n", rpxFiles));
+            char* styleSheets = ConversionUtil.ToChar(string.Join("\n", xmlFiles));
+            bool success = Module1.RunSetupSheetNoDialog(formats, templates, anyImages, opImages, colors, opViewMode, useViewer, writePDF, styleSheets, option);
+            ConversionUtil.ReleaseNativeString(formats);
+            ConversionUtil.ReleaseNativeString(templates);
+            ConversionUtil.ReleaseNativeString(styleSheets);
             return success;
         }
 

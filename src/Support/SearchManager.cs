@@ -286,6 +286,44 @@ namespace Dorriria.Support
     }
 
     /// <summary>
+    /// Gets Operations from the Operations Manager, in tree order, that match every filter given.
+    /// </summary>
+    /// <param name="OpType">Operation Type to search for; OperationType.Undefined is all types.</param>
+    /// <param name="GroupID">Operations Manager Group ID to search for; -1 is all groups.</param>
+    /// <param name="OnlySelected">If true, only selected operations are returned.</param>
+    /// <param name="ToolUsed">Tool the operations use; null is any tool.</param>
+    /// <returns>Array of Operation objects.</returns>
+    public static unsafe Operation[] GetOperations(OperationType OpType, int GroupID, [MarshalAs(UnmanagedType.U1)] bool OnlySelected, Tool ToolUsed)
+    {
+      int[] ids = new int[Module1.op_list(null, 0)];
+      System.Collections.Generic.List<Operation> ops = new System.Collections.Generic.List<Operation>();
+      fixed (int* pIDs = ids)
+      {
+        Module1.op_list(pIDs, ids.Length);
+      }
+      foreach (int id in ids)
+      {
+        operation Op;
+        Module1.op_read(id, &Op);
+        if ((OpType != OperationType.Undefined && (int)Op.opcode != (int)OpType) || (GroupID != -1 && Op.grp_idn != GroupID) ||
+            (OnlySelected && Op.selected == 0) || (ToolUsed != null && Op.slot != ToolUsed.GetToolID()))
+          continue;
+        Operation found = null;
+        switch (Op.opcode)
+        {
+          case DrillOperation.OpTypeID: found = new DrillOperation(id); break;
+          case BlockDrillOperation.OpTypeID: found = new BlockDrillOperation(id); break;
+          case SlotMillOperation.OpTypeID: found = new SlotMillOperation(id); break;
+          case ThreadMillOperation.OpTypeID: found = new ThreadMillOperation(id); break;
+          case TP_OPCODE.TP_NEST_OP: found = new NestingOperation(id); break;
+        }
+        if (found != null && found.Retrieve())
+          ops.Add(found);
+      }
+      return ops.ToArray();
+    }
+
+    /// <summary>
     /// Gets Groups from the Operations Manager based on the product type of the group.
     /// </summary>
     /// <param name="Product">Product type of the groups to search for.</param>
@@ -338,6 +376,20 @@ namespace Dorriria.Support
     {
       // A view ID of -1 requests every view rather than a single one.
       return GetViews(-1);
+    }
+
+    /// <summary>
+    /// Gets a View from the Views Manager by its view ID, or all Views for -1.
+    /// </summary>
+    /// <param name="ViewID">The view ID, or -1 for all views.</param>
+    /// <returns>Array of View objects; empty when no view matches.</returns>
+    public static unsafe MCView[] GetViews(int ViewID)
+    {
+      System.Collections.Generic.List<MCView> views = new System.Collections.Generic.List<MCView>();
+      for (short n = Module1.next_view_num(Module1.getDorririaPlanes(), 0); n != 0; n = Module1.next_view_num(Module1.getDorririaPlanes(), n))
+        if (ViewID == -1 || ViewID == n)
+          views.Add(new MCView(n));
+      return views.ToArray();
     }
 
     /// <summary>

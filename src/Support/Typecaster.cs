@@ -2,7 +2,6 @@ using System;
 
 using Dorriria.Database;
 using Dorriria.Support;
-using Dorriria.Database.Geometries;
 using Dorriria.Database.Types;
 
 namespace Dorriria.Support 
@@ -33,6 +32,31 @@ namespace Dorriria.Support
     }
 
     /// <summary>
+    /// Converts an unmanaged pointer to an Entity object into its subclass if the subclass is supported by the API.
+    /// </summary>
+    /// <param name="dbEntityPtr">Unmanaged pointer to an Entity object in C/C++</param>
+    /// <param name="ThrowIfUnsupported">Throw a TypeCasterException instead of returning null for an unsupported entity.</param>
+    /// <returns>The entity as a PointGeometry, ArcGeometry, SolidGeometry or MeshGeometry; null otherwise.</returns>
+    public static unsafe Dorriria.Database.Geometry GeometryCaster(IntPtr dbEntityPtr, bool ThrowIfUnsupported)
+    {
+      ent* Ent = (ent*)dbEntityPtr;
+      switch (Ent->id_type)
+      {
+        case Module1.P_ID:
+          return new Dorriria.BasicGeometry.PointGeometry(Ent->id);
+        case Module1.A_ID:
+          return new Dorriria.Curves.ArcGeometry(Ent->id);
+        case Module1.SOLID_ID:
+          return new SolidGeometry(Ent->id);
+        case Module1.MESH_ID:
+          return new MeshGeometry(Ent->id);
+      }
+      if (ThrowIfUnsupported)
+        throw new Dorriria.App.Exceptions.TypeCasterException();
+      return null;
+    }
+
+    /// <summary>
     /// Converts an unmanaged pointer to an Entity object into a ViewEntity.
     /// </summary>
     /// <param name="ViewEnt">Unmanaged pointer to an Entity object in C/C++</param>
@@ -45,6 +69,19 @@ namespace Dorriria.Support
       ret = new MCView(ViewEnt->format_important_attributes);
       // If the built view fails validation, null is returned rather than an unusable object, so
       // callers must check for null.
+      if (!ret.Validate())
+        ret = null;
+      return ret;
+    }
+
+    /// <summary>
+    /// Converts a view number into a view.
+    /// </summary>
+    /// <param name="ViewID">The view number (view ID)</param>
+    /// <returns>The view if it is valid, null otherwise.</returns>
+    public static Dorriria.Database.MCView ViewCaster(short ViewID)
+    {
+      MCView ret = new MCView(ViewID);
       if (!ret.Validate())
         ret = null;
       return ret;

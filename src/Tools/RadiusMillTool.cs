@@ -1,19 +1,11 @@
-using Dorriria.Database.Internal.Types;
-using Dorriria.Database.Internal;
-using Dorriria.Database.Interop;
 using Dorriria.Database;
 using Dorriria.Database.Types;
 using Dorriria.Support.UI;
 using Dorriria.IO.Types;
 using Dorriria.Support;
 using Dorriria.Math;
-using Dorriria.Math.Graphics;
-using Dorriria.Math.Utility;
-using Dorriria.GeometryUtility;
-using Dorriria.GeometryUtility.IO;
 using Dorriria.IO;
 using Dorriria.BasicGeometry;
-using Dorriria.BasicGeometry.Gcode;
 using Dorriria.NETHook;
 using Dorriria.Tools;
 

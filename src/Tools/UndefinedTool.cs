@@ -5,7 +5,7 @@ using Dorriria.Support;
 namespace Dorriria.Tools
 {
   /// <summary>
-  /// The UndefinedTool class is simply a Tool Class who's <see cref="Dorriria.Database.Tool.ToolType">ToolType</see> does not
+  /// The UndefinedTool class is simply a Tool Class who's <see cref="Dorriria.Database.Tool.ToolTypeID">ToolTypeID</see> does not
   /// match up with any of the ToolType enumerators and would be equal to  ToolType.Undefined. Such a tool cannot be an actual tool that 
   /// exists in Dorriria. 
   /// An object of type UndefinedTool should only be used for a Stock on a machine database. Attaching a stock to a Machine DB object is not currently permitted, and will not 

@@ -24,6 +24,62 @@ public unsafe struct matrix_33
 [StructLayout(LayoutKind.Sequential, Size = 12208)]
 public unsafe struct ent
 {
+	/// <summary>The entity's database id; greater than 0 once stored.</summary>
+	public int id;
+	/// <summary>The entity's kind (Module1.P_ID, A_ID, ...); 1 &lt;&lt; id_type is its search mask bit.</summary>
+	public int id_type;
+	/// <summary>Selection bits (Module1.SEL_ALIVE, SEL_SELECTED, SEL_BLANKED, ...).</summary>
+	public int sel;
+	public int color;
+	public int level;
+	public double width;
+	public int style;
+	public short pen;
+	public int pt_style;
+	/// <summary>The data of the entity's kind.</summary>
+	public ent_data u;
+}
+
+/// <summary>The data of an entity, by its kind.</summary>
+[StructLayout(LayoutKind.Explicit)]
+public unsafe struct ent_data
+{
+	[FieldOffset(0)] public p_3d pt;
+	[FieldOffset(0)] public arc_data arc;
+	[FieldOffset(0)] public solid_data solid;
+	[FieldOffset(0)] public mesh_data mesh;
+}
+
+/// <summary>An arc: centre (world), radius, start and end angle in degrees, in the plane of its view.</summary>
+public unsafe struct arc_data
+{
+	public p_3d c;
+	public double r;
+	public double sa;
+	public double ea;
+	public short view;
+}
+
+/// <summary>A solid body's placement and name.</summary>
+public unsafe struct solid_data
+{
+	public p_3d base_pt;
+	public p_3d x_axis;
+	public p_3d y_axis;
+	public p_3d z_axis;
+	public fixed char name[64];
+}
+
+/// <summary>A mesh entity's header.</summary>
+public unsafe struct mesh_data
+{
+	public short mesh_type;
+	public long data_index;
+	public p_3d min_pt;
+	public p_3d max_pt;
+	public bool min_max_valid;
+	public short use_type;
+	public ushort render_flags;
 }
 
 /// <summary>Host view record; the view number is the short at offset 0.</summary>
@@ -31,6 +87,14 @@ public unsafe struct ent
 public unsafe struct view_ent
 {
 	public short format_important_attributes;
+	/// <summary>Up to 40 characters and a terminating NUL.</summary>
+	public fixed char name[41];
+	/// <summary>Up to 255 characters and a terminating NUL.</summary>
+	public fixed char comment[256];
+	/// <summary>Rows are the view's X, Y and Z axes in world coordinates.</summary>
+	public matrix_33 matrix;
+	public p_3d origin;
+	public short work_offset;
 }
 
 /// <summary>Which of the host's active planes.</summary>
@@ -46,6 +110,11 @@ public enum PlaneType
 [StructLayout(LayoutKind.Sequential, Size = 1216)]
 public unsafe struct Plane
 {
+	/// <summary>The plane's base view.</summary>
+	public view_ent view;
+	public bool locked;
+	public Dependent dependent;
+
 	/// <summary>The plane's dependency on another plane (a plane id).</summary>
 	public struct Dependent
 	{
@@ -56,6 +125,9 @@ public unsafe struct Plane
 /// <summary>The host's planes manager.</summary>
 public unsafe struct DorririaPlanes
 {
+	/// <summary>The view number of each active plane, by PlaneType.</summary>
+	public fixed short plane_view[4];
+
 	/// <summary>Saves the active planes and restores them when destroyed.</summary>
 	public struct SaveRestoreActivePlanes
 	{

@@ -72,7 +72,7 @@ namespace Dorriria.Nesting.Types
 
             // Booleans are written as yes or no, matching what ReadData converts back to true or
             // false.
-            if (Data.GetType().GUID == Type.GetType("System.Boolean").GUID)
+            if (Data.GetType() == typeof(System.Boolean))
             {
                 t1 = ((bool) (object)Data) ? new StringBuilder("yes") : new StringBuilder("no");
             }
@@ -106,38 +106,38 @@ namespace Dorriria.Nesting.Types
         internal override bool SetNestData(string DataString)
         {
             // test if it's an int, throws exception if it's the wrong type.
-            if (Data.GetType().GUID ==
-                  Type.GetType("System.Int32").GUID)
+            if (Data.GetType() ==
+                  typeof(System.Int32))
             {
                 // The string is converted to match the runtime type of the current Data value, so
                 // Data must not be null or GetType throws.
                 Data = (T)(object)Convert.ToInt32(DataString);
             }
             // test if it's a short
-            else if (Data.GetType().GUID ==
-                  Type.GetType("System.Int16").GUID)
+            else if (Data.GetType() ==
+                  typeof(System.Int16))
             {
                 Data = (T)(object)Convert.ToInt16(DataString);
             }
             // test if it's a bool
-            else if (Data.GetType().GUID ==
-                  Type.GetType("System.Boolean").GUID)
+            else if (Data.GetType() ==
+                  typeof(System.Boolean))
             {
                 // Convert.ToBoolean accepts only "true" or "false"; ReadData maps "yes" and "no"
                 // to those before calling here.
                 Data = (T)(object)Convert.ToBoolean(DataString);
             }
             // test for reals, which are always encoded as normal .NET doubles in C#.
-            else if (Data.GetType().GUID ==
-                  Type.GetType("System.Double").GUID)
+            else if (Data.GetType() ==
+                  typeof(System.Double))
             {
                 // The conversion uses the current culture, so the decimal separator depends on the
                 // machine's locale.
                 Data = (T)(object)Convert.ToDouble(DataString);
             }
             // test for strings
-            else if (Data.GetType().GUID ==
-                  Type.GetType("System.String").GUID)
+            else if (Data.GetType() ==
+                  typeof(System.String))
             {
                 Data = (T)(object)DataString;
             }

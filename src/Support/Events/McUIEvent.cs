@@ -1,8 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Dorriria.Database.Internal.Types;
-using Dorriria.Database.Internal;
-using Dorriria.Database.Interop;
 using Dorriria.Database;
 using Dorriria.Database.Types;
 using Dorriria.Support.UI;
@@ -10,16 +7,9 @@ using Dorriria.Support.Types;
 using Dorriria.Support.Events;
 using Dorriria.Support;
 using Dorriria.Math;
-using Dorriria.Math.Graphics;
-using Dorriria.Math.Utility;
-using Dorriria.GeometryUtility;
-using Dorriria.GeometryUtility.IO;
 using Dorriria.IO.Types;
 using Dorriria.IO;
-using Dorriria.IO.Internal;
 using Dorriria.BasicGeometry;
-using Dorriria.BasicGeometry.Gcode;
-using Dorriria.MachineGroupUI;
 using Dorriria.NETHook;
 #pragma warning disable 1591
 
@@ -36,7 +26,7 @@ namespace Dorriria.Support.Events
         [StructLayout(LayoutKind.Explicit)]
         public unsafe struct MCEvent
         {
-            [FieldOffset(0)] public UIEventData eventData;
+            [FieldOffset(0)] public UIEvent eventData;
             [FieldOffset(0)] public UIMouseEvent mouseEvent;
             [FieldOffset(0)] public UIContColorEvent contColorEvent;
             [FieldOffset(0)] public UIPlaneEvent planeEvent;
@@ -67,12 +57,84 @@ namespace Dorriria.Support.Events
         /// </summary>
         private unsafe MCEvent* nativeEventData;
         #endregion
+
+        /// <summary>
+        /// Wraps the native event block the host raised and copies its data into EventData.
+        /// </summary>
+        /// <param name="nativeEvent">The host's event block.</param>
+        public unsafe McUIEvent(MCEvent* nativeEvent)
+        {
+            nativeEventData = nativeEvent;
+            eventData = new UIEventData();
+            eventData.Type = (UIEventType)nativeEvent->eventData.type;
+            switch (eventData.Type)
+            {
+                case UIEventType.PointDown:
+                case UIEventType.PointUp:
+                    UIMouseEvent* mouse = &nativeEvent->mouseEvent;
+                    eventData.SelectPointT[0] = mouse->selPointT[0];
+                    eventData.SelectPointT[1] = mouse->selPointT[1];
+                    eventData.SelectedEntDbPointer = mouse->selEntDbPtr;
+                    eventData.Selected_b4 = mouse->selected_b4 != 0;
+                    eventData.SelectedPointPosition = new Point2D(&mouse->selPos);
+                    eventData.CursorPosition = new sPoint(mouse->cursorX, mouse->cursorY);
+                    eventData.SelectionOption = mouse->selOption;
+                    eventData.PointWorld = new Point3D(&mouse->ptWorld);
+                    eventData.PointView = new Point3D(&mouse->ptView);
+                    eventData.PointProjectedWorld = new Point3D(&mouse->ptProjWorld);
+                    eventData.PointProjectedView = new Point3D(&mouse->ptProjView);
+                    eventData.Key = mouse->key;
+                    eventData.State = mouse->state;
+                    eventData.LeftButtonDown = mouse->leftBtnDown != 0;
+                    eventData.RightButtonDown = mouse->rightBtnDown != 0;
+                    eventData.CtrlKeyDown = mouse->ctrlball != 0;
+                    eventData.ShiftKeyDown = mouse->shftball != 0;
+                    eventData.SolidPickMask = mouse->solidPickMask;
+                    eventData.psHitData = new psHitData(mouse->psHit.type, mouse->psHit.pId, mouse->psHit.body_pId, new Point3D(&mouse->psHit.point), mouse->psHit.selDist, mouse->psHit.selDepth, mouse->psHit.eptr);
+                    break;
+
+                case UIEventType.MouseMove:
+                    UIMouseMoveEvent* move = &nativeEvent->mouseMoveEvent;
+                    eventData.CursorPosition = new sPoint(move->cursorX, move->cursorY);
+                    eventData.PointWorld = new Point3D(&move->ptWorld);
+                    eventData.PointView = new Point3D(&move->ptView);
+                    eventData.State = move->state;
+                    break;
+
+                case UIEventType.Menu:
+                    SetCommand(nativeEvent->menuEvent.commandID, nativeEvent->menuEvent.wparam, nativeEvent->menuEvent.lparam);
+                    break;
+
+                case UIEventType.PopupMenu:
+                    SetCommand(nativeEvent->popupMenuEvent.commandID, nativeEvent->popupMenuEvent.wparam, nativeEvent->popupMenuEvent.lparam);
+                    break;
+
+                case UIEventType.ToolBar:
+                    SetCommand(nativeEvent->toolBarEvent.commandID, nativeEvent->toolBarEvent.wparam, nativeEvent->toolBarEvent.lparam);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The event's data, copied from the native event block.
+        /// </summary>
+        public UIEventData EventData
+        {
+            get { return eventData; }
+        }
+
+        private void SetCommand(uint commandID, IntPtr wparam, IntPtr lparam)
+        {
+            eventData.CommandID = commandID;
+            eventData.wparam = wparam;
+            eventData.lparam = lparam;
+        }
         /// <summary>
         /// Asks the native side to clean up the event block behind the stored pointer.
         /// </summary>
         public unsafe void CleanEvent()
         {
-            Interop.cleanupEvent(nativeEventData);
+            Module1.cleanupEvent(nativeEventData);
         }
 
         /// <summary>
@@ -94,6 +156,18 @@ namespace Dorriria.Support.Events
         {
             this.Dispose(true);
             GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Hands the native event block back to the host, which frees it; a second call does nothing.
+        /// </summary>
+        private unsafe void ReleaseEvent()
+        {
+            if (nativeEventData != null)
+            {
+                Module1.releaseEvent(nativeEventData);
+                nativeEventData = null;
+            }
         }
     }
 }

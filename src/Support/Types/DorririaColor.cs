@@ -1,8 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Dorriria.Database.Internal.Types;
-using Dorriria.Database.Internal;
-using Dorriria.Database.Interop;
 using Dorriria.Database;
 using Dorriria.Database.Types;
 using Dorriria.Support.UI;
@@ -10,16 +7,9 @@ using Dorriria.Support.Types;
 using Dorriria.Support.Events;
 using Dorriria.Support;
 using Dorriria.Math;
-using Dorriria.Math.Graphics;
-using Dorriria.Math.Utility;
-using Dorriria.GeometryUtility;
-using Dorriria.GeometryUtility.IO;
 using Dorriria.IO.Types;
 using Dorriria.IO;
-using Dorriria.IO.Internal;
 using Dorriria.BasicGeometry;
-using Dorriria.BasicGeometry.Gcode;
-using Dorriria.MachineGroupUI;
 using Dorriria.NETHook;
 
 namespace Dorriria.Support.Types
@@ -147,6 +137,23 @@ namespace Dorriria.Support.Types
         /// <summary>
         /// Clamps instead of throwing. For example, -5 becomes 0 and 300 becomes 255.
         /// </summary>
+        /// <summary>
+        /// Fills the color with the red, green and blue of a Dorriria color number.
+        /// </summary>
+        /// <returns>false when the number is not a Dorriria color.</returns>
+        private static unsafe bool GetColorRGB(int colorNumber, ref DorririaColor color)
+        {
+            int* rgb = stackalloc int[3];
+            bool success = Module1.GetPaletteColor(colorNumber, rgb);
+            if (success)
+            {
+                color.R = rgb[0];
+                color.G = rgb[1];
+                color.B = rgb[2];
+            }
+            return success;
+        }
+
         private int ValidRange(int value)
         {
             if (value < 0)

@@ -1,8 +1,5 @@
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using Dorriria.Database.Internal.Types;
-using Dorriria.Database.Internal;
-using Dorriria.Database.Interop;
 using Dorriria.Database;
 using Dorriria.Database.Types;
 using Dorriria.Support.UI;
@@ -10,16 +7,9 @@ using Dorriria.Support.Types;
 using Dorriria.Support.Events;
 using Dorriria.Support;
 using Dorriria.Math;
-using Dorriria.Math.Graphics;
-using Dorriria.Math.Utility;
-using Dorriria.GeometryUtility;
-using Dorriria.GeometryUtility.IO;
 using Dorriria.IO.Types;
 using Dorriria.IO;
-using Dorriria.IO.Internal;
 using Dorriria.BasicGeometry;
-using Dorriria.BasicGeometry.Gcode;
-using Dorriria.MachineGroupUI;
 using Dorriria.NETHook;
 
 namespace Dorriria.Support.UI
@@ -80,6 +70,16 @@ namespace Dorriria.Support.UI
         {
             bool success = PostDialogResult(DialogResult.Cancel);
             return success;
+        }
+
+        /// <summary>
+        /// Posts a dialog result to Dorriria's modeless manager.
+        /// </summary>
+        /// <returns>true if the manager took the result.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        private static bool PostDialogResult(DialogResult result)
+        {
+            return Module1.PostModelessResult((int)result);
         }
     }
 }

@@ -1,0 +1,9 @@
+namespace Dorriria.Curves
+{
+    /// <summary>
+    /// Curve geometry that is a line. Named by the type library only.
+    /// </summary>
+    public abstract class LineGeometry
+    {
+    }
+}

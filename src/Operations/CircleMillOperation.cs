@@ -1,0 +1,9 @@
+namespace Dorriria.Operations
+{
+    /// <summary>
+    /// A circle mill operation. Named by the type library only.
+    /// </summary>
+    public class CircleMillOperation
+    {
+    }
+}
