@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using Dorriria.Database.Interop;
 using Dorriria.App.Types;
 using Dorriria.App.Exceptions;
 
@@ -75,6 +74,36 @@ namespace Dorriria.Support
                 intID = -1;
             }
             return intID;
+        }
+
+        /// <summary>
+        /// Returns the name of the group with the specified ID.
+        /// Returns null if the ID is not found.
+        /// </summary>
+        private unsafe static string NameFromNumber(int GroupNumberToMatch)
+        {
+            op_group* lpGroup = GroupManager.GetGroupNode(GroupNumberToMatch);
+            return lpGroup == null ? null : new string(lpGroup->name);
+        }
+
+        /// <summary>
+        /// Returns whether this group was made as a top-level machine group; the host keeps the
+        /// answer for an ID after its group is deleted.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal bool IsMachineGroup()
+        {
+            return Module1.OMisMachineGroup(GroupID);
+        }
+
+        /// <summary>
+        /// Deletes the group, with its subgroups and their operations.
+        /// </summary>
+        /// <returns>True if the group was deleted</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe bool Delete()
+        {
+            return Module1.OMdeleteGroup(GroupManager.GetGroupNode(GroupID));
         }
 
         /// <summary>

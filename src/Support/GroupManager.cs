@@ -88,6 +88,28 @@ namespace Dorriria.Support
         }
 
         /// <summary>
+        ///  Creates an operation group with the given name as a child of given group and makes it the default for adding new operations.
+        /// </summary>
+        ///
+        /// <param name="ParentGroup"> The group to create the new group in </param>
+        ///
+        /// <param name="NewGroupName"> Name of the group to be created; null or blank for the default name </param>
+        ///
+        /// <returns> An object representing the new group, or null if it fails </returns>
+        public unsafe static Group NewGroup(Group ParentGroup, string NewGroupName)
+        {
+            op_group* parentNode = ParentGroup == null ? null : GetGroupNode(ParentGroup.ID);
+            if (parentNode == null)
+                return null;
+
+            char* cGroupName = string.IsNullOrWhiteSpace(NewGroupName) ? null : ConversionUtil.ToChar(NewGroupName);
+            op_group* newNode = Module1.OMcreateGroup(cGroupName, parentNode->product, parentNode->Uid, false, true);
+            ConversionUtil.ReleaseNativeString(cGroupName);
+
+            return newNode == null ? null : new Group(newNode->Uid);
+        }
+
+        /// <summary>
         ///  Creates an operation group with the given name and makes it the default for adding new operations.
         /// </summary>
         ///
@@ -158,6 +180,23 @@ namespace Dorriria.Support
             // ReleaseNativeString.
             char* mName = ConversionUtil.ToLPCTSTR(MachineName);
             successStatus = (Module1.SetActiveMachine(mName) == true) ? true : false;
+            ConversionUtil.FreeString(mName);
+
+            return successStatus;
+        }
+
+        /// <summary>
+        ///  Sets the machine of the machine group the given group is in to the machine name given.
+        /// </summary>
+        ///
+        /// <returns> true if it succeeds, false otherwise. </returns>
+        public static unsafe bool SetMachineInGroup(Group MachineGroup, string MachineName)
+        {
+            if (MachineGroup == null || string.IsNullOrEmpty(MachineName))
+                return false;
+
+            char* mName = ConversionUtil.ToLPCTSTR(MachineName);
+            bool successStatus = Module1.OMsetGroupMachine(GetGroupNode(MachineGroup.ID), mName);
             ConversionUtil.FreeString(mName);
 
             return successStatus;
@@ -282,6 +321,28 @@ namespace Dorriria.Support
             else return null;
 
             return foundgroup;
+        }
+
+        /// <summary>
+        /// Returns the group node with the specified uid, or null if there is none.
+        /// </summary>
+        internal static unsafe op_group* GetGroupNode(int GroupID)
+        {
+            for (op_group* node = Module1.OMnextGroup(null); node != null; node = Module1.OMnextGroup(node))
+                if (node->Uid == GroupID)
+                    return node;
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the first group node, in tree order, with the specified name, or null if there is none.
+        /// </summary>
+        internal static unsafe op_group* GetGroupNode(string GroupName)
+        {
+            for (op_group* node = Module1.OMnextGroup(null); node != null; node = Module1.OMnextGroup(node))
+                if (new string(node->name) == GroupName)
+                    return node;
+            return null;
         }
     }
 }

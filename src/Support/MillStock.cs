@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Dorriria.Database.Internal.Types;
-using Dorriria.Database.Internal;
-using Dorriria.Database.Interop;
 using Dorriria.Database;
 using Dorriria.Database.Types;
 using Dorriria.Support.UI;
@@ -11,16 +8,9 @@ using Dorriria.Support.Types;
 using Dorriria.Support.Events;
 using Dorriria.Support;
 using Dorriria.Math;
-using Dorriria.Math.Graphics;
-using Dorriria.Math.Utility;
-using Dorriria.GeometryUtility;
-using Dorriria.GeometryUtility.IO;
 using Dorriria.IO.Types;
 using Dorriria.IO;
-using Dorriria.IO.Internal;
 using Dorriria.BasicGeometry;
-using Dorriria.BasicGeometry.Gcode;
-using Dorriria.MachineGroupUI;
 using Dorriria.NETHook;
 
 namespace Dorriria.Support
@@ -215,6 +205,43 @@ namespace Dorriria.Support
         }
 
         /// <summary>
+        /// Get stock data for a machine group.
+        /// </summary>
+        /// <param name="machineGroupID">ID of the machine group; 0 is the current machine group.</param>
+        /// <returns>The stock data, or null if there is no such machine group.</returns>
+        public static unsafe MillStockData GetStockData(int machineGroupID)
+        {
+            stock_data stock;
+            op_group* machineGroup = GetMachineGroup(machineGroupID);
+            if (machineGroup == null || !Module1.sa_get_stock(machineGroup, &stock))
+                return null;
+
+            MillStockData data = new MillStockData();
+            data.StockPlaneName = new string(stock.plane_name);
+            data.StockPlaneID = stock.plane_id;
+            data.StockShape = (StockShapes)stock.shape;
+            data.StockSize = new Point3D(&stock.size);
+            data.StockOrigin = new Point3D(&stock.origin);
+            data.StockOriginLocation = (StockOriginPosition)stock.origin_pos;
+            data.DisplayStock = stock.display != 0;
+            data.SolidStock = stock.solid != 0;
+            data.FitScreenToStock = stock.fit_screen != 0;
+            data.CylinderAxis = (CylindricalAxis)stock.cyl_axis;
+            data.CenterOnAxis = stock.center_on_axis != 0;
+            data.CylinderDiameter = stock.cyl_dia;
+            data.CylinderHeight = stock.cyl_height;
+            data.StlFilename = new string(stock.stl_file);
+            data.LineStyle = stock.line_style;
+            data.StockColor = stock.color;
+            data.SolidOrMeshEntID = stock.ent_id;
+            for (int i = 0; i < stock.n_lines; i++)
+                data.StockLines.Add(new Line3D(new Point3D(&stock.lines[2 * i]), new Point3D(&stock.lines[2 * i + 1])));
+            for (int i = 0; i < stock.n_arcs; i++)
+                data.StockArcs.Add(new Arc3D(new Point3D(&stock.arcs[i].c), stock.arcs[i].r, stock.arcs[i].sa, stock.arcs[i].ea));
+            return data;
+        }
+
+        /// <summary>
         /// Set stock data to the current machine group, using the supplied stock data.
         /// </summary>
         /// <remarks>
@@ -239,6 +266,69 @@ namespace Dorriria.Support
         {
             bool successful = SetStockData(data, 0);
             return successful;
+        }
+
+        /// <summary>
+        /// Set stock data to a machine group, using the supplied stock data. The plane is
+        /// StockPlaneID, or the view named StockPlaneName when StockPlaneID is 0.
+        /// </summary>
+        /// <param name="data">MillStockData that describes the stock of a machine group.</param>
+        /// <param name="machineGroupID">ID of the machine group; 0 is the current machine group.</param>
+        /// <returns>true if successful</returns>
+        /// <exception cref="ArgumentException">The stock plane names no view.</exception>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static unsafe bool SetStockData(MillStockData data, int machineGroupID)
+        {
+            op_group* machineGroup = GetMachineGroup(machineGroupID);
+            if (machineGroup == null)
+                return false;
+
+            stock_data stock = new stock_data();
+            view_ent plane;
+            fixed (char* planeName = data.StockPlaneName)
+                stock.plane_id = data.StockPlaneID != 0 ? data.StockPlaneID : (planeName == null ? 0 : Module1.view_num_by_name(Module1.getDorririaPlanes(), planeName));
+            if (!Module1.get_view(Module1.getDorririaPlanes(), (short)stock.plane_id, &plane))
+                throw new ArgumentException("StockPlaneName");
+            ConversionUtil.CopyIntoChar(new string(plane.name), stock.plane_name, 41);
+            stock.shape = (int)data.StockShape;
+            data.StockSize.ConvertDorriria(&stock.size);
+            data.StockOrigin.ConvertDorriria(&stock.origin);
+            stock.origin_pos = (int)data.StockOriginLocation;
+            stock.display = (byte)(data.DisplayStock ? 1 : 0);
+            stock.solid = (byte)(data.SolidStock ? 1 : 0);
+            stock.fit_screen = (byte)(data.FitScreenToStock ? 1 : 0);
+            stock.cyl_axis = (int)data.CylinderAxis;
+            stock.center_on_axis = (byte)(data.CenterOnAxis ? 1 : 0);
+            stock.cyl_dia = data.CylinderDiameter;
+            stock.cyl_height = data.CylinderHeight;
+            ConversionUtil.CopyIntoChar(data.StlFilename ?? "", stock.stl_file, 260);
+            stock.line_style = data.LineStyle;
+            stock.color = data.StockColor;
+            stock.ent_id = data.SolidOrMeshEntID;
+
+            p_3d[] lines = new p_3d[2 * data.StockLines.Count];
+            arc_data[] arcs = new arc_data[data.StockArcs.Count];
+            fixed (p_3d* pLines = lines)
+            fixed (arc_data* pArcs = arcs)
+            {
+                for (int i = 0; i < data.StockLines.Count; i++)
+                {
+                    data.StockLines[i].Point1.ConvertDorriria(&pLines[2 * i]);
+                    data.StockLines[i].Point2.ConvertDorriria(&pLines[2 * i + 1]);
+                }
+                for (int i = 0; i < data.StockArcs.Count; i++)
+                {
+                    data.StockArcs[i].CenterPoint.ConvertDorriria(&pArcs[i].c);
+                    pArcs[i].r = data.StockArcs[i].Radius;
+                    pArcs[i].sa = data.StockArcs[i].StartAngleDegrees;
+                    pArcs[i].ea = data.StockArcs[i].EndAngleDegrees;
+                }
+                stock.n_lines = data.StockLines.Count;
+                stock.lines = pLines;
+                stock.n_arcs = arcs.Length;
+                stock.arcs = pArcs;
+                return Module1.sa_set_stock(machineGroup, &stock);
+            }
         }
 
         /// <summary>
@@ -283,6 +373,25 @@ namespace Dorriria.Support
         }
 
         /// <summary>
+        /// Makes the stock of a machine group the solid or mesh entity with the given ID.
+        /// </summary>
+        /// <param name="entityID">ID of the entity.</param>
+        /// <param name="entityTypeMask">SOLID_MASK or MESH_MASK; the entity must be of that type.</param>
+        /// <param name="machineGroupID">ID of the machine group; 0 is the current machine group.</param>
+        /// <returns>true if successful</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        private static unsafe bool SetToEntity(int entityID, int entityTypeMask, int machineGroupID)
+        {
+            ent entity;
+            MillStockData data = GetStockData(machineGroupID);
+            if (data == null || !Module1.get_ent(entityID, &entity) || ((1 << entity.id_type) & entityTypeMask) == 0)
+                return false;
+            data.StockShape = StockShapes.Solid;
+            data.SolidOrMeshEntID = entityID;
+            return SetStockData(data, machineGroupID);
+        }
+
+        /// <summary>
         /// Create a stock from a solid (or mesh) entity (geometry).
         /// </summary>
         /// <param name="geometry">Geometry to use for the stock creation.</param>
@@ -306,6 +415,21 @@ namespace Dorriria.Support
         {
             bool success = SetToNciExtents(0);
             return success;
+        }
+
+        /// <summary>
+        /// Setup a rectangular stock of a machine group from its NCI extents.
+        /// </summary>
+        /// <param name="machineGroupID">ID of the machine group; 0 is the current machine group.</param>
+        /// <returns>true if successful; false if the machine group has no toolpath.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static unsafe bool SetToNciExtents(int machineGroupID)
+        {
+            p_3d min, max;
+            op_group* machineGroup = GetMachineGroup(machineGroupID);
+            if (machineGroup == null || !Module1.nci_extents(machineGroup, &min, &max))
+                return false;
+            return SetToRectangularBoundingBox(new Point3D(&min), new Point3D(&max), machineGroupID);
         }
 
 
@@ -396,6 +520,21 @@ namespace Dorriria.Support
         }
 
         /// <summary>
+        /// Setup a rectangular stock around all entities of the types in a mask.
+        /// </summary>
+        /// <param name="entityMask">Entity type mask.</param>
+        /// <param name="machineGroupID">ID of the machine group; 0 is the current machine group.</param>
+        /// <returns>true if successful; false if there are no such entities.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        private static unsafe bool SetToAllEntitiesOfType(int entityMask, int machineGroupID)
+        {
+            p_3d min, max;
+            if (!Module1.ent_extents(entityMask, &min, &max))
+                return false;
+            return SetToRectangularBoundingBox(new Point3D(&min), new Point3D(&max), machineGroupID);
+        }
+
+        /// <summary>
         /// Create a stock from an STL file for router machines. 
         /// </summary>
         /// <remarks>- No longer supports MCCOM server. Use .Net/NETDll or Macro module.<br></br> <br></br></remarks></remarks>
@@ -411,9 +550,8 @@ namespace Dorriria.Support
             bool success;
             if (machineGroup != null)
             {
-                // The stock data is read and written back through the overloads that use the
-                // current group, not machineGroupID, so a non-zero ID only gates the null check.
-                stockData = MillStock.GetStockData();
+                // The stock data is read and written back for the group given by machineGroupID.
+                stockData = MillStock.GetStockData(machineGroupID);
                 // A blank or whitespace name turns the stock back into a rectangle and clears the
                 // file name.
                 if (string.IsNullOrWhiteSpace(filename))
@@ -426,7 +564,7 @@ namespace Dorriria.Support
                     stockData.StockShape = StockShapes.StlFile;
                     stockData.StlFilename = filename;
                 }
-                success = SetStockData(stockData);
+                success = SetStockData(stockData, machineGroupID);
             }
             else
             {
@@ -467,6 +605,36 @@ namespace Dorriria.Support
         }
 
         /// <summary>
+        /// Set the stock of a machine group as a rectangular box from two arbitrary points.
+        /// The origin is placed on the box as StockOriginLocation says (corners on the top face).
+        /// </summary>
+        /// <param name="lowerLeft">Point3D of the lower left or lowest point.</param>
+        /// <param name="upperRight">Point3D of the upper right or highest point.</param>
+        /// <param name="machineGroupID">ID of the machine group; 0 is the current machine group.</param>
+        /// <returns>true if successful</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static bool SetToRectangularBoundingBox(ValueType lowerLeft, ValueType upperRight, int machineGroupID)
+        {
+            Point3D a = (Point3D)lowerLeft, b = (Point3D)upperRight;
+            MillStockData data = GetStockData(machineGroupID);
+            if (data == null)
+                return false;
+            Point3D min = new Point3D(System.Math.Min(a.X, b.X), System.Math.Min(a.Y, b.Y), System.Math.Min(a.Z, b.Z));
+            Point3D max = new Point3D(System.Math.Max(a.X, b.X), System.Math.Max(a.Y, b.Y), System.Math.Max(a.Z, b.Z));
+            data.StockShape = StockShapes.Rectangle;
+            data.StockSize = new Point3D(max.X - min.X, max.Y - min.Y, max.Z - min.Z);
+            switch (data.StockOriginLocation)
+            {
+                case StockOriginPosition.OriginLowerLeft: data.StockOrigin = new Point3D(min.X, min.Y, max.Z); break;
+                case StockOriginPosition.OriginUpperLeft: data.StockOrigin = new Point3D(min.X, max.Y, max.Z); break;
+                case StockOriginPosition.OriginLowerRight: data.StockOrigin = new Point3D(max.X, min.Y, max.Z); break;
+                case StockOriginPosition.OriginUpperRight: data.StockOrigin = new Point3D(max.X, max.Y, max.Z); break;
+                default: data.StockOrigin = new Point3D((min.X + max.X) / 2, (min.Y + max.Y) / 2, max.Z); break;
+            }
+            return SetStockData(data, machineGroupID);
+        }
+
+        /// <summary>
         /// Set the stock as a cylindrical bounding box from a point, a vector, and a radius and height.
         /// </summary>
         /// <param name="cylinderPoint">Point3D of a point on the cylinder center axis.</param>
@@ -478,6 +646,32 @@ namespace Dorriria.Support
         {
             bool success = SetToCylindricalBoundingBox(cylinderPoint, cylinderVector, radiusAndHeight, 0);
             return success;
+        }
+
+        /// <summary>
+        /// Set the stock of a machine group as a cylinder: the origin is the point, the axis is the
+        /// world axis nearest the vector.
+        /// </summary>
+        /// <param name="cylinderPoint">Point3D of a point on the cylinder center axis.</param>
+        /// <param name="cylinderVector">Point3D vector of the cylinder center axis.</param>
+        /// <param name="radiusAndHeight">Point2D of the radius (x) and height (y).</param>
+        /// <param name="machineGroupID">ID of the machine group; 0 is the current machine group.</param>
+        /// <returns>true if successful</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static bool SetToCylindricalBoundingBox(ValueType cylinderPoint, ValueType cylinderVector, ValueType radiusAndHeight, int machineGroupID)
+        {
+            Point3D axis = (Point3D)cylinderVector;
+            Point2D size = (Point2D)radiusAndHeight;
+            MillStockData data = GetStockData(machineGroupID);
+            if (data == null)
+                return false;
+            double x = System.Math.Abs(axis.X), y = System.Math.Abs(axis.Y), z = System.Math.Abs(axis.Z);
+            data.StockShape = StockShapes.Cylinder;
+            data.StockOrigin = (Point3D)cylinderPoint;
+            data.CylinderAxis = (x >= y && x >= z) ? CylindricalAxis.X : (y >= z ? CylindricalAxis.Y : CylindricalAxis.Z);
+            data.CylinderDiameter = 2 * size.x;
+            data.CylinderHeight = size.y;
+            return SetStockData(data, machineGroupID);
         }
 
         /// <summary>
@@ -496,8 +690,7 @@ namespace Dorriria.Support
             if (machineGroup != null)
             {
 
-                // Unlike SetToStlFile, this reads the stock data of the requested group. It writes
-                // the data back through the current-group overload, though.
+                // This reads and writes the stock data of the requested group.
                 stockData = GetStockData(machineGrouID);
                 // Origin, size and cylinder dimensions are zeroed. Shape, plane and display
                 // settings are kept as they were.
@@ -507,7 +700,7 @@ namespace Dorriria.Support
 				stockData.StockSize = stockSize;
 				stockData.CylinderDiameter = 0;
 				stockData.CylinderHeight = 0;
-				success = SetStockData(stockData);
+				success = SetStockData(stockData, machineGrouID);
             }
             else
             {
@@ -525,6 +718,16 @@ namespace Dorriria.Support
         {
             bool success = UnselectAll(0);
             return success;
+        }
+
+        /// <summary>
+        /// Resolves a machine group ID; 0 is the current machine group.
+        /// </summary>
+        /// <returns>The machine group node, or null if the ID is not a machine group.</returns>
+        private static unsafe op_group* GetMachineGroup(int machineGroupID)
+        {
+            op_group* machineGroup = machineGroupID == 0 ? Module1.OMgetActiveMachineGroup(false) : GroupManager.GetGroupNode(machineGroupID);
+            return (machineGroup != null && machineGroup->machine_group != 0) ? machineGroup : null;
         }
     }
 }

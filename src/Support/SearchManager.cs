@@ -4,7 +4,7 @@ using Dorriria;
 using Dorriria.Database;
 using Dorriria.Database.Types;
 using Dorriria.Operations;
-using Dorriria.Documents;
+using Dorriria.Tools;
 using Dorriria.BasicGeometry;
 using System.Runtime.InteropServices;
 
@@ -41,6 +41,50 @@ namespace Dorriria.Support
       // Passing -1 as the fourth argument leaves that extra filter open, so only the masks and the
       // level narrow the search.
       return GetGeometry(GeometryTypes, SelectionTypes, Level, -1);
+    }
+
+    /// <summary>
+    /// Gets Geometry from the Geometry Database based on the masks, level and color specified.
+    /// Entities of a type that has no Geometry class are left out.
+    /// </summary>
+    /// <param name="GeometryTypes">Geometry Mask specifying which types of geometry to return.</param>
+    /// <param name="SelectionTypes">Selection Mask specifying which types of selected geometry to return.</param>
+    /// <param name="Level">Level of geometry to search for. -1 is all levels.</param>
+    /// <param name="Color">Color of geometry to search for. -1 is all colors.</param>
+    /// <returns>Array of Geometry objects.</returns>
+    private static Geometry[] GetGeometry(GeometryMask GeometryTypes, SelectionMask SelectionTypes, int Level, int Color)
+    {
+      return ToGeometry<Geometry>(FindEntities(GeometryTypes.BitValue(), SelectionTypes.BitValue(), Level, Color));
+    }
+
+    /// <summary>
+    /// Gets the IDs, in ID order, of the entities in the Geometry Database that match the type and
+    /// selection bits, level and color (-1 is any level or color).
+    /// </summary>
+    private static unsafe int[] FindEntities(int GeometryBits, int SelectionBits, int Level, int Color)
+    {
+      int[] ids = new int[Module1.ent_list(GeometryBits, SelectionBits, Level, Color, null, 0)];
+      fixed (int* pIDs = ids)
+      {
+        Module1.ent_list(GeometryBits, SelectionBits, Level, Color, pIDs, ids.Length);
+      }
+      return ids;
+    }
+
+    /// <summary>
+    /// Builds the objects of the given entities that are of type T.
+    /// </summary>
+    private static unsafe T[] ToGeometry<T>(int[] IDs) where T : Geometry
+    {
+      System.Collections.Generic.List<T> found = new System.Collections.Generic.List<T>();
+      foreach (int id in IDs)
+      {
+        ent Ent;
+        T geometry = Module1.get_ent(id, &Ent) ? Typecaster.GeometryCaster((IntPtr)(&Ent)) as T : null;
+        if (geometry != null)
+          found.Add(geometry);
+      }
+      return found.ToArray();
     }
 
     /// <summary>
@@ -127,6 +171,17 @@ namespace Dorriria.Support
     }
 
     /// <summary>
+    /// Gets Geometry of every type from the part of the Geometry Database given by the selection bits
+    /// (2 group, 4 selected, 8 result).
+    /// </summary>
+    /// <param name="SelectionBits">Selection bits of the part of the database.</param>
+    /// <returns>Array of Geometry objects.</returns>
+    private static Geometry[] GetAllGeometryByMask(int SelectionBits)
+    {
+      return ToGeometry<Geometry>(FindEntities(new GeometryMask(true).BitValue(), SelectionBits, -1, -1));
+    }
+
+    /// <summary>
     /// Gets Solid Geometry from the Geometry Database based on the mask specified.
     /// </summary>
     /// <param name="SelectionTypes">Selection Mask specifying which types of selected geometry to return.</param>
@@ -157,6 +212,17 @@ namespace Dorriria.Support
     {
       // A full selection mask with level -1 returns every solid in the database.
       return GetSolidGeometry(new SelectionMask(true), -1);
+    }
+
+    /// <summary>
+    /// Gets Solid Geometry from the Geometry Database based on the mask and level specified.
+    /// </summary>
+    /// <param name="SelectionTypes">Selection Mask specifying which types of selected geometry to return.</param>
+    /// <param name="Level">Level of geometry to search for.  -1 is all levels.</param>
+    /// <returns>Array of Geometry objects.</returns>
+    public static SolidGeometry[] GetSolidGeometry(SelectionMask SelectionTypes, int Level)
+    {
+      return ToGeometry<SolidGeometry>(FindEntities(new GeometryMask(false) { Solids = true }.BitValue(), SelectionTypes.BitValue(), Level, -1));
     }
 
     /// <summary>
@@ -193,6 +259,17 @@ namespace Dorriria.Support
     }
 
     /// <summary>
+    /// Gets Surface Geometry from the Geometry Database based on the mask and level specified.
+    /// </summary>
+    /// <param name="SelectionTypes">Selection Mask specifying which types of selected geometry to return.</param>
+    /// <param name="Level">Level of geometry to search for.  -1 is all levels.</param>
+    /// <returns>Array of Geometry objects.</returns>
+    public static SurfaceGeometry[] GetSurfaceGeometry(SelectionMask SelectionTypes, int Level)
+    {
+      return ToGeometry<SurfaceGeometry>(FindEntities(new GeometryMask(false) { Surfs = true }.BitValue(), SelectionTypes.BitValue(), Level, -1));
+    }
+
+    /// <summary>
     /// Gets all Tools from the Tool Library specific to the passed Machine Group ID.
     /// </summary>
     /// <param name="MachineGroupID">Machine Group ID to look under for tools. (The Main Machine Group ID is 1)</param>
@@ -225,6 +302,47 @@ namespace Dorriria.Support
       // Undefined type and group -1 together apply no filter, so the whole tool library is
       // returned.
       return GetTools(ToolType.Undefined, -1);
+    }
+
+    /// <summary>
+    /// Gets Tools, in slot order, from the Tool Library based on the Tool Type and Machine Group ID.
+    /// </summary>
+    /// <param name="TlType">Tool Type to search for. ToolType.Undefined is all types of tools.</param>
+    /// <param name="MachineGroupID">Machine Group ID to look under for tools; -1 is all machine groups.</param>
+    /// <returns>Array of Tool objects.</returns>
+    public static unsafe Tool[] GetTools(ToolType TlType, int MachineGroupID)
+    {
+      int[] slots = new int[Module1.tl_list((short)TlType, MachineGroupID, null, 0)];
+      fixed (int* pSlots = slots)
+      {
+        Module1.tl_list((short)TlType, MachineGroupID, pSlots, slots.Length);
+      }
+      Tool[] tools = new Tool[slots.Length];
+      for (int i = 0; i < slots.Length; i++)
+      {
+        tp_tool Tl;
+        Module1.tl_read(slots[i], &Tl);
+        switch ((ToolType)Tl.type)
+        {
+          case ToolType.BlockDrill: tools[i] = new BlockDrillTool(slots[i]); break;
+          case ToolType.Bore: tools[i] = new BoreTool(slots[i]); break;
+          case ToolType.CenterDrill: tools[i] = new CenterDrillTool(slots[i]); break;
+          case ToolType.ChamferMill: tools[i] = new ChamferMillTool(slots[i]); break;
+          case ToolType.CounterBore: tools[i] = new CounterBoreTool(slots[i]); break;
+          case ToolType.CounterSink: tools[i] = new CounterSinkTool(slots[i]); break;
+          case ToolType.DovetailMill: tools[i] = new DoveMillTool(slots[i]); break;
+          case ToolType.EndMillSphere: tools[i] = new EndMillSphericalTool(slots[i]); break;
+          case ToolType.FaceMill: tools[i] = new FaceMillTool(slots[i]); break;
+          case ToolType.RadiusMill: tools[i] = new RadiusMillTool(slots[i]); break;
+          case ToolType.Reamer: tools[i] = new ReamerTool(slots[i]); break;
+          case ToolType.SlotMill: tools[i] = new SlotMillTool(slots[i]); break;
+          case ToolType.SpotDrill: tools[i] = new SpotDrillTool(slots[i]); break;
+          case ToolType.TapLeft: tools[i] = new TapLHTool(slots[i]); break;
+          case ToolType.TapRight: tools[i] = new TapRHTool(slots[i]); break;
+          default: tools[i] = new UndefinedTool(slots[i]); break;
+        }
+      }
+      return tools;
     }
 
     /// <summary>
@@ -369,6 +487,27 @@ namespace Dorriria.Support
     }
 
     /// <summary>
+    /// Gets Groups, in tree order, from the Operations Manager that match every filter given.
+    /// </summary>
+    /// <param name="GroupName">Name of the groups to search for; null is any name.</param>
+    /// <param name="Parent">Group whose subgroups, at any depth, are searched; null is all groups.</param>
+    /// <param name="Product">Product type of the groups to search for; ErrorType is any product.</param>
+    /// <returns>Array of Group objects.</returns>
+    public static unsafe Group[] GetGroups(string GroupName, Group Parent, ProductType Product)
+    {
+      System.Collections.Generic.List<Group> groups = new System.Collections.Generic.List<Group>();
+      for (op_group* node = Module1.OMnextGroup(null); node != null; node = Module1.OMnextGroup(node))
+      {
+        bool below = (Parent == null);
+        for (op_group* up = GroupManager.GetGroupNode(node->parent); up != null && !below; up = GroupManager.GetGroupNode(up->parent))
+          below = (up->Uid == Parent.ID);
+        if (below && (GroupName == null || new string(node->name) == GroupName) && (Product == ProductType.ErrorType || node->product == (byte)Product))
+          groups.Add(new Group(node->Uid));
+      }
+      return groups.ToArray();
+    }
+
+    /// <summary>
     /// Gets all Views from the Views Manager.
     /// </summary>
     /// <returns>Array of View objects.</returns>
@@ -403,6 +542,16 @@ namespace Dorriria.Support
       // This cast reinterprets the enum's numeric value. It works only while each GraphicsViewType
       // value equals the SystemPlaneType value for the same view.
       return GetSystemView((Dorriria.IO.Types.SystemPlaneType)id);
+    }
+
+    /// <summary>
+    /// Gets a System view from the views manager based on the <see cref="Dorriria.IO.Types.SystemPlaneType">SystemPlaneType</see>
+    /// </summary>
+    /// <param name="PlaneType">System plane type of the system view to look up.</param>
+    /// <returns>The matching system view, or null if it is not in the views manager.</returns>
+    public static MCView GetSystemView(Dorriria.IO.Types.SystemPlaneType PlaneType)
+    {
+      return Typecaster.ViewCaster((short)PlaneType);
     }
 
     /// <summary>
@@ -458,6 +607,20 @@ namespace Dorriria.Support
     }
 
     /// <summary>
+    /// Bool determining if database contents that are in the geometry database contain geometry that matches the geometry type
+    /// and selection type masks and the level specified.
+    /// </summary>
+    /// <param name="GeometryTypes">Geometry Mask specifying which types of geometry to match.</param>
+    /// <param name="SelectionTypes">Selection Mask specifying which types of selected geometry to match.</param>
+    /// <param name="Level">Level to search for. -1 is all levels.</param>
+    /// <returns>If true, geometry matching the search criteria is contained in the geometry database.</returns>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static unsafe bool IsAnyGeometry(GeometryMask GeometryTypes, SelectionMask SelectionTypes, int Level)
+    {
+      return Module1.ent_list(GeometryTypes.BitValue(), SelectionTypes.BitValue(), Level, -1, null, 0) > 0;
+    }
+
+    /// <summary>
     /// Bool determining if database contents that are in the geometry database contain solid geometry that matches the selection type 
     /// masks specified.
     /// </summary>
@@ -491,6 +654,19 @@ namespace Dorriria.Support
     {
       // With no filter, this is true when any solid exists in the database.
       return IsAnySolidGeometry(new SelectionMask(true), -1);
+    }
+
+    /// <summary>
+    /// Bool determining if database contents that are in the geometry database contain solid geometry that matches the selection type
+    /// mask and the level specified.
+    /// </summary>
+    /// <param name="SelectionTypes">Selection Mask specifying which types of selected geometry to match.</param>
+    /// <param name="Level">Level to search for.  -1 is all levels.</param>
+    /// <returns>If true, geometry matching the search criteria is contained in the geometry database.</returns>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static bool IsAnySolidGeometry(SelectionMask SelectionTypes, int Level)
+    {
+      return IsAnyGeometry(new GeometryMask(false) { Solids = true }, SelectionTypes, Level);
     }
 
     /// <summary>
@@ -530,6 +706,19 @@ namespace Dorriria.Support
     }
 
     /// <summary>
+    /// Bool determining if database contents that are in the geometry database contain surface geometry that matches the selection type
+    /// mask and the level specified.
+    /// </summary>
+    /// <param name="SelectionTypes">Selection Mask specifying which types of selected geometry to match.</param>
+    /// <param name="Level">Level to search for.  -1 is all levels.</param>
+    /// <returns>If true, geometry matching the search criteria is contained in the geometry database.</returns>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static bool IsAnySurfaceGeometry(SelectionMask SelectionTypes, int Level)
+    {
+      return IsAnyGeometry(new GeometryMask(false) { Surfs = true }, SelectionTypes, Level);
+    }
+
+    /// <summary>
     /// Bool determining if there are any tools in the Tool Library specific to the passed Machine Group ID.
     /// </summary>
     /// <param name="MachineGroupID">Machine Group ID to look under for tools. (The Main Machine Group ID is 1)</param>
@@ -551,6 +740,18 @@ namespace Dorriria.Support
     {
       // Group -1 accepts every machine group, so only the tool type limits the check.
       return IsAnyTools(TlType, -1);
+    }
+
+    /// <summary>
+    /// Bool determining if there are any tools of the specified type in the Tool Library under the passed Machine Group ID.
+    /// </summary>
+    /// <param name="TlType">Tool Type to search for. ToolType.Undefined is all types of tools.</param>
+    /// <param name="MachineGroupID">Machine Group ID to look under for tools; -1 is all machine groups.</param>
+    /// <returns>If true, tools are found in the Tool Library.</returns>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static unsafe bool IsAnyTools(ToolType TlType, int MachineGroupID)
+    {
+      return Module1.tl_list((short)TlType, MachineGroupID, null, 0) > 0;
     }
 
     /// <summary>
@@ -591,6 +792,19 @@ namespace Dorriria.Support
     }
 
     /// <summary>
+    /// Bool determining if there are any operations in the Operations Manager that match every filter given.
+    /// </summary>
+    /// <param name="OpType">Operation Type to search for; OperationType.Undefined is all types.</param>
+    /// <param name="GroupID">Operations Manager Group ID to search for; -1 is all groups.</param>
+    /// <param name="OnlySelectedOperations">If true, only selected operations count.</param>
+    /// <returns>If true, operations are found in the Operations Manager.</returns>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static bool IsAnyOperations(OperationType OpType, int GroupID, [MarshalAs(UnmanagedType.U1)] bool OnlySelectedOperations)
+    {
+      return GetOperations(OpType, GroupID, OnlySelectedOperations, null).Length > 0;
+    }
+
+    /// <summary>
     /// Bool determining if there are any Groups in the Operations Manager of the specified product type.
     /// </summary>
     /// <param name="Product">Product type of the groups to search for.</param>
@@ -624,6 +838,19 @@ namespace Dorriria.Support
     {
       // A null parent and ErrorType leave only the group name to filter.
       return IsAnyGroups(GroupName, null, ProductType.ErrorType);
+    }
+
+    /// <summary>
+    /// Bool determining if there are any Groups in the Operations Manager that match every filter given.
+    /// </summary>
+    /// <param name="GroupName">Name of the groups to search for; null is any name.</param>
+    /// <param name="Parent">Group whose subgroups are searched; null is all groups.</param>
+    /// <param name="Product">Product type of the groups to search for; ErrorType is any product.</param>
+    /// <returns>If true, groups exist in the Operations Manager.</returns>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static bool IsAnyGroups(string GroupName, Group Parent, ProductType Product)
+    {
+      return GetGroups(GroupName, Parent, Product).Length > 0;
     }
 
     #endregion

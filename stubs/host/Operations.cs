@@ -289,15 +289,14 @@ internal unsafe partial class Module1
 		return HostString("material", JobMaterial);
 	}
 
-	/// <summary>Makes a defined machine active (the name is case sensitive); false for an unknown name.</summary>
+	/// <summary>Makes a defined machine active (the name is case sensitive), as the active machine group's (Groups.cs); false for an unknown name or no machine group.</summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool SetActiveMachine(char* name)
 	{
 		string machine = new string(name);
 		if (!DefinedMachines.Contains(machine))
 			return false;
-		ActiveMachineName = machine;
-		return true;
+		return OMsetGroupMachine(OMgetActiveMachineGroup(false), name);
 	}
 
 	/// <summary>The tool library file name.</summary>

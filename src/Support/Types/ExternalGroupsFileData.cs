@@ -1,5 +1,4 @@
 using Dorriria.Database;
-using Dorriria.Database.Interop;
 
 namespace Dorriria.Support.Types
 {

@@ -1,5 +1,4 @@
 using Dorriria.Database;
-using Dorriria.Database.Interop;
 using Dorriria.Database.Types;
 
 namespace Dorriria.Support.Types
