@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Dorriria.App;
 using Dorriria.App.Types;
+using Dorriria.BasicGeometry;
 using Dorriria.IO;
 using Dorriria.IO.Types;
 
@@ -33,6 +34,8 @@ internal static class Program
 			Console.WriteLine("notify_multithread_op_state_all_net_apps(1, Completed) done");
 			int unloaded = Module1.unload_net_app(name);
 			Console.WriteLine("unload_net_app -> " + unloaded);
+			Console.WriteLine("prompt: " + Module1.prompt_text);
+			Console.WriteLine("entities: " + Module1.entities.Count);
 			Console.WriteLine("event log (" + Module1.EventLogEntries.Count + " entries):");
 			foreach (Module1.EventLogEntry entry in Module1.EventLogEntries)
 			{
@@ -44,7 +47,8 @@ internal static class Program
 }
 
 /// <summary>
-/// The tiny add-in: it writes what the host asks of it to the event log.
+/// The tiny add-in: its Run makes a point and writes the prompt; it writes what the host asks of it
+/// to the event log.
 /// </summary>
 public class TinyAddIn : INetHook3App
 {
@@ -56,6 +60,12 @@ public class TinyAddIn : INetHook3App
 	public int Run(int param)
 	{
 		EventManager.LogEvent(MessageSeverityType.InformationalMessage, "TinyAddIn", "Run(" + param + ")");
+		PointGeometry point = new PointGeometry(param, 2.0, 0.0);
+		if (!point.Commit())
+		{
+			return -1;
+		}
+		PromptManager.WriteString("TinyAddIn made point " + point.GetEntityID());
 		return param;
 	}
 
