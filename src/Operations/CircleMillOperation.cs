@@ -3,7 +3,7 @@ namespace Dorriria.Operations
     /// <summary>
     /// A circle mill operation. Named by the type library only.
     /// </summary>
-    public class CircleMillOperation
+    public abstract class CircleMillOperation : DrillBasedOperation
     {
     }
 }

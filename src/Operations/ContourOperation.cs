@@ -3,7 +3,7 @@ namespace Dorriria.Operations
     /// <summary>
     /// A contour operation. Named by the type library only.
     /// </summary>
-    public class ContourOperation
+    public abstract class ContourOperation : ChainBasedOperation
     {
     }
 }

@@ -3,7 +3,7 @@ namespace Dorriria.Operations
     /// <summary>
     /// A engrave operation. Named by the type library only.
     /// </summary>
-    public class EngraveOperation
+    public abstract class EngraveOperation : ChainBasedOperation
     {
     }
 }

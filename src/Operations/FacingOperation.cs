@@ -3,7 +3,7 @@ namespace Dorriria.Operations
     /// <summary>
     /// A facing operation. Named by the type library only.
     /// </summary>
-    public class FacingOperation
+    public abstract class FacingOperation : ChainBasedOperation
     {
     }
 }

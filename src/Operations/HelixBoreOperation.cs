@@ -3,7 +3,7 @@ namespace Dorriria.Operations
     /// <summary>
     /// A helix bore operation. Named by the type library only.
     /// </summary>
-    public class HelixBoreOperation
+    public abstract class HelixBoreOperation : DrillBasedOperation
     {
     }
 }

@@ -3,7 +3,7 @@ namespace Dorriria.Operations
     /// <summary>
     /// A pocket operation. Named by the type library only.
     /// </summary>
-    public class PocketOperation
+    public abstract class PocketOperation : ChainBasedOperation
     {
     }
 }

@@ -288,7 +288,7 @@ namespace Dorriria.Support
             fixed (char* planeName = data.StockPlaneName)
                 stock.plane_id = data.StockPlaneID != 0 ? data.StockPlaneID : (planeName == null ? 0 : Module1.view_num_by_name(Module1.getDorririaPlanes(), planeName));
             if (!Module1.get_view(Module1.getDorririaPlanes(), (short)stock.plane_id, &plane))
-                throw new ArgumentException("StockPlaneName");
+                throw new ArgumentException("No view is named " + data.StockPlaneName + ".", "data");
             ConversionUtil.CopyIntoChar(new string(plane.name), stock.plane_name, 41);
             stock.shape = (int)data.StockShape;
             data.StockSize.ConvertDorriria(&stock.size);

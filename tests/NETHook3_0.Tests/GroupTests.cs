@@ -9,7 +9,6 @@ public class GroupTests
 {
     public GroupTests()
     {
-        Module1.Operations.Clear();
         Module1.ActiveMachineName = "MillDefault";
         Module1.ResetGroups();
     }
@@ -66,12 +65,13 @@ public class GroupTests
         Group child = GroupManager.NewGroup(top, "Child");
         Group copy = GroupManager.FindGroupByID(top.ID);
         operation op = new operation { opcode = TP_OPCODE.TP_DRILL_OP };
-        unsafe { Module1.op_add(&op); }
+        int opID;
+        unsafe { opID = Module1.op_add(&op); }
 
         Assert.True(GroupManager.DeleteGroup(ref top));
         Assert.Null(top);
         Assert.Null(GroupManager.FindGroupByID(child.ID));
-        Assert.Empty(Module1.Operations);
+        unsafe { Assert.False(Module1.op_read(opID, &op)); }
         // The first group left becomes active; a stale machine group object reports its node gone.
         Assert.Equal("Machine Group-1", GroupManager.GetActiveGroup().Name);
         Assert.Throws<IDNotFoundException>(() => copy.GetToolpathDirectory());

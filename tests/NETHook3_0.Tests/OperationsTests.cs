@@ -3,6 +3,7 @@ using Dorriria.Operations;
 using Dorriria.Operations.Types;
 using Xunit;
 
+[Collection("Host")]
 public class OperationsTests
 {
 	private static unsafe void ResetHost(params double[][] points)
@@ -18,9 +19,38 @@ public class OperationsTests
 	}
 
 	[Fact]
-	public void SlotMillAndThreadMillParametersComeBackById()
+	public void DrillOperationParametersAndPointsComeBackById()
+	{
+		ResetHost(new[] { 1.0, 2.0, 0.0 }, new[] { 3.0, 4.0, -0.5 });
+		DrillOperation drill = new DrillOperation { Peck1 = 0.1, Peck2 = 0.05, PeckClearance = 0.02, ChipBreak = 0.01, Dwell = 0.5, ShiftDistance = 0.03, BreakThrough = 0.2, UseCustomParameters = true };
+		drill.CustomParameters[9] = 4.5;
+		Assert.True(drill.Commit());
+		DrillOperation back = new DrillOperation(drill.m_OpID);
+		Assert.True(back.Retrieve());
+		Assert.Equal(new[] { 0.1, 0.05, 0.02, 0.01, 0.5, 0.03, 0.2, 4.5 }, new[] { back.Peck1, back.Peck2, back.PeckClearance, back.ChipBreak, back.Dwell, back.ShiftDistance, back.BreakThrough, back.CustomParameters[9] });
+		Assert.True(back.UseCustomParameters);
+		Assert.Equal(2, Module1.Operations[0].Points.Count);
+
+		back.Peck1 = 0.3;
+		Assert.True(back.Commit(false));
+		Assert.Single(Module1.Operations);
+		Assert.True(drill.Retrieve());
+		Assert.Equal(0.3, drill.Peck1);
+		Assert.Equal(2, Module1.Operations[0].Points.Count);
+	}
+
+	[Fact]
+	public void BlockDrillSlotMillAndThreadMillParametersComeBackById()
 	{
 		ResetHost();
+		BlockDrillOperation block = new BlockDrillOperation { RoughAmount = 0.1, FinishAmount = 0.02, BreakThrough = 0.15, BlockLibraryName = "Heads.blk", BlockIDNumber = 7 };
+		Assert.True(block.Commit(false));
+		BlockDrillOperation blockBack = new BlockDrillOperation(block.m_OpID);
+		Assert.True(blockBack.Retrieve());
+		Assert.Equal(new[] { 0.1, 0.02, 0.15 }, new[] { blockBack.RoughAmount, blockBack.FinishAmount, blockBack.BreakThrough });
+		Assert.Equal("Heads.blk", blockBack.BlockLibraryName);
+		Assert.Equal(7, blockBack.BlockIDNumber);
+
 		SlotMillOperation slot = new SlotMillOperation();
 		slot.CutParams.Overlap = 0.05;
 		slot.CutParams.LeaveStock.Walls = 0.01;
@@ -56,7 +86,7 @@ public class OperationsTests
 		Assert.True(threadBack.CutParams == thread.CutParams && threadBack.LeadInLeadOutParams == thread.LeadInLeadOutParams);
 		Assert.Equal(thread.MultiPasses, threadBack.MultiPasses);
 		Assert.Equal(thread.CutterComp, threadBack.CutterComp);
-		Assert.Equal(new TP_OPCODE[] { TP_OPCODE.TP_SLOT_MILL, TP_OPCODE.TP_THREAD_MILL }, Module1.Operations.ConvertAll(e => e.Rec.opcode).ToArray());
+		Assert.Equal(new TP_OPCODE[] { TP_OPCODE.TP_BLKDRILL_OP, TP_OPCODE.TP_SLOT_MILL, TP_OPCODE.TP_THREAD_MILL }, Module1.Operations.ConvertAll(e => e.Rec.opcode).ToArray());
 	}
 
 	[Fact]
@@ -67,6 +97,17 @@ public class OperationsTests
 		int id = Module1.op_add(&rec);
 		Assert.True(new NestingOperation(id).Retrieve());
 		Assert.False(new NestingOperation(id + 1).Retrieve());
+	}
+
+	[Fact]
+	public void CustomParametersTakeIndexesZeroToNine()
+	{
+		DrillCustomParameters parameters = new DrillCustomParameters();
+		parameters[0] = 1.5;
+		parameters[9] = 2.5;
+		Assert.Equal(4.0, parameters[0] + parameters[9]);
+		Assert.Equal("The custom parameter index must be between 0 and 9.", Assert.Throws<ArgumentOutOfRangeException>(() => parameters[10] = 1).ParamName);
+		Assert.Throws<ArgumentOutOfRangeException>(() => parameters[-1]);
 	}
 
 	[Fact]
@@ -84,5 +125,24 @@ public class OperationsTests
 		t2 = t1;
 		t2.TopOrBottom = ThreadDirectionTopOrBottom.Bottom;
 		Assert.True(t1 != t2);
+	}
+
+	[Fact]
+	public unsafe void OperationTakesTheSettingsOfItsTool()
+	{
+		ResetHost();
+		tp_tool tool = new tp_tool { type = 13, feed = 12, rpm = 900, peck1 = 0.07, dwell = 0.3 };
+		int slot = Module1.tl_add(&tool);
+		DrillOperation drill = new DrillOperation { ToolSlot = slot, Peck1 = 0.5 };
+		Assert.True(drill.Commit(false));
+		Assert.Equal(12, Module1.Operations[0].Rec.feed);
+		tool.feed = 20;
+		tool.peck1 = 0.09;
+		Module1.tl_update(slot, &tool);
+		Assert.True(drill.UpdateToolSettings());
+		Assert.True(drill.Retrieve());
+		Assert.Equal(new[] { 0.09, 0.3 }, new[] { drill.Peck1, drill.Dwell });
+		Assert.Equal(20, Module1.Operations[0].Rec.feed);
+		Assert.False(new DrillOperation().UpdateToolSettings());
 	}
 }
