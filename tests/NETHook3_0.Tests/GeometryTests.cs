@@ -6,6 +6,7 @@ using Dorriria.Database;
 using Dorriria.Database.Types;
 using Dorriria.IO;
 using Dorriria.Math;
+using Dorriria.Support;
 using Xunit;
 
 /// <summary>Geometry in the host's entity database: create, store, check, reload, delete, transform, cast; the search masks.</summary>
@@ -182,5 +183,82 @@ public unsafe class GeometryTests : IDisposable
         Assert.Equal(0x0A, new GroupSelectionMask(true).BitValue());
         Assert.Equal(0x0A, new GroupSelectionMask(true, false).BitValue());
         Assert.True(new SelectionMask(true) == new SelectionMask(true, false, false));
+    }
+
+    [Fact]
+    public void ArcEndPointsFollowItsView()
+    {
+        ArcGeometry flat = new ArcGeometry(new MCView(1), new Point3D(1, 1, 0), 2, 0, 90);
+        Near(new Point3D(3, 1, 0), flat.EndPoint1);
+        Near(new Point3D(1, 3, 0), flat.EndPoint2);
+        // In the Front view the arc's Y axis is world Z.
+        ArcGeometry front = new ArcGeometry((short)2, new Point3D(), 1, 90, 180);
+        Assert.Equal(2, front.ViewNumber);
+        Near(new Point3D(0, 0, 1), front.EndPoint1);
+        Near(new Point3D(-1, 0, 0), front.EndPoint2);
+    }
+
+    [Fact]
+    public void ArcViewFallsBackToTheToolPlane()
+    {
+        Module1.mcp_set_base_view_id(Module1.GetSystemPlanes(), PlaneType.TPlane, 3);
+        Assert.Equal(3, new ArcGeometry(null, new Point3D(), 1, 0, 90).ViewNumber);
+        Assert.Equal(3, new ArcGeometry((short)99, new Point3D(), 1, 0, 90).ViewNumber);
+        ArcGeometry arc = new ArcGeometry();
+        Assert.Equal(3, arc.ViewNumber);
+        Assert.Equal(3, arc.View.ViewNumber);
+        // A new view is committed as it is bound; the number follows the view.
+        MCView view = new MCView();
+        arc.View = view;
+        Assert.True(view.Validate());
+        Assert.Equal(view.ViewNumber, arc.ViewNumber);
+        arc.ViewNumber = 2;
+        Assert.Equal("Front", arc.View.ViewName);
+        arc.View = null;
+        Assert.Equal(3, arc.ViewNumber);
+    }
+
+    [Fact]
+    public void ArcsAreStoredCastAndTransformed()
+    {
+        ArcGeometry arc = new ArcGeometry(new MCView(1), new Point3D(1, 0, 0), 2, 0, 90);
+        Assert.True(arc.Commit());
+        ArcGeometry stored = (ArcGeometry)Typecaster.GeometryCaster(Module1.entities[arc.GetEntityID()]);
+        Assert.Equal(arc.Data, stored.Data);
+        Assert.Equal(1, stored.ViewNumber);
+
+        Assert.True(arc.Rotate(new Point3D(), 90, new MCView(1)));
+        ArcGeometry turned = new ArcGeometry(arc.GetEntityID());
+        Assert.Equal(new Arc3D(new Point3D(0, 1, 0), 2, 90, 180), turned.Data);
+        // A reflection turns the arc's direction round: 90..180 about the Y axis is 0..90.
+        Assert.True(arc.Mirror(new Line3D(new Point3D(), new Point3D(0, 1, 0)), new MCView(1)));
+        Assert.Equal(new Arc3D(new Point3D(0, 1, 0), 2, 0, 90), new ArcGeometry(arc.GetEntityID()).Data);
+        ArcGeometry big = (ArcGeometry)arc.ScaleAndCopy(new Point3D(), 2);
+        Assert.Equal(new Arc3D(new Point3D(0, 2, 0), 4, 0, 90), new ArcGeometry(big.GetEntityID()).Data);
+        Assert.Equal(new Arc3D(new Point3D(0, 1, 0), 2, 0, 90), new ArcGeometry(arc.GetEntityID()).Data);
+        Assert.True(arc.Translate(new Point3D(), new Point3D(0, 0, 5), new MCView(1), new MCView(1)));
+        Assert.Equal(new Point3D(0, 1, 5), new ArcGeometry(arc.GetEntityID()).Data.CenterPoint);
+        // Turning about an axis that tips the arc out of its view's planes fails.
+        Assert.False(arc.Rotate(new Point3D(), 90, new MCView(2)));
+        Assert.Null(arc.CopyAndMirror(new Line3D(new Point3D(), new Point3D(1, 0, 0)), new MCView(7)));
+    }
+
+    [Fact]
+    public void GeometryCasterGivesTheSubclassOfTheEntityKind()
+    {
+        PointGeometry point = new PointGeometry(1, 2, 3);
+        point.Commit();
+        ArcGeometry arc = new ArcGeometry();
+        arc.Commit();
+        ent solid = new ent(), line = new ent();
+        solid.id_type = Module1.SOLID_ID;
+        line.id_type = Module1.L_ID;
+        int solidId = Module1.add_ent(&solid), lineId = Module1.add_ent(&line);
+        Assert.Equal(new Point3D(1, 2, 3), ((PointGeometry)Typecaster.GeometryCaster(Module1.entities[point.GetEntityID()])).Data);
+        Assert.Equal(arc.Data, ((ArcGeometry)Typecaster.GeometryCaster(Module1.entities[arc.GetEntityID()])).Data);
+        Assert.Equal(solidId, Typecaster.GeometryCaster(Module1.entities[solidId]).GetEntityID());
+        // A kind the API has no class for.
+        Assert.Null(Typecaster.GeometryCaster(Module1.entities[lineId]));
+        Assert.Throws<TypeCasterException>(() => Typecaster.GeometryCaster(Module1.entities[lineId], true));
     }
 }

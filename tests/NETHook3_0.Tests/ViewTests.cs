@@ -2,6 +2,7 @@ using System;
 using Dorriria.App.Exceptions;
 using Dorriria.Database;
 using Dorriria.Math;
+using Dorriria.Support;
 using Xunit;
 
 /// <summary>Views in the host's view table: new, store, check, reload, delete and its refusals, cast.</summary>
@@ -99,5 +100,21 @@ public unsafe class ViewTests : IDisposable
         gone.Commit();
         Module1.DeleteView(Module1.getDorririaPlanes(), gone.ViewID, true);
         Assert.Throws<IDNotFoundException>(() => gone.Delete());
+    }
+
+    [Fact]
+    public void ViewCasterAndGetViewsGiveTheStoredViews()
+    {
+        MCView view = new MCView();
+        view.ViewName = "Mine";
+        view.Commit();
+        Assert.Equal("Mine", Typecaster.ViewCaster(view.ViewID).ViewName);
+        Assert.Null(Typecaster.ViewCaster((short)99));
+        view_ent record;
+        Module1.get_view(Module1.getDorririaPlanes(), view.ViewID, &record);
+        Assert.Equal("Mine", Typecaster.ViewCaster(&record).ViewName);
+        Assert.Equal(8, SearchManager.GetViews().Length);
+        Assert.Equal("Mine", Assert.Single(SearchManager.GetViews(view.ViewID)).ViewName);
+        Assert.Empty(SearchManager.GetViews(99));
     }
 }
