@@ -1,9 +1,13 @@
 using System;
+using System.IO;
+using Dorriria.Curves;
+using Dorriria.Database;
+using Dorriria.Support;
+using Dorriria.Tools;
 using Dorriria.Operations;
 using Dorriria.Operations.Types;
 using Xunit;
 
-[Collection("Host")]
 public class OperationsTests
 {
 	private static unsafe void ResetHost(params double[][] points)
@@ -62,7 +66,11 @@ public class OperationsTests
 		slot.ToleranceDistribution.Total = 0.001;
 		slot.ArcFilter.Enabled = true;
 		slot.Smoothing.MaxRadius = 0.02;
+		ArcGeometry arc = new ArcGeometry();
+		Assert.True(arc.Commit());
+		slot.SetChainArray(new[] { new Chain(new CurveGeometry[] { arc }) });
 		Assert.True(slot.Commit());
+		Assert.Equal(new[] { arc.GetEntityID() }, Module1.Operations[1].Chains[0]);
 		SlotMillOperation slotBack = new SlotMillOperation(slot.m_OpID);
 		Assert.True(slotBack.Retrieve());
 		Assert.True(slotBack.CutParams == slot.CutParams && slotBack.RoughFinish == slot.RoughFinish);
@@ -127,22 +135,119 @@ public class OperationsTests
 		Assert.True(t1 != t2);
 	}
 
+	private static unsafe int AddOp(TP_OPCODE opcode, int parent)
+	{
+		operation rec = new operation { opcode = opcode, parent_idn = parent };
+		return Module1.op_add(&rec);
+	}
+
 	[Fact]
-	public unsafe void OperationTakesTheSettingsOfItsTool()
+	public void TreeRefreshesOnlyWhenEnabledOrForced()
+	{
+		int init = Module1.OpTreeInitCount;
+		OperationsManager.InitOperationsManagerTree();
+		Assert.Equal(init + 1, Module1.OpTreeInitCount);
+		OperationsManager.OpManagerRefreshEnabled = false;
+		int refreshes = Module1.OpTreeRefreshCount;
+		OperationsManager.RefreshOperationsManager();
+		Assert.Equal(refreshes, Module1.OpTreeRefreshCount);
+		Assert.False(OperationsManager.OpManagerRefreshEnabled);
+		OperationsManager.RefreshOperationsManager(true);
+		Assert.Equal(refreshes + 1, Module1.OpTreeRefreshCount);
+		OperationsManager.OpManagerRefreshEnabled = true;
+		Assert.True(OperationsManager.OpManagerRefreshEnabled);
+		OperationsManager.RefreshOperationsManager();
+		Assert.Equal(refreshes + 2, Module1.OpTreeRefreshCount);
+	}
+
+	[Fact]
+	public void SelectionFollowsTheGivenOperationsAndNestingChildren()
 	{
 		ResetHost();
-		tp_tool tool = new tp_tool { type = 13, feed = 12, rpm = 900, peck1 = 0.07, dwell = 0.3 };
-		int slot = Module1.tl_add(&tool);
-		DrillOperation drill = new DrillOperation { ToolSlot = slot, Peck1 = 0.5 };
-		Assert.True(drill.Commit(false));
-		Assert.Equal(12, Module1.Operations[0].Rec.feed);
-		tool.feed = 20;
-		tool.peck1 = 0.09;
-		Module1.tl_update(slot, &tool);
-		Assert.True(drill.UpdateToolSettings());
-		Assert.True(drill.Retrieve());
-		Assert.Equal(new[] { 0.09, 0.3 }, new[] { drill.Peck1, drill.Dwell });
+		int nest = AddOp(TP_OPCODE.TP_NEST_OP, 0);
+		AddOp(TP_OPCODE.TP_DRILL_OP, nest);
+		AddOp(TP_OPCODE.TP_DRILL_OP, nest);
+		AddOp(TP_OPCODE.TP_THREAD_MILL, 0);
+		Func<int> selected = () => SearchManager.GetOperations(true).Length;
+		OperationsManager.SelectAllOperations();
+		Assert.Equal(4, selected());
+		OperationsManager.UnSelectAllOperations();
+		Assert.Equal(0, selected());
+		Operation[] nesting = SearchManager.GetOperations(OperationType.Nesting);
+		OperationsManager.SelectOperations(nesting);
+		Assert.IsType<NestingOperation>(Assert.Single(SearchManager.GetOperations(true)));
+		OperationsManager.SelectOperations(nesting, true);
+		Assert.Equal(3, selected());
+		OperationsManager.UnSelectOperations(nesting);
+		Assert.Equal(2, selected());
+		OperationsManager.UnSelectOperations(nesting, true);
+		Assert.Equal(0, selected());
+	}
+
+	[Fact]
+	public void PostWritesTheNCFileOfTheGivenOrAllOperations()
+	{
+		ResetHost(new[] { 1.0, 2.0, 0.0 });
+		DrillOperation first = new DrillOperation { Peck1 = 0.1 };
+		first.Commit();
+		DrillOperation second = new DrillOperation { Dwell = 0.5 };
+		second.Commit();
+		string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		OperationsManager.PostOperations(new Operation[] { second }, dir, true, true);
+		string nc = File.ReadAllText(Path.Combine(dir, Module1.ActiveMachineName + ".NC"));
+		Assert.Contains("(OP " + second.m_OpID + " TP_DRILL_OP)", nc);
+		Assert.DoesNotContain("(OP " + first.m_OpID + " ", nc);
+		Assert.Contains("G81 X1 Y2 Z0 Q0 P0.5", nc);
+		Assert.True(File.Exists(Path.Combine(dir, Module1.ActiveMachineName + ".NCI")));
+		Assert.True(Module1.Posts[Module1.Posts.Count - 1].EditNC);
+
+		OperationsManager.PostAllOperations(dir);
+		Assert.Contains("(OP " + first.m_OpID + " TP_DRILL_OP)", File.ReadAllText(Path.Combine(dir, Module1.ActiveMachineName + ".NC")));
+		Assert.Null(Module1.Posts[Module1.Posts.Count - 1].NCIFile);
+		OperationsManager.PostAllOperations();
+		Assert.StartsWith(Module1.DefaultNCDirectory, Module1.Posts[Module1.Posts.Count - 1].NCFile);
+
+		Assert.True(Module1.Operations.TrueForAll(e => e.Buffered));
+		OperationsManager.ClearBufferedOps();
+		Assert.True(Module1.Operations.TrueForAll(e => !e.Buffered));
+		int sheets = Module1.SetupSheetCount;
+		OperationsManager.RunSetupSheet();
+		Assert.Equal(sheets + 1, Module1.SetupSheetCount);
+	}
+
+	[Fact]
+	public void OperationsTakeTheSettingsOfTheirTool()
+	{
+		ResetHost();
+		BlockDrillTool tool = new BlockDrillTool();
+		tool.DrillToolAttributes.Peck1 = 0.07;
+		Assert.True(tool.Commit());
+		DrillOperation linked = new DrillOperation { ToolSlot = tool.Slot, Peck1 = 0.5 }, other = new DrillOperation { Peck1 = 0.5 };
+		Assert.True(linked.Commit(false) && other.Commit(false));
+		tool.DrillToolAttributes.Peck1 = 0.09;
+		tool.Feed = 20;
+		Assert.True(tool.Commit());
+		Assert.True(OperationsManager.UpdateAllOperationsFromTool(tool));
+		Assert.True(linked.Retrieve() && other.Retrieve());
+		Assert.Equal(new[] { 0.09, 0.5 }, new[] { linked.Peck1, other.Peck1 });
 		Assert.Equal(20, Module1.Operations[0].Rec.feed);
-		Assert.False(new DrillOperation().UpdateToolSettings());
+		Assert.False(other.UpdateToolSettings());
+	}
+
+	[Fact]
+	public void JobSettingsReachTheHostAndThePostNameStaysBehindTheLicence()
+	{
+		Module1.JobMaterial = "ALUMINUM mm - 6061";
+		Assert.Equal("ALUMINUM mm - 6061", OperationsManager.JobSetupMaterial);
+		OperationsManager.ActiveMachine = "Custom";
+		Assert.Equal("Custom", Module1.ActiveMachineName);
+		OperationsManager.ActiveMachine = "CUSTOM";
+		Assert.Equal("Custom", Module1.ActiveMachineName);
+		OperationsManager.ActiveMachine = "MillDefault";
+		OperationsManager.ToolLibraryName = "Mill_mm.tooldb";
+		Assert.Equal("Mill_mm.tooldb", OperationsManager.ToolLibraryName);
+		OperationsManager.PostName = "Generic.pst";
+		Assert.Equal("Generic.pst", Module1.PostFile);
+		Assert.Null(OperationsManager.PostName);
 	}
 }
