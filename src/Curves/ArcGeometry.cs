@@ -76,16 +76,18 @@ namespace Dorriria.Curves
         }
 
         /// <summary>
-        /// Data is set to the default full circle only when loading by ID leaves the geometry
-        /// invalid.
+        /// Data is set to the default full circle in the TPlane view only when loading by ID leaves
+        /// the geometry invalid.
         /// </summary>
-        internal ArcGeometry(int ID) : base(ID)
+        internal unsafe ArcGeometry(int ID) : base(ID)
         {
           if (!m_Valid)
           {
             Point3D center = new Point3D();
             Arc3D tempArc = new Arc3D(center, 1, 0, 360);
             Data = tempArc;
+            m_ViewNumber = (short)Module1.tp_view_del_to_num(Module1.GetSystemPlanes(), PlaneType.TPlane);
+            m_View = new MCView(m_ViewNumber);
           }
         }
 

@@ -36,7 +36,7 @@ namespace Dorriria.Support
     /// </summary>
     /// <param name="dbEntityPtr">Unmanaged pointer to an Entity object in C/C++</param>
     /// <param name="ThrowIfUnsupported">Throw a TypeCasterException instead of returning null for an unsupported entity.</param>
-    /// <returns>The entity as a PointGeometry, ArcGeometry, SolidGeometry or MeshGeometry; null otherwise.</returns>
+    /// <returns>The entity as a PointGeometry, ArcGeometry, SolidGeometry, MeshGeometry or NURBSSurfaceGeometry; null otherwise.</returns>
     public static unsafe Dorriria.Database.Geometry GeometryCaster(IntPtr dbEntityPtr, bool ThrowIfUnsupported)
     {
       ent* Ent = (ent*)dbEntityPtr;
@@ -50,6 +50,8 @@ namespace Dorriria.Support
           return new SolidGeometry(Ent->id);
         case Module1.MESH_ID:
           return new MeshGeometry(Ent->id);
+        case Module1.SURF_ID:
+          return new NURBSSurfaceGeometry(Ent->id);
       }
       if (ThrowIfUnsupported)
         throw new Dorriria.App.Exceptions.TypeCasterException();

@@ -48,6 +48,7 @@ public unsafe struct ent_data
 	[FieldOffset(0)] public arc_data arc;
 	[FieldOffset(0)] public solid_data solid;
 	[FieldOffset(0)] public mesh_data mesh;
+	[FieldOffset(0)] public surf_data surf;
 }
 
 /// <summary>An arc: centre (world), radius, start and end angle in degrees, in the plane of its view.</summary>
@@ -80,6 +81,22 @@ public unsafe struct mesh_data
 	public bool min_max_valid;
 	public short use_type;
 	public ushort render_flags;
+}
+
+/// <summary>A surface's display values, parameter flags and ranges, extents and curvature.</summary>
+public unsafe struct surf_data
+{
+	public byte density;
+	public byte shaded;
+	public bool u_closed, v_closed, normal_reversed, along_v, low_to_high_u, low_to_high_v, ready;
+	public bool bad, bad_low_u, bad_high_u, bad_low_v, bad_high_v;
+	public double min_u, max_u, min_v, max_v;
+	/// <summary>Extents in model space: the X, Y and Z minima and maxima.</summary>
+	public p_3d min_pt, max_pt;
+	public double radius;
+	public double max_curv_u, max_curv_v, max_curv_high, max_curv_low;
+	public short check_info;
+	public p_3d center;
 }
 
 /// <summary>Host view record; the view number is the short at offset 0.</summary>

@@ -174,6 +174,31 @@ public unsafe class GeometryTests : IDisposable
     }
 
     [Fact]
+    public void SurfacesLoadedByIdCarryTheHostData()
+    {
+        ent surf = new ent();
+        surf.id_type = Module1.SURF_ID;
+        surf.sel = Module1.SEL_ALIVE;
+        surf.u.surf.density = 4;
+        surf.u.surf.v_closed = true;
+        surf.u.surf.bad_high_u = true;
+        surf.u.surf.max_v = 2.5;
+        surf.u.surf.max_pt.p[2] = 7;
+        surf.u.surf.max_curv_low = 0.25;
+        surf.u.surf.check_info = 3;
+        surf.u.surf.center.p[0] = 1;
+        int surfId = Module1.add_ent(&surf);
+
+        SurfaceGeometry found = Assert.Single(SearchManager.GetSurfaceGeometry());
+        Assert.IsType<NURBSSurfaceGeometry>(found);
+        Assert.Equal(surfId, found.GetEntityID());
+        Assert.Equal(new object[] { (byte)4, false, true, true, false, 2.5, 7.0, 0.0, 0.25, (short)3, new Point3D(1, 0, 0) },
+            new object[] { found.SurfaceDensity, found.IsUClosed, found.IsVClosed, found.IsBadHighU, found.IsBadLowU, found.MaxV,
+                found.MaxZ, found.MaxX, found.MaxCurvatureLow, found.CheckSurfaceInfo, found.Center });
+        Assert.Equal(7.0, ((SurfaceGeometry)Typecaster.GeometryCaster(Module1.entities[surfId])).MaxZ);
+    }
+
+    [Fact]
     public void MasksGiveTheHostBitWords()
     {
         Assert.Equal(0x11018F, new GeometryMask(true).BitValue());
@@ -204,6 +229,7 @@ public unsafe class GeometryTests : IDisposable
         Module1.mcp_set_base_view_id(Module1.GetSystemPlanes(), PlaneType.TPlane, 3);
         Assert.Equal(3, new ArcGeometry(null, new Point3D(), 1, 0, 90).ViewNumber);
         Assert.Equal(3, new ArcGeometry((short)99, new Point3D(), 1, 0, 90).ViewNumber);
+        Assert.Equal(3, new ArcGeometry(99).View.ViewNumber);
         ArcGeometry arc = new ArcGeometry();
         Assert.Equal(3, arc.ViewNumber);
         Assert.Equal(3, arc.View.ViewNumber);

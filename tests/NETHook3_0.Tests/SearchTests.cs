@@ -11,7 +11,7 @@ using Xunit;
 [Collection("Host")]
 public class SearchTests
 {
-    private readonly int point, blanked, arc, solid;
+    private readonly int point, blanked, arc, solid, surf;
 
     public unsafe SearchTests()
     {
@@ -25,7 +25,7 @@ public class SearchTests
         blanked = AddEnt(Module1.P_ID, Module1.SEL_ALIVE | Module1.SEL_BLANKED | Module1.SEL_GROUP, 2);
         arc = AddEnt(Module1.A_ID, Module1.SEL_ALIVE | Module1.SEL_RESULT, 1);
         solid = AddEnt(Module1.SOLID_ID, Module1.SEL_ALIVE | Module1.SEL_SELECTED, 2);
-        AddEnt(Module1.SURF_ID, Module1.SEL_ALIVE, 1);
+        surf = AddEnt(Module1.SURF_ID, Module1.SEL_ALIVE, 1);
     }
 
     private static unsafe int AddEnt(int kind, int sel, int level)
@@ -50,10 +50,10 @@ public class SearchTests
     [Fact]
     public void GeometryByMaskSelectionAndLevel()
     {
-        // The surface has no Geometry class in the API, so it is left out of the arrays.
         Geometry[] all = SearchManager.GetGeometry();
-        Assert.Equal(new[] { point, blanked, arc, solid }, IDs(all));
+        Assert.Equal(new[] { point, blanked, arc, solid, surf }, IDs(all));
         Assert.IsType<SolidGeometry>(all[3]);
+        Assert.IsType<NURBSSurfaceGeometry>(all[4]);
         Assert.Equal(new[] { point, blanked }, IDs(SearchManager.GetGeometry(new GeometryMask(false) { Points = true })));
         Assert.Equal(new[] { point, solid }, IDs(SearchManager.GetGeometry(new SelectionMask(false, true, false))));
         Assert.Equal(new[] { blanked }, IDs(SearchManager.GetGeometry(new SelectionMask(false, false, true))));
@@ -64,7 +64,8 @@ public class SearchTests
         Assert.Equal(new[] { arc }, IDs(SearchManager.GetResultGeometry()));
         Assert.Equal(new[] { solid }, IDs(SearchManager.GetSolidGeometry()));
         Assert.Empty(SearchManager.GetSolidGeometry(1));
-        Assert.Empty(SearchManager.GetSurfaceGeometry(1));
+        Assert.Equal(new[] { surf }, IDs(SearchManager.GetSurfaceGeometry(1)));
+        Assert.Empty(SearchManager.GetSurfaceGeometry(2));
 
         Assert.True(SearchManager.IsAnySurfaceGeometry(1));
         Assert.False(SearchManager.IsAnySurfaceGeometry(new SelectionMask(false, true, false)));
