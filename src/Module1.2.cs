@@ -949,7 +949,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyStdLl(std.StdLlHandle* self)
 	{
-		DestroyValueCell((std.ValueCell*)self);
+		fxt((std.ListTargetBase*)self);
 	}
 
 	internal static unsafe void DestroyStdLv(std.StdLvHandle* self)

@@ -9,9 +9,6 @@ internal partial class Module1
 	/// <summary>How many times the configuration was reloaded.</summary>
 	internal static int ConfigurationReloads;
 
-	/// <summary>Whether solids were regenerated at the last configuration change.</summary>
-	internal static bool SolidsRegenerated;
-
 	/// <summary>The host's stored variables, by name.</summary>
 	internal static readonly Dictionary<string, string> RegistryVariables = new Dictionary<string, string>();
 
@@ -24,7 +21,6 @@ internal partial class Module1
 	internal static void ChangeConfiguration([MarshalAs(UnmanagedType.U1)] bool metric, short changeType, [MarshalAs(UnmanagedType.U1)] bool regenerateSolids)
 	{
 		SetUnits(metric, changeType == 1);
-		SolidsRegenerated = regenerateSolids;
 	}
 
 	internal static void FreeVariableRegistry()

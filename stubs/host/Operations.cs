@@ -79,7 +79,7 @@ internal unsafe partial class Module1
 	internal class PostRecord
 	{
 		internal string NCFile, NCIFile;
-		internal bool EditNC, Option;
+		internal bool EditNC;
 	}
 
 	/// <summary>The operations in tree order.</summary>
@@ -376,7 +376,7 @@ internal unsafe partial class Module1
 		if (posted == 0)
 			return false;
 		nc.Append("M30\n%\n");
-		PostRecord post = new PostRecord { EditNC = edit_nc, Option = option };
+		PostRecord post = new PostRecord { EditNC = edit_nc };
 		string dir = nc_dir == null ? DefaultNCDirectory : new string(nc_dir);
 		try
 		{

@@ -22,9 +22,8 @@ internal partial class Module1
 	/// <summary>Whether the origin is shown, by PlaneType.</summary>
 	internal static int[] origin_display = new int[4];
 
-	/// <summary>The coordinate readout mode, and the last "save" flag passed with it.</summary>
+	/// <summary>The coordinate readout mode.</summary>
 	internal static CoordinateDisplayType coord_display_mode;
-	internal static bool coord_display_saved;
 
 	/// <summary>How often the Planes Manager was refreshed.</summary>
 	internal static int planes_manager_updates;
@@ -45,7 +44,6 @@ internal partial class Module1
 	internal static unsafe void showCoordDisplay(DorririaPlanes* planes, CoordinateDisplayType mode, [MarshalAs(UnmanagedType.U1)] bool save)
 	{
 		coord_display_mode = mode;
-		coord_display_saved = save;
 	}
 
 	internal static unsafe void updatePlanesManager(DorririaPlanes* planes, PlanesUpdated what)
@@ -87,7 +85,6 @@ internal partial class Module1
 	{
 		origin_display = new int[4];
 		coord_display_mode = 0;
-		coord_display_saved = false;
 		planes_manager_updates = 0;
 		plane_choices.Clear();
 	}

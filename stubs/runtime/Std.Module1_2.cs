@@ -21,7 +21,8 @@ namespace std
 	}
 
 	public struct StdJwValue { public long _Value; }
-	public struct StdLlHandle { public long _Value; }
+	/// <summary>A set&lt;int&gt; body (head node, count), destroyed through Module1.3's fxt.</summary>
+	public unsafe struct StdLlHandle { public NodeLink* _Myhead; public ulong _Mysize; }
 	public struct StdLvHandle { public long _Value; }
 	public struct StdCbHandle { public long _Value; }
 }
@@ -47,28 +48,6 @@ internal partial class Module1
 		}
 		self->_What = null;
 		self->_DoFree = 0;
-	}
-
-	/// <summary>Destroys a set of ints: frees every node of the tree, then its head.</summary>
-	internal static unsafe void DestroyValueCell(std.ValueCell* self)
-	{
-		if (self->_Myhead != null)
-		{
-			FreeTreeNodes(self->_Myhead->_Parent);
-			Marshal.FreeHGlobal((System.IntPtr)self->_Myhead);
-		}
-		*self = default(std.ValueCell);
-	}
-
-	private static unsafe void FreeTreeNodes(std.NodeLink* node)
-	{
-		while (node->_Isnil == 0)
-		{
-			FreeTreeNodes(node->_Right);
-			std.NodeLink* left = node->_Left;
-			Marshal.FreeHGlobal((System.IntPtr)node);
-			node = left;
-		}
 	}
 
 	internal static unsafe void DestroyStdCb(std.StdCbHandle* self)

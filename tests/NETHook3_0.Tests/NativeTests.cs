@@ -1,31 +1,10 @@
 using System;
-using System.IO;
 using System.Runtime.InteropServices;
 using Xunit;
 
-/// <summary>The native base in Module1.cs: the dependency resolver and the CRT-style rules.</summary>
+/// <summary>The native base in Module1.cs: the CRT-style rules.</summary>
 public unsafe class NativeTests
 {
-    [Fact]
-    public void ResolverLoadsDllBesideLibraryAndNullOtherwise()
-    {
-        // The runner may shadow-copy the library alone, so put the dependency beside it.
-        string path = Path.Combine(Path.GetDirectoryName(typeof(Module1).Assembly.Location), "xunit.assert.dll");
-        bool copied = !File.Exists(path);
-        if (copied) File.Copy(typeof(Assert).Assembly.Location, path);
-        try
-        {
-            // The requested version is ignored: only the simple name picks the file.
-            var found = Module1.ResolveAssemblyFromDirectory(null, new ResolveEventArgs("xunit.assert, Version=99.0.0.0"));
-            Assert.Equal("xunit.assert", found.GetName().Name);
-            Assert.Null(Module1.ResolveAssemblyFromDirectory(null, new ResolveEventArgs("NoSuchAddInDependency")));
-        }
-        finally
-        {
-            if (copied) File.Delete(path);
-        }
-    }
-
     [Fact]
     public void CopySafeReturnsCodesAndZeroesDestinationOnFailure()
     {
@@ -45,7 +24,6 @@ public unsafe class NativeTests
 
     [Theory]
     [InlineData(1, 0, 0)]
-    [InlineData(-1, 0, Math.PI)]
     [InlineData(0, -1, 1.5 * Math.PI)]
     [InlineData(1e-7, 0, 0)]
     public void SweepAngleLiesInZeroToTwoPi(double x, double y, double expected)

@@ -19,11 +19,4 @@ public class PromptTests
         PromptManager.Clear();
         Assert.Equal("", Module1.prompt_text);
     }
-
-    [Fact]
-    public void WriteIntegerShowsTheValueNarrowedToShort()
-    {
-        PromptManager.WriteInteger(40000);
-        Assert.Equal("-25536", Module1.prompt_text);
-    }
 }

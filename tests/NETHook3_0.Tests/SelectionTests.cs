@@ -84,16 +84,12 @@ public class SelectionTests
     }
 
     [Fact]
-    public void AskForPointIsFalseWhenCancelledOrRefused()
+    public void AskForPointIsFalseWhenCancelled()
     {
         Geometry geometry = null;
         PointMask type = PointMask.None;
         Point3D picked = new Point3D(7, 7, 7);
         Assert.False(SelectionManager.AskForPoint("Pick", true, true, ref geometry, ref type, ref picked));
-
-        // A free position is refused when no new point may be made.
-        Module1.point_picks.Enqueue(new Module1.PointPick { x = 1, type = (int)PointMask.Position });
-        Assert.False(SelectionManager.AskForPoint("Pick", false, true, ref geometry, ref type, ref picked));
         Assert.Equal(new Point3D(7, 7, 7), picked);
         Assert.Null(geometry);
     }

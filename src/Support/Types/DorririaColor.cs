@@ -135,9 +135,6 @@ namespace Dorriria.Support.Types
         }
 
         /// <summary>
-        /// Clamps instead of throwing. For example, -5 becomes 0 and 300 becomes 255.
-        /// </summary>
-        /// <summary>
         /// Fills the color with the red, green and blue of a Dorriria color number.
         /// </summary>
         /// <returns>false when the number is not a Dorriria color.</returns>
@@ -154,6 +151,9 @@ namespace Dorriria.Support.Types
             return success;
         }
 
+        /// <summary>
+        /// Clamps instead of throwing. For example, -5 becomes 0 and 300 becomes 255.
+        /// </summary>
         private int ValidRange(int value)
         {
             if (value < 0)
