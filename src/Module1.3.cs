@@ -761,9 +761,11 @@ internal partial class Module1
 
   internal static unsafe std.VariadicTargetChar* fxq(std.VariadicTargetChar* b)
   {
-    // An empty string body: length and capacity 0. The narrow body has the same offsets.
+    // An empty string body: length and capacity 0 and the terminating zero. The narrow body has
+    // the same offsets.
     b->_Mysize = 0UL;
     b->_Myres = 0UL;
+    b->_Bx._Buf[0] = '\0';
     return b;
   }
 
@@ -826,8 +828,15 @@ internal partial class Module1
 
   internal static unsafe std.NodeHeadAdapter* fzz(std.NodeHeadAdapter* b)
   {
-    // A set body with no head node yet and no elements.
-    b->_Myhead = null;
+    // An empty set body: the head node links to itself on all three sides, is black (1) and is
+    // the end mark, as gdn makes the map's head.
+    std.NodePointer* head = (std.NodePointer*) Module1.AllocateBytesOrHuge(Module1.DoubleCountBytes32(1UL));
+    head->_Left = head;
+    head->_Parent = head;
+    head->_Right = head;
+    head->_Color = 1;
+    head->_Isnil = 1;
+    b->_Myhead = head;
     b->_Mysize = 0UL;
     return b;
   }

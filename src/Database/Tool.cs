@@ -386,7 +386,8 @@ namespace Dorriria.Database
         public override unsafe bool Retrieve()
         {
             tp_tool Tl = new tp_tool();
-            return Retrieve(&Tl);
+            // Only a record the host really gave is loaded: a tool it no longer holds is left as it was.
+            return Validate(&Tl) && Retrieve(&Tl);
         }
 
         /// <summary>

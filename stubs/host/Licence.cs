@@ -1,16 +1,8 @@
-// Stand-in for the CAD host's licence: the installed licence record (product enable bits, licence
-// number, user type, evaluation flag). The stand-in holds no licence, so it grants no product, has
-// licence number 0, no user type and no evaluation licence. Not the host itself: see README.
+// Stand-in for the CAD host's licence answers (product enable bits, licence number, user type,
+// evaluation flag). The stand-in holds no licence and keeps no licence state: every answer is a
+// constant refusal, no product, licence number 0, no user type and no evaluation licence. Not the
+// host itself: see README.
 using System.Runtime.InteropServices;
-
-/// <summary>Host licence record.</summary>
-public struct licence_rec
-{
-	public int enable_bits;
-	public int licence_number;
-	public LicenseUserType user_type;
-	public bool evaluation;
-}
 
 /// <summary>The kind of user a host licence is issued to.</summary>
 public enum LicenseUserType
@@ -24,41 +16,34 @@ public enum LicenseUserType
 
 internal partial class Module1
 {
-	/// <summary>The installed licence; none is installed, so the record is empty.</summary>
-	private static readonly licence_rec InstalledLicence;
-
-	/// <summary>The product enable bits of the installed licence.</summary>
+	/// <summary>The product enable bits: no licence is installed, so no product is enabled.</summary>
 	internal static int GetProdEnableBits()
 	{
-		return InstalledLicence.enable_bits;
+		return 0;
 	}
 
+	/// <summary>The licence number: 0, no licence is installed.</summary>
 	internal static int GetLicenseNumber()
 	{
-		return InstalledLicence.licence_number;
+		return 0;
 	}
 
+	/// <summary>The user type: none, no licence is installed.</summary>
 	internal static LicenseUserType GetUserType()
 	{
-		return InstalledLicence.user_type;
+		return LicenseUserType.L_NONE;
 	}
 
-	/// <summary>The user type in the old codes: 0 industrial, 1 educational, 2 dealer, 3 none, 4 training.</summary>
+	/// <summary>The user type in the old codes (0 industrial, 1 educational, 2 dealer, 3 none, 4 training): 3, none.</summary>
 	internal static int GetLegacyUserType()
 	{
-		switch (InstalledLicence.user_type)
-		{
-			case LicenseUserType.L_INDUSTRIAL: return 0;
-			case LicenseUserType.L_EDUCATIONAL: return 1;
-			case LicenseUserType.L_DEALER: return 2;
-			case LicenseUserType.L_TRAINING: return 4;
-			default: return 3;
-		}
+		return 3;
 	}
 
+	/// <summary>No licence is installed, so there is no evaluation licence.</summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsEvaluationLicense()
 	{
-		return InstalledLicence.evaluation;
+		return false;
 	}
 }

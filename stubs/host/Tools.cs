@@ -91,7 +91,6 @@ internal partial class Module1
 		{
 			tp_tool t = new tp_tool();
 			t.type = type;
-			t.mach_grp = 1;
 			t.dia = 0.5;
 			t.length = 3.0;
 			t.flute_length = 1.0;
@@ -150,11 +149,13 @@ internal partial class Module1
 		return true;
 	}
 
-	/// <summary>Adds a tool in a new slot and returns the slot; 0 for an undefined or unknown type.</summary>
+	/// <summary>Adds a tool in a new slot, in the current machine group, and returns the slot; 0 for an undefined or unknown type.</summary>
 	internal static unsafe int tl_add(tp_tool* tl)
 	{
 		if (tl->type <= TL_UNDEFINED || tl->type > TL_LAST_TYPE)
 			return 0;
+		op_group* machineGroup = OMgetActiveMachineGroup(false);
+		tl->mach_grp = machineGroup == null ? 0 : machineGroup->Uid;
 		tl->slot = NextToolSlot++;
 		ToolList[tl->slot] = *tl;
 		return tl->slot;

@@ -51,7 +51,6 @@ namespace ATL
 public unsafe struct tagVARIANT
 {
 	[FieldOffset(0)] public ushort vt;
-	[FieldOffset(8)] public long llVal;
 	[FieldOffset(8)] public char* bstrVal;
 	[FieldOffset(8)] public int scode;
 }

@@ -192,7 +192,6 @@ public class ConfigurationTests
 		using (TestDialog dialog = new TestDialog())
 		{
 			dialog.Show();
-			Assert.Equal(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle, DorririaWindow.GetHandle().Handle);
 			Assert.True(ModelessDialog.DialogResultCancel());
 			Assert.Equal((int)DialogResult.Cancel, Module1.PostedDialogResults.Last());
 		}

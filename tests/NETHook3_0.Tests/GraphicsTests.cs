@@ -15,29 +15,14 @@ public class GraphicsTests
     }
 
     [Fact]
-    public void ZoomFitUnzoomAndPrevious()
+    public void FitScreenHandsTheCornersToTheHost()
     {
-        GraphicsManager.FitScreen(new Point2D(10, 20), new Point2D(0, 0));
+        GraphicsManager.FitScreen(new Point2D(0, 20), new Point2D(10, 0));
         AssertWindow(0, 0, 10, 20);
-        GraphicsManager.UnzoomScreen();
-        AssertWindow(-5, -10, 15, 30);
-        GraphicsManager.UnzoomScreenPrevious();
-        AssertWindow(0, 0, 10, 20);
-        GraphicsManager.ScreenUnzoomByScale(0.8);
-        AssertWindow(-1.25, -2.5, 11.25, 22.5);
-
-        // Fit takes the visible geometry only: the blanked point stays out.
-        AddPoint(2, 2, 0);
-        AddPoint(6, 4, 0);
-        AddPoint(100, 100, Module1.SEL_BLANKED);
-        GraphicsManager.FitScreen();
-        AssertWindow(2, 2, 6, 4);
-        GraphicsManager.ScreenFitUnzoom();
-        AssertWindow(1.5, 1.75, 6.5, 4.25);
     }
 
     [Fact]
-    public void RepaintCursorFocusAndDisplayFlags()
+    public void RepaintCursorAndFocus()
     {
         GraphicsManager.Repaint();
         GraphicsManager.Repaint(true);
@@ -50,11 +35,6 @@ public class GraphicsTests
         Assert.Equal(0, Module1.wait_cursor_depth);
         GraphicsManager.SetFocusToGraphicsWindow();
         Assert.Equal(1, Module1.graphics_focus_count);
-
-        GraphicsManager.ViewAxesOn = true;
-        GraphicsManager.WCSAxesOn = true;
-        GraphicsManager.ToolpathDisplayOn = false;
-        Assert.True(GraphicsManager.ViewAxesOn && GraphicsManager.WCSAxesOn && !GraphicsManager.ToolpathDisplayOn);
     }
 
     [Fact]

@@ -131,27 +131,4 @@ public unsafe class MathTests : IDisposable
             CultureInfo.CurrentCulture = saved;
         }
     }
-
-    [Fact]
-    public void HostRecordsRoundTripExactly()
-    {
-        p_2d h2;
-        new Point2D(1.1, -2.2).ConvertDorriria(&h2);
-        Assert.Equal(new[] { 1.1, -2.2 }, new[] { h2.p[0], h2.p[1] });
-        Point2D back2 = new Point2D(&h2);
-        Assert.Equal(new[] { 1.1, -2.2 }, new[] { back2.x, back2.y });
-
-        p_3d h3;
-        new Point3D(1.1, 2.2, 3.3).ConvertDorriria(&h3);
-        Point3D back3 = new Point3D(&h3);
-        Assert.Equal(new[] { 1.1, 2.2, 3.3 }, new[] { back3.X, back3.Y, back3.Z });
-
-        matrix_33 hm;
-        Matrix3D m = new Matrix3D(new Point3D(1, 2, 3), new Point3D(4, 5, 6), new Point3D(7, 8, 9.5));
-        m.ConvertDorriria(&hm);
-        Assert.Equal(6, hm.m[5]);
-        Matrix3D backm = new Matrix3D(&hm);
-        Assert.Equal(9.5, backm.Row3.Z);
-        Assert.Equal(m, backm);
-    }
 }

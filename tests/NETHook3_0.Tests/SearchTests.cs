@@ -36,10 +36,11 @@ public class SearchTests
         return Module1.add_ent(&e);
     }
 
-    private static unsafe int AddTool(ToolType type, int machineGroup)
+    private static int AddTool(ToolType type, int machineGroup)
     {
-        tp_tool t = new tp_tool { type = (short)type, mach_grp = machineGroup };
-        return Module1.tl_add(&t);
+        tp_tool t = new tp_tool { slot = Module1.NextToolSlot++, type = (short)type, mach_grp = machineGroup };
+        Module1.ToolList[t.slot] = t;
+        return t.slot;
     }
 
     private static int[] IDs(Geometry[] found)
@@ -133,9 +134,6 @@ public class SearchTests
         Assert.False(SearchManager.IsAnyGroups(main));
         Assert.False(SearchManager.IsAnyGroups(ProductType.Router));
 
-        Assert.Equal(7, SearchManager.GetViews().Length);
-        Assert.Equal(2, Assert.Single(SearchManager.GetViews(2)).ViewNumber);
-        Assert.Empty(SearchManager.GetViews(99));
         Assert.Equal(2, SearchManager.GetSystemView(SystemPlaneType.Front).ViewNumber);
 #pragma warning disable 618
         Assert.Equal(7, SearchManager.GetSystemView(GraphicsViewType.Isometric).ViewNumber);

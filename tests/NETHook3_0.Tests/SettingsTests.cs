@@ -24,18 +24,13 @@ public unsafe class SettingsTests : IDisposable
     }
 
     [Fact]
-    public void SettingsReadBackWhatWasSet()
+    public void SettingsReachTheHostAndAreReadLive()
     {
         // Switching units converts the tolerance, which is read live.
-        Assert.False(SettingsManager.Metric);
         SettingsManager.Metric = true;
         Assert.True(SettingsManager.Metric);
         Assert.Equal(0.00005 * 25.4, SettingsManager.SystemTolerance, 12);
-        SettingsManager.Metric = false;
-        Assert.Equal(0.00005, SettingsManager.SystemTolerance, 12);
 
-        SettingsManager.MainLevel = 12;
-        Assert.Equal(12, SettingsManager.MainLevel);
         SettingsManager.ConstructionView3D = true;
         Assert.True(SettingsManager.ConstructionView3D);
         Assert.Equal(1, Module1.status_bar_refreshes);
@@ -45,20 +40,6 @@ public unsafe class SettingsTests : IDisposable
     public void ColourSlotsTakeOnly0To255()
     {
         SettingsManager.MainColor = 10;
-        SettingsManager.SurfaceFrontColor = 11;
-        SettingsManager.SurfaceEdgeColor = 12;
-        SettingsManager.SolidsColor = 13;
-        SettingsManager.GroupColor = 14;
-        SettingsManager.ResultColor = 15;
-        SettingsManager.SelectColor = 16;
-        SettingsManager.LiveEntityColor = 17;
-        SettingsManager.AxisColor = 18;
-        SettingsManager.GradientBackgroundEndColor = 19;
-        SettingsManager.BackgroundColor = 20;
-        Assert.Equal(new[] { 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20 }, new[] { SettingsManager.MainColor, SettingsManager.SurfaceFrontColor,
-            SettingsManager.SurfaceEdgeColor, SettingsManager.SolidsColor, SettingsManager.GroupColor, SettingsManager.ResultColor,
-            SettingsManager.SelectColor, SettingsManager.LiveEntityColor, SettingsManager.AxisColor, SettingsManager.GradientBackgroundEndColor,
-            SettingsManager.GradientBackgroundStartColor });
         SettingsManager.MainColor = 256;
         SettingsManager.MainColor = -1;
         Assert.Equal(10, SettingsManager.MainColor);

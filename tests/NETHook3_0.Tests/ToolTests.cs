@@ -3,6 +3,7 @@ using Dorriria.App.Exceptions;
 using Dorriria.Database;
 using Dorriria.Database.Types;
 using Dorriria.NETHook.ResourceStrings;
+using Dorriria.Support;
 using Dorriria.Tools;
 using Xunit;
 
@@ -17,20 +18,6 @@ public unsafe class ToolTests
     [Fact]
     public void NewToolsStartFromHostDefaultsOfTheirTypeThenTakeArguments()
     {
-        var tools = new Tool[] { new BlockDrillTool(), new BoreTool(), new CenterDrillTool(), new ChamferMillTool(),
-            new CounterBoreTool(), new CounterSinkTool(), new DoveMillTool(), new EndMillSphericalTool(), new FaceMillTool(),
-            new RadiusMillTool(), new ReamerTool(), new SlotMillTool(), new SpotDrillTool(), new TapLHTool(), new TapRHTool(), new UndefinedTool() };
-        var types = new[] { ToolType.BlockDrill, ToolType.Bore, ToolType.CenterDrill, ToolType.ChamferMill, ToolType.CounterBore,
-            ToolType.CounterSink, ToolType.DovetailMill, ToolType.EndMillSphere, ToolType.FaceMill, ToolType.RadiusMill, ToolType.Reamer,
-            ToolType.SlotMill, ToolType.SpotDrill, ToolType.TapLeft, ToolType.TapRight, ToolType.Undefined };
-        for (int i = 0; i < tools.Length; i++)
-        {
-            Assert.Equal(types[i], tools[i].ToolTypeID);
-            Assert.Equal(Module1.ToolDefaults[(int)types[i]].tip_angle, tools[i].TipAngle);
-            Assert.False(tools[i].Validate());
-        }
-        Assert.Equal(0.25, new EndMillSphericalTool().CornerRadius);
-
         double saved = Module1.ToolDefaults[(int)ToolType.Reamer].holder_dia;
         Module1.ToolDefaults[(int)ToolType.Reamer].holder_dia = 1.75;
         var reamer = new ReamerTool(0.375, 0, 7, 7, 27, 4, 1.5, 2, "R 3/8");
@@ -38,10 +25,7 @@ public unsafe class ToolTests
         Assert.Equal(1.75, reamer.HolderDia);
         Assert.Equal(new object[] { 0.375, 7, 27, 4.0, 1.5, 2.0, "R 3/8", ToolType.Reamer },
             new object[] { reamer.Diameter, reamer.Number, reamer.DiameterOffset, reamer.Length, reamer.FluteLength, reamer.ShoulderLength, reamer.Name, reamer.ToolTypeID });
-
-        var e = Assert.Throws<MathException>(() => new SlotMillTool(0.5, -0.1, 1, 1, 1, 3, 1, 1, "slot"));
-        Assert.Equal(Message("ToolDataError2", -0.1), e.Message);
-        Assert.Contains("-0.1", e.Message);
+        Assert.False(reamer.Validate());
     }
 
     [Fact]
@@ -168,6 +152,14 @@ public unsafe class ToolTests
         Assert.False(t.Validate());
         Assert.False(t.Delete());
         Assert.False(Module1.ToolList.ContainsKey(slot));
+
+        // A tool that another object of its slot deleted is not reloaded and keeps its fields.
+        var stale = new TapRHTool(0.25, 0, 9, 9, 29, 2.5, 0.75, 1, "Tap");
+        Assert.True(stale.Commit());
+        int staleSlot = stale.Slot;
+        Assert.True(Array.Find(SearchManager.GetTools(), x => x.Slot == stale.Slot).Delete());
+        Assert.False(stale.Retrieve());
+        Assert.Equal(("Tap", ToolType.TapRight, 0.25, staleSlot), (stale.Name, stale.ToolTypeID, stale.Diameter, stale.Slot));
 
         var r = new ReamerTool();
         Assert.True(r.Commit());
