@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>Vector math and the math value types: indexers, equality within the host's tolerance, text, host records.</summary>
 [Collection("Host")]
-public unsafe class MathTests : IDisposable
+public class MathTests : IDisposable
 {
     public MathTests()
     {
