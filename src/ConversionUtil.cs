@@ -61,13 +61,16 @@ namespace Dorriria
             if (CopyOfString.Length >= OutputSize)
                 CopyOfString = CopyOfString.Substring(0, OutputSize - 1);
 
-            // This temporary native buffer is released only after a successful copy. If wcscpy_s
-            // fails, the exception is thrown before the release call runs.
+            // This temporary native buffer is released after the copy, and before the exception
+            // when wcscpy_s fails.
             char* SafeString = ConversionUtil.ToChar(CopyOfString);
             // wcscpy_s reports failure with a nonzero result, and that failure is turned into
             // StringUtilityFailedException.
             if (Module1.wcscpy_s(OutputString, (ulong)OutputSize, SafeString) != 0)
+            {
+                ConversionUtil.ReleaseNativeString(SafeString);
                 throw new Dorriria.App.Exceptions.StringUtilityFailedException();
+            }
 
             // The temporary buffer was allocated by ToChar and is released here with FreeHGlobal.
             // OutputString is owned by the caller and is left untouched.
@@ -90,11 +93,14 @@ namespace Dorriria
             if (CopyOfString.Length >= OutputSize)
                 CopyOfString = CopyOfString.Substring(0, OutputSize - 1);
 
-            // This temporary buffer is freed only on the success path. When wcscpy_s throws, the
-            // release below is skipped.
+            // This temporary buffer is freed on both paths: before the exception when wcscpy_s
+            // fails, and below after a successful copy.
             char* SafeString = ConversionUtil.ToLPCTSTR(CopyOfString);
             if (Module1.wcscpy_s(OutputString, (ulong)OutputSize, SafeString) != 0)
+            {
+                ConversionUtil.FreeString(SafeString);
                 throw new Dorriria.App.Exceptions.StringUtilityFailedException();
+            }
 
             // FreeString checks for null and then calls FreeHGlobal, which matches the allocation
             // made by ToLPCTSTR.

@@ -392,6 +392,7 @@ internal partial class Module1
 			// Pixels with the colour 192,192,192 form the background of the GDI bitmap. The
 			// returned HBITMAP is a new GDI object that the caller must free.
 			IntPtr handle = bitmap.GetHbitmap(System.Drawing.Color.FromArgb(192, 192, 192));
+			bitmap.Dispose();
 			*BitmapInst = (HBITMAP__*)handle.ToPointer();
 		}
 		catch (MissingManifestResourceException ex)

@@ -353,11 +353,10 @@ namespace Dorriria.Database
         [return: MarshalAs(UnmanagedType.U1)]
         internal virtual unsafe bool Retrieve(ent* Ent)
         {
-            if (m_Valid)
+            // Only an entity the database really gave is loaded; the object is left as it was
+            // when the fetch fails.
+            if (m_Valid && GetEntity(Ent))
             {
-                // The return value of GetEntity is ignored, so the attributes are loaded from Ent
-                // regardless of whether the fetch succeeded.
-                GetEntity(Ent);
                 LoadDefaults(Ent);
                 return true;
             }

@@ -268,11 +268,10 @@ namespace Dorriria.Database
         [return: MarshalAs(UnmanagedType.U1)]
         internal virtual unsafe bool Retrieve(view_ent* ViewEnt)
         {
-            if (m_Valid)
+            // Only a view the host really gave is loaded; the object is left as it was when the
+            // view is gone.
+            if (m_Valid && GetView(ViewEnt))
             {
-                // The return value of GetView is ignored here, so the defaults are loaded from
-                // whatever the struct holds.
-                GetView(ViewEnt);
                 LoadDefaults(ViewEnt);
                 return true;
             }
@@ -314,10 +313,10 @@ namespace Dorriria.Database
             get { return m_ViewName; }
             set
             {
-                // Names longer than 40 characters are cut to 39. A name of exactly 40 is kept as
-                // is.
+                // Names longer than 40 characters are cut to 40, the most the host's name field
+                // holds beside its terminator.
                 if (value.Length > 40)
-                    m_ViewName = value.Substring(0, 39);
+                    m_ViewName = value.Substring(0, 40);
                 else
                     m_ViewName = value;
                 // An unacceptable name is then replaced with a generated one, so the stored name
@@ -334,10 +333,10 @@ namespace Dorriria.Database
             get { return m_ViewComment; }
             set
             {
-                // Comments longer than 255 characters are cut to 254; a null value throws on
+                // Comments longer than 255 characters are cut to 255; a null value throws on
                 // Length.
                 if (value.Length > 255)
-                    m_ViewComment = value.Substring(0, 254);
+                    m_ViewComment = value.Substring(0, 255);
                 else
                     m_ViewComment = value;
             }

@@ -340,11 +340,10 @@ namespace Dorriria.Database
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe bool Retrieve(tp_tool* Tl)
         {
-            // GetTool fills the record before LoadDefaults reads it back. False means neither of
-            // them ran.
-            if (m_Valid)
+            // GetTool fills the record before LoadDefaults reads it back. A tool the host no longer
+            // holds is left as it was, and false is returned.
+            if (m_Valid && GetTool(Tl))
             {
-                GetTool(Tl);
                 LoadDefaults(Tl);
                 return true;
             }
@@ -386,8 +385,7 @@ namespace Dorriria.Database
         public override unsafe bool Retrieve()
         {
             tp_tool Tl = new tp_tool();
-            // Only a record the host really gave is loaded: a tool it no longer holds is left as it was.
-            return Validate(&Tl) && Retrieve(&Tl);
+            return Retrieve(&Tl);
         }
 
         /// <summary>

@@ -147,8 +147,9 @@ namespace Dorriria.IO
             {
                 // When several levels share the name, the first entry in the lookup order wins.
                 intMainLevel = intLevels[0];
-                // This path only sets the Mainlevel and does not call SetLevelVisible.
+                // The new Mainlevel is also made visible, as the summary says.
                 Module1.main_level = intMainLevel;
+                SetLevelVisible(intMainLevel, true);
             }
 
             // -1 means that no level matched and the Mainlevel was not changed.

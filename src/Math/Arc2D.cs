@@ -97,9 +97,8 @@ namespace Dorriria.Math
         /// <returns>Returns true if the values of the two arcs are equal.</returns>
         public override bool Equals(object obj)
         {
-            // The cast throws InvalidCastException when obj is not an Arc2D, or
-            // NullReferenceException when obj is null; it does not return false.
-            return Arc2D.Equals(this, (Arc2D)obj);
+            // Null or an object that is not an Arc2D is not equal.
+            return obj is Arc2D && Arc2D.Equals(this, (Arc2D)obj);
         }
 
         /// <summary>

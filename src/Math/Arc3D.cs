@@ -63,7 +63,7 @@ namespace Dorriria.Math
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool Equals(object obj)
         {
-            bool retval = Arc3D.Equals(this, (Arc3D)obj);
+            bool retval = obj is Arc3D && Arc3D.Equals(this, (Arc3D)obj);
             return retval;
         }
 

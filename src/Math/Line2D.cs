@@ -91,8 +91,8 @@ namespace Dorriria.Math
         /// <returns>Returns true if the values of the two lines are equal.</returns>
         public override bool Equals(object obj)
         {
-            // The cast throws for null or for a non-Line2D object instead of returning false.
-            return Line2D.Equals(this, (Line2D)obj);
+            // Null or an object that is not a Line2D is not equal.
+            return obj is Line2D && Line2D.Equals(this, (Line2D)obj);
         }
 
         /// <summary>

@@ -82,8 +82,8 @@ namespace Dorriria.Math
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool Equals(object obj)
         {
-            // The cast throws on null or when obj is not a Line3D.
-            return Equals(this, (Line3D)obj);
+            // Null or an object that is not a Line3D is not equal.
+            return obj is Line3D && Equals(this, (Line3D)obj);
         }
 
         /// <summary>

@@ -148,8 +148,8 @@ namespace Dorriria.Math
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool Equals(object obj)
         {
-            // The cast throws on null or when obj is not a Matrix3D.
-            return Equals(this, (Matrix3D)obj);
+            // Null or an object that is not a Matrix3D is not equal.
+            return obj is Matrix3D && Equals(this, (Matrix3D)obj);
         }
 
         /// <summary>

@@ -224,8 +224,8 @@ namespace Dorriria.Math
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool Equals(object obj)
 		{
-			// The cast throws for null or a non-Point2D argument instead of returning false.
-			return (Point2D)obj == this;
+			// Null or an object that is not a Point2D is not equal.
+			return obj is Point2D && (Point2D)obj == this;
 		}
 
 		/// <summary>

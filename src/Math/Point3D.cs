@@ -202,8 +202,8 @@ namespace Dorriria.Math
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool Equals(object obj)
         {
-            // The direct cast throws if obj is null or not a Point3D.
-            return Equals(this, (Point3D)obj);
+            // Null or an object that is not a Point3D is not equal.
+            return obj is Point3D && Equals(this, (Point3D)obj);
         }
 
         /// <summary>

@@ -717,9 +717,9 @@ namespace Dorriria.Operations
         this.ImportOperationGeometry = false;
         this.DisableDuplicateToolCheck = false;
         this.CalcFeedsAndSpeed = false;
-        // Name matching is case sensitive by default. Set this to false to allow a
-        // case-insensitive name match.
-        this.CaseSensitiveNameMatch = true;
+        // Name matching is case insensitive by default, as OperationName says. Set this to true
+        // to require a case-sensitive name match.
+        this.CaseSensitiveNameMatch = false;
       }
 
       #endregion

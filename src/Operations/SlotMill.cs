@@ -50,9 +50,8 @@ namespace Dorriria.Operations
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool Equals(object obj)
 		{
-			// The cast throws if obj is null or is not a SlotMillCutParams, so this never returns
-			// false for a foreign type.
-			return (SlotMillCutParams)obj == this;
+			// Null or an object that is not a SlotMillCutParams is not equal.
+			return obj is SlotMillCutParams && (SlotMillCutParams)obj == this;
 		}
 
 		/// <summary>
@@ -178,6 +177,7 @@ namespace Dorriria.Operations
 		/// <summary>
 		/// Indicates if ramping inside the pocket is allowed
 		/// </summary>
+		[MarshalAs(UnmanagedType.U1)]
 		private bool RampEntry;
 
 		/// <summary>
@@ -227,8 +227,8 @@ namespace Dorriria.Operations
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool Equals(object obj)
 		{
-			// The cast throws for null or any other type, as with the other parameter structs.
-			return (SlotMillRoughFinishParams)obj == this;
+			// Null or an object of any other type is not equal.
+			return obj is SlotMillRoughFinishParams && (SlotMillRoughFinishParams)obj == this;
 		}
 
 		/// <summary>
@@ -643,11 +643,13 @@ namespace Dorriria.Operations
 			else
 			{
 				// The array is passed to ChainManager.IsChainArray2D before the base stores it, so
-				// the check sees the array as the caller gave it.
-				ChainManager.IsChainArray2D(NewChainArray);
-
-				// Set the chain data
-				base.SetChainArray(NewChainArray);
+				// the check sees the array as the caller gave it. Chains that are not 2D are not
+				// stored, and the operation keeps the chains it had.
+				if (ChainManager.IsChainArray2D(NewChainArray))
+				{
+					// Set the chain data
+					base.SetChainArray(NewChainArray);
+				}
 			}
 		}
 

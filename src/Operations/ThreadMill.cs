@@ -87,8 +87,8 @@ namespace Dorriria.Operations
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool Equals(object obj)
 		{
-			// The cast throws for null or a non-ThreadMillCutParams argument.
-			return (ThreadMillCutParams)obj == this;
+			// Null or an object that is not a ThreadMillCutParams is not equal.
+			return obj is ThreadMillCutParams && (ThreadMillCutParams)obj == this;
 		}
 
 		/// <summary>
@@ -400,8 +400,8 @@ namespace Dorriria.Operations
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool Equals(object obj)
 		{
-			// The cast throws for null or a non-ThreadMillLeadInLeadOut argument.
-			return (ThreadMillLeadInLeadOut)obj == this;
+			// Null or an object that is not a ThreadMillLeadInLeadOut is not equal.
+			return obj is ThreadMillLeadInLeadOut && (ThreadMillLeadInLeadOut)obj == this;
 		}
 
 		/// <summary>

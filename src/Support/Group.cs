@@ -67,7 +67,7 @@ namespace Dorriria.Support
             op_group* lpGroup = GroupManager.GetGroupNode(GroupNameToMatch);
             if (lpGroup != null)
             {
-                intID = lpGroup->grpid;
+                intID = lpGroup->Uid;
             }
             else
             {

@@ -144,6 +144,10 @@ namespace Dorriria.Support
             if (hCNC != null)
                 result = hCNC.GetValue("LastInstalledVersion",
                     "Dorriria not installed") as string;
+            if (hCNC != null)
+                hCNC.Close();
+            if (hSoftware != null)
+                hSoftware.Close();
             return result;
         }
 

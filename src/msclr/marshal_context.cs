@@ -131,10 +131,12 @@ namespace msclr
 
             private void ReleaseString()
             {
-                // A zero handle is skipped, so a failed allocation is not freed.
+                // A zero handle is skipped, so a failed allocation or a string already released is
+                // not freed again.
                 if (_ip != IntPtr.Zero)
                 {
                     Marshal.FreeHGlobal(_ip);
+                    _ip = IntPtr.Zero;
                 }
             }
 

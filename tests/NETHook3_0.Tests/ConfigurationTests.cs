@@ -175,6 +175,7 @@ public class ConfigurationTests
 		Assert.Equal(0, color.G);
 		Assert.True(color != new DorririaColor(System.Drawing.Color.FromArgb(10, 20, 30)));
 		Assert.True(color == new DorririaColor(System.Drawing.Color.FromArgb(255, 0, 30)));
+		Assert.False(color.Equals(null) || color.Equals(System.Drawing.Color.White));
 
 		DorririaColor white = DorririaColor.GetDorririaColor(255);
 		Assert.True(white.R > 200 && white.G > 200 && white.B > 150);

@@ -81,9 +81,13 @@ public unsafe class GeometryTests : IDisposable
         Assert.Equal(new object[] { 4, 7, 3.0, LineStyleType.Hidden, (short)1, PointStyleType.X, true, true, new Point3D(4, 5, 6) },
             new object[] { point.Color, point.Level, point.LineWidth, point.LineStyle, point.PenStyle, point.PointStyle, point.Selected, point.Blanked, point.Data });
 
+        PointGeometry stale = new PointGeometry(id);
         Assert.True(point.Delete());
         Assert.False(point.Validate());
         Assert.Empty(Module1.entities);
+        // An object whose entity is gone loads nothing.
+        Assert.False(stale.Retrieve());
+        Assert.Equal(new Point3D(4, 5, 6), stale.Data);
         Assert.Equal(-1, point.GetEntityID());
         Assert.Equal(0, point.GetGeometryID());
         Assert.False(point.Delete());
@@ -206,7 +210,7 @@ public unsafe class GeometryTests : IDisposable
         Assert.Equal(0x01, new SelectionMask(true).BitValue());
         Assert.Equal(0x104, new SelectionMask(false, true, true).BitValue());
         Assert.Equal(0x0A, new GroupSelectionMask(true).BitValue());
-        Assert.Equal(0x0A, new GroupSelectionMask(true, false).BitValue());
+        Assert.Equal(0x02, new GroupSelectionMask(true, false).BitValue());
         Assert.True(new SelectionMask(true) == new SelectionMask(true, false, false));
     }
 

@@ -21,8 +21,10 @@ public class LevelsTests
         Assert.False(LevelsManager.SetMainLevel(0));
         Assert.True(LevelsManager.SetMainLevel(4));
         Assert.Equal(4, LevelsManager.GetMainLevel());
-        // The first level with the name wins; no match gives -1 and keeps the main level.
+        // The first level with the name wins and is made visible; no match gives -1 and keeps the main level.
+        LevelsManager.SetLevelVisible(2, false);
         Assert.Equal(2, LevelsManager.SetMainLevel("Wire"));
+        Assert.True(LevelsManager.IsLevelVisible(2));
         Assert.Equal(-1, LevelsManager.SetMainLevel("Nothing"));
         Assert.Equal(2, LevelsManager.GetMainLevel());
 

@@ -85,7 +85,9 @@ public class MathTests : IDisposable
         Module1.system_tolerance = 0.01;
         Assert.True(m == n);
         Assert.Equal(0.01, SettingsManager.SystemTolerance);
-        Assert.Throws<InvalidCastException>(() => o.Equals(new Point2D()));
+        // Null or another type is never equal.
+        Assert.DoesNotContain(true, new[] { o.Equals(new Point2D()), o.Equals(null), new Point2D().Equals(o), new Point2D().Equals(null),
+            new Arc2D().Equals(null), new Arc3D().Equals(o) });
     }
 
     [Fact]

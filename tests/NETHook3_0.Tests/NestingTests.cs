@@ -44,6 +44,20 @@ public class NestingTests
 		Assert.Equal(48.5, again.SheetArray[0].Length);
 		Assert.Equal(new[] { "Bracket", "Plate" }, System.Array.ConvertAll(again.PartArray, p => p.Name));
 		Assert.Equal((short)2, again.PartArray[1].Priority);
+
+		// Where the locale writes decimals with a comma, the file keeps its dot both ways.
+		System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+		System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			Assert.Equal(0.25, new NestingFile(copy).Params.PartSpacing);
+			Assert.True(again.Commit(copy));
+			Assert.Contains("\nPartSpacing=0.25\n", File.ReadAllText(copy).Replace("\r", ""));
+		}
+		finally
+		{
+			System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]

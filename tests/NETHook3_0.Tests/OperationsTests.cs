@@ -71,6 +71,12 @@ public class OperationsTests
 		slot.SetChainArray(new[] { new Chain(new CurveGeometry[] { arc }) });
 		Assert.True(slot.Commit());
 		Assert.Equal(new[] { arc.GetEntityID() }, Module1.Operations[1].Chains[0]);
+		// A chain that is not 2D (an arc in the Front view) is refused; the operation keeps its chain.
+		ArcGeometry upright = new ArcGeometry((short)2, new Dorriria.Math.Point3D(), 1, 90, 180);
+		Assert.True(upright.Commit());
+		slot.SetChainArray(new[] { new Chain(new CurveGeometry[] { upright }) });
+		Assert.True(slot.Commit());
+		Assert.Equal(new[] { arc.GetEntityID() }, Module1.Operations[1].Chains[0]);
 		SlotMillOperation slotBack = new SlotMillOperation(slot.m_OpID);
 		Assert.True(slotBack.Retrieve());
 		Assert.True(slotBack.CutParams == slot.CutParams && slotBack.RoughFinish == slot.RoughFinish);

@@ -37,13 +37,13 @@ public unsafe class ViewTests : IDisposable
         Assert.Equal(view.ViewID, view.ViewNumber);
         Assert.True(view.Validate());
 
-        // Names are unique: a taken name is replaced, a long one cut to 39 characters.
+        // Names are unique: a taken name is replaced, a long one cut to 40 characters.
         MCView other = new MCView();
         Assert.Equal("NETHOOK VIEW [2]", other.ViewName);
         other.ViewName = "Top";
         Assert.Equal("NETHOOK VIEW [2]", other.ViewName);
         other.ViewName = new string('v', 41);
-        Assert.Equal(new string('v', 39), other.ViewName);
+        Assert.Equal(new string('v', 40), other.ViewName);
         view.ViewName = "Mine";
         view.ViewComment = "changed";
         view.ViewOrigin = new Point3D();

@@ -50,13 +50,18 @@ namespace Dorriria.App.Exceptions
         }
 
         /// <summary>
-        /// Deserialization only restores the state held by the base class. m_Name is not written to
-        /// SerializationInfo, so Name is null after a round trip.
+        /// Deserialization restores the base class's state and the Name that GetObjectData wrote.
         /// </summary>
         protected DorririaException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+            m_Name = info.GetString("Name");
+        }
 
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("Name", m_Name);
         }
 
         /// <summary>

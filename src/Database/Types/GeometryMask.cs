@@ -211,9 +211,8 @@ namespace Dorriria.Database.Types
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool Equals(object obj)
         {
-            // The unboxing cast throws InvalidCastException when obj is not a GeometryMask, and
-            // NullReferenceException when obj is null. It does not return false in either case.
-            return (Equals(this,(GeometryMask)obj));
+            // Null or an object that is not a GeometryMask is not equal.
+            return (obj is GeometryMask && Equals(this,(GeometryMask)obj));
         }
 
         /// <summary>

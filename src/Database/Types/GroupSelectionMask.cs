@@ -46,10 +46,9 @@ namespace Dorriria.Database.Types
         public GroupSelectionMask([MarshalAs(UnmanagedType.U1)]bool Group, [MarshalAs(UnmanagedType.U1)]bool Result)
             : this()
         {
-            // All is derived from the other two flags. Group only therefore gives All = true, and
-            // BitValue returns 0x0A, not 0x02. Because of this, this constructor can never produce
-            // 0x02 or 0x08.
-            this.All = Group | Result;
+            // All is derived from the other two flags: it is set only when both are, so Group
+            // alone gives 0x02, Result alone 0x08 and both 0x0A.
+            this.All = Group & Result;
             this.Group = Group;
             this.Result = Result;
         }
@@ -111,9 +110,8 @@ namespace Dorriria.Database.Types
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool Equals(object obj)
         {
-            // The cast throws on null or on a type other than GroupSelectionMask instead of
-            // returning false.
-            return (Equals(this,(GroupSelectionMask)obj));
+            // Null or an object that is not a GroupSelectionMask is not equal.
+            return (obj is GroupSelectionMask && Equals(this,(GroupSelectionMask)obj));
         }
 
         /// <summary>

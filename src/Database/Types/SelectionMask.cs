@@ -116,9 +116,8 @@ namespace Dorriria.Database.Types
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool Equals(object obj)
         {
-            // The cast throws on null or on a type other than SelectionMask instead of returning
-            // false.
-            return (Equals(this,(SelectionMask)obj));
+            // Null or an object that is not a SelectionMask is not equal.
+            return (obj is SelectionMask && Equals(this,(SelectionMask)obj));
         }
 
         /// <summary>

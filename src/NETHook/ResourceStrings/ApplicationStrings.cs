@@ -15,8 +15,8 @@ namespace Dorriria.NETHook.ResourceStrings
          *************************************/
         private static ResourceManager resourceManager;
         /// <summary>
-        /// While this is null, lookups follow the current thread's UI culture. Culture's getter
-        /// stores that culture on first use.
+        /// While this is null, lookups follow the current thread's UI culture at the time of each
+        /// lookup.
         /// </summary>
         private static CultureInfo resourceCulture;
 
@@ -52,15 +52,15 @@ namespace Dorriria.NETHook.ResourceStrings
         {
             get
             {
-                // The first call captures the UI culture of whichever thread asks. Every later
-                // lookup on every thread uses that culture until a different value is set.
+                // Until a culture is set, each call answers the UI culture of the thread that asks,
+                // so a language switch or another thread's culture takes effect at once.
                 if (object.ReferenceEquals(resourceCulture, null))
                 {
-                    resourceCulture = Thread.CurrentThread.CurrentUICulture;
+                    return Thread.CurrentThread.CurrentUICulture;
                 }
                 return resourceCulture;
             }
-            // Assigning null makes the next get capture the calling thread's UI culture again.
+            // Assigning null makes lookups follow the calling thread's UI culture again.
             set
             {
                 resourceCulture = value;

@@ -2,6 +2,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using Dorriria.Math;
 using Dorriria.NETHook.ResourceStrings;
 using System.Diagnostics.CodeAnalysis;
@@ -68,7 +69,7 @@ namespace Dorriria.Nesting.Types
             t2 = new StringBuilder();
            
             // test for booleans...
-            t1.AppendFormat("{0}", Data);  // override for working nest bool "no" or "yes".
+            t1.AppendFormat(CultureInfo.InvariantCulture, "{0}", Data);  // override for working nest bool "no" or "yes".
 
             // Booleans are written as yes or no, matching what ReadData converts back to true or
             // false.
@@ -131,9 +132,8 @@ namespace Dorriria.Nesting.Types
             else if (Data.GetType() ==
                   typeof(System.Double))
             {
-                // The conversion uses the current culture, so the decimal separator depends on the
-                // machine's locale.
-                Data = (T)(object)Convert.ToDouble(DataString);
+                // The file's decimal separator is a dot on every machine, whatever its locale.
+                Data = (T)(object)Convert.ToDouble(DataString, CultureInfo.InvariantCulture);
             }
             // test for strings
             else if (Data.GetType() ==

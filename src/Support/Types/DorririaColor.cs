@@ -115,8 +115,8 @@ namespace Dorriria.Support.Types
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool Equals(object obj)
         {
-            // The cast throws for a null or non-DorririaColor argument instead of returning false.
-            bool result = DorririaColor.Equals(this, (DorririaColor)obj);
+            // Null or an object that is not a DorririaColor is not equal.
+            bool result = obj is DorririaColor && DorririaColor.Equals(this, (DorririaColor)obj);
             return result;
         }
 

@@ -41,6 +41,7 @@ namespace Dorriria.Support.UI
             process = Process.GetCurrentProcess();
 
             DorririaWindow win = new DorririaWindow(process.MainWindowHandle);
+            process.Dispose();
             return win;
         }
 
