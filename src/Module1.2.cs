@@ -597,8 +597,8 @@ internal partial class Module1
 		{
 			return 5;
 		}
-		UnloadAssembly(index);
-		return 0;
+		// 10 when the add-in's Close throws; it then stays loaded.
+		return UnloadAssembly(index);
 	}
 
 	internal static int unload_all_net_apps()

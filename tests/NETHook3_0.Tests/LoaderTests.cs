@@ -224,6 +224,12 @@ public unsafe class LoaderTests
 		Assert.Equal(0, Module1.unload_all_net_apps());
 		Assert.Equal(new[] { "Close 0" }, Calls("SecondAddIn"));
 		Assert.Null(AssemblyInfo.LoadedAssemblies);
+
+		// An add-in whose Close throws is not unloaded, and the host is told so.
+		string failing = Compile("FailingClose", AddInSource("FailingClose", 2300).Replace("Log(\"Close \" + p);", "throw new System.InvalidOperationException();"));
+		Load(failing, out int kept);
+		Assert.Equal(10, Unload(failing));
+		Assert.Single(AssemblyInfo.LoadedAssemblies);
 	}
 
 	[Fact]
