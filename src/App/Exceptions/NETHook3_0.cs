@@ -58,6 +58,9 @@ namespace Dorriria.App.Exceptions
             m_Name = info.GetString("Name");
         }
 
+        /// <summary>
+        /// Writes the base class's state and the Name, which the serialization constructor reads back.
+        /// </summary>
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
