@@ -227,7 +227,7 @@ public unsafe class LoaderTests
 
 		// An add-in whose Close throws is not unloaded, and the host is told so.
 		string failing = Compile("FailingClose", AddInSource("FailingClose", 2300).Replace("Log(\"Close \" + p);", "throw new System.InvalidOperationException();"));
-		Load(failing, out int kept);
+		Load(failing, out _);
 		Assert.Equal(10, Unload(failing));
 		Assert.Single(AssemblyInfo.LoadedAssemblies);
 	}

@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Dorriria.App.Exceptions;
 using Dorriria.Nesting;
 using Xunit;
@@ -46,8 +48,8 @@ public class NestingTests
 		Assert.Equal((short)2, again.PartArray[1].Priority);
 
 		// Where the locale writes decimals with a comma, the file keeps its dot both ways.
-		System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-		System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+		Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
 		try
 		{
 			Assert.Equal(0.25, new NestingFile(copy).Params.PartSpacing);
@@ -56,7 +58,7 @@ public class NestingTests
 		}
 		finally
 		{
-			System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			Thread.CurrentThread.CurrentCulture = culture;
 		}
 	}
 
