@@ -68,7 +68,7 @@ namespace Dorriria.IO
             // of Levels Manager.
             //
             // Only need to actually do something if the flag is changing
-            if ((bool)Module1.SetOnlyMainVisible(Setting) != Setting)
+            if (Module1.SetOnlyMainVisible(Setting) != Setting)
             {
                 // Turning the flag off changes no level visibility, and only the Levels Manager is
                 // refreshed.
@@ -104,8 +104,8 @@ namespace Dorriria.IO
         /// </summary>
         public static int GetMainLevel()
         {
-            // The native Mainlevel value is cast to int with no range check.
-            return (int)Module1.main_level;
+            // The native Mainlevel value is returned with no range check.
+            return Module1.main_level;
         }
 
         /// <summary>

@@ -50,7 +50,7 @@ namespace Dorriria.IO
         /// <summary>
         /// Gets or sets the level of the Dorriria UI.
         /// </summary>
-        public static unsafe Int32 MainLevel
+        public static Int32 MainLevel
         {
             // Reads and writes go straight to the host's main level, with no range check on the
             // level value.

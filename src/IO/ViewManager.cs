@@ -250,7 +250,7 @@ namespace Dorriria.IO
         {
             // Callers are expected to call this after changing or adding views so the plane
             // manager picks up the change.
-            Module1.updatePlanesManager((DorririaPlanes*)Module1.getPlanesManager(),(PlanesUpdated)PlanesUpdated.PlanesManagerUpdate);
+            Module1.updatePlanesManager(Module1.getPlanesManager(),PlanesUpdated.PlanesManagerUpdate);
         }
 
 		/// <summary>
