@@ -161,7 +161,7 @@ namespace Dorriria.IO
         {
             // Apart from the mask, every argument is a fixed value passed straight to the native
             // call.
-            Module1.set_clr_sel_bits_all(0, mask.BitValue(), 0, 1, 2039807, false, false);
+            Module1.set_clr_sel_bits_all(0, mask.BitValue(), 0, Module1.SEL_ALIVE, 2039807, false, false);
             // Despite the summary, this method repaints the view itself after clearing the colors.
             Repaint();
         }

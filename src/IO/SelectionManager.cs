@@ -59,9 +59,9 @@ namespace Dorriria.IO
 		/// </summary>
 		internal static void ChainSelectAllVisibleSelectedGeometry()
 		{
-			// Combines the 512 value used for chaining with the value 4 used by SelectAllGeometry.
+			// Combines the 512 value used for chaining with the SEL_SELECTED bit used by SelectAllGeometry.
 			// The entity mask here differs from AllEntityMask.
-			Module1.set_clr_sel_bits(16 << 5, 4, 0, 4, 65935, true, false);
+			Module1.set_clr_sel_bits(16 << 5, Module1.SEL_SELECTED, 0, Module1.SEL_SELECTED, 65935, true, false);
 		}
 
 		/// <summary>
@@ -125,9 +125,9 @@ namespace Dorriria.IO
 		/// </summary>
 		public static void SelectAllGeometry()
 		{
-			// Uses 4 where the chaining calls use 512. UnselectAllGeometry swaps the argument
+			// Uses SEL_SELECTED where the chaining calls use 512. UnselectAllGeometry swaps the argument
 			// positions to clear it.
-			Module1.set_clr_sel_bits(4, 0, 4, 0, AllEntityMask, true, false);
+			Module1.set_clr_sel_bits(Module1.SEL_SELECTED, 0, Module1.SEL_SELECTED, 0, AllEntityMask, true, false);
 		}
 
 		/// <summary>
@@ -135,7 +135,7 @@ namespace Dorriria.IO
 		/// </summary>
 		public static void UnselectAllGeometry()
 		{
-			Module1.set_clr_sel_bits(0, 4, 0, 4, AllEntityMask, true, false);
+			Module1.set_clr_sel_bits(0, Module1.SEL_SELECTED, 0, Module1.SEL_SELECTED, AllEntityMask, true, false);
 		}
 
 		/// <summary>
