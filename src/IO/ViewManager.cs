@@ -50,15 +50,13 @@ namespace Dorriria.IO
         public unsafe static Point3D ConvertToWorldCoordinates(Point3D ViewCoordinates)
         {
             short viewID;
-            Point3D worldPoint;
 
             // The current construction view ID is read on every call, so a C-plane change between
             // two conversions gives different results for the same input.
             viewID = Convert.ToInt16(Module1.mcp_get_plane_viewID(Module1.getPlanesManager(), (PlaneType)ViewType.CView));
             // Forwards to the overload that takes an explicit view ID, so both overloads share one
             // conversion path.
-            worldPoint = ConvertToWorldCoordinates(ViewCoordinates, viewID);
-            return worldPoint;
+            return ConvertToWorldCoordinates(ViewCoordinates, viewID);
         }
 
         /// <summary>
@@ -67,13 +65,11 @@ namespace Dorriria.IO
         public unsafe static Point3D ConvertToViewCoordinates(Point3D WorldCoordinates)
         {
             short viewID;
-            Point3D viewPoint;
 
             // Uses the construction view rather than the graphics view, so this is the inverse of
             // ConvertToWorldCoordinates only while the C-plane stays unchanged.
             viewID = Convert.ToInt16(Module1.mcp_get_plane_viewID(Module1.getPlanesManager(), (PlaneType)ViewType.CView));
-            viewPoint = ConvertToViewCoordinates(WorldCoordinates, viewID);
-            return viewPoint;
+            return ConvertToViewCoordinates(WorldCoordinates, viewID);
         }
 
         /// <summary>
@@ -115,12 +111,9 @@ namespace Dorriria.IO
         {
             get
             {
-                MCView currentView;
-
                 // The plane manager stores only a view ID; Typecaster builds a fresh MCView from
                 // it on each read, so two reads do not return the same object.
-                currentView = Support.Typecaster.ViewCaster(Convert.ToInt16(Module1.mcp_get_plane_viewID(Module1.getPlanesManager(), (PlaneType)ViewType.GraphicsView)));
-                return currentView;
+                return Support.Typecaster.ViewCaster(Convert.ToInt16(Module1.mcp_get_plane_viewID(Module1.getPlanesManager(), (PlaneType)ViewType.GraphicsView)));
             }
 
             set
@@ -142,10 +135,7 @@ namespace Dorriria.IO
         {
             get
             {
-                MCView currentView;
-
-                currentView = Support.Typecaster.ViewCaster(Convert.ToInt16(Module1.mcp_get_plane_viewID(Module1.getPlanesManager(), (PlaneType)ViewType.CView)));
-                return currentView;
+                return Support.Typecaster.ViewCaster(Convert.ToInt16(Module1.mcp_get_plane_viewID(Module1.getPlanesManager(), (PlaneType)ViewType.CView)));
             }
 
             set
@@ -167,10 +157,7 @@ namespace Dorriria.IO
         {
             get
             {
-                MCView currentView;
-
-                currentView = Support.Typecaster.ViewCaster(Convert.ToInt16(Module1.mcp_get_plane_viewID(Module1.getPlanesManager(), (PlaneType)ViewType.TView)));
-                return currentView;
+                return Support.Typecaster.ViewCaster(Convert.ToInt16(Module1.mcp_get_plane_viewID(Module1.getPlanesManager(), (PlaneType)ViewType.TView)));
             }
 
             set
@@ -189,10 +176,7 @@ namespace Dorriria.IO
         {
             get
             {
-                MCView currentView;
-
-                currentView = Support.Typecaster.ViewCaster(Convert.ToInt16(Module1.mcp_get_plane_viewID(Module1.getPlanesManager(), (PlaneType)ViewType.MacroWCSView)));
-                return currentView;
+                return Support.Typecaster.ViewCaster(Convert.ToInt16(Module1.mcp_get_plane_viewID(Module1.getPlanesManager(), (PlaneType)ViewType.MacroWCSView)));
             }
 
             set
@@ -211,10 +195,7 @@ namespace Dorriria.IO
         {
             get
             {
-                int displayMode;
-
-                displayMode = Convert.ToInt32(Module1.getCoordDisplayMode(Module1.getPlanesManager()));
-                return displayMode;
+                return Convert.ToInt32(Module1.getCoordDisplayMode(Module1.getPlanesManager()));
             }
 
             set
