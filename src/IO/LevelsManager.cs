@@ -300,8 +300,7 @@ namespace Dorriria.IO
         public static int[] GetLevelNumbersByName(string LevelName)
         {
             // The empty set name makes the match depend on the level name alone.
-            int[] Numbers = GetLevelNumbersByName(LevelName, "");
-            return (Numbers);
+            return GetLevelNumbersByName(LevelName, "");
         }
 
         /// <summary>
