@@ -7,7 +7,7 @@ using Xunit;
 [Collection("Host")]
 public unsafe class SettingsTests : IDisposable
 {
-    readonly int[] savedColors = (int[])Array.ConvertAll(Module1.colorTable, c => (int)c);
+    readonly int[] savedColors = Array.ConvertAll(Module1.colorTable, c => (int)c);
 
     public SettingsTests()
     {
