@@ -14,14 +14,14 @@ namespace Dorriria.Database.Types
         /// PMeshes in turn. Because the layout is Sequential, reordering the fields changes the
         /// struct's memory layout.
         /// </summary>
-        private bool hpe;
-        private bool hpf;
-        private bool hpg;
-        private bool hph;
-        private bool hpi;
-        private bool hpj;
-        private bool hpk;
-        private bool hpl;
+        private bool m_Points;
+        private bool m_Lines;
+        private bool m_Arcs;
+        private bool m_PSplines;
+        private bool m_NBSplines;
+        private bool m_Surfs;
+        private bool m_Solids;
+        private bool m_PMeshes;
 
         /// <summary>
         /// This packs the filters into the flag word passed to the native search. The bits are not
@@ -121,9 +121,9 @@ namespace Dorriria.Database.Types
             // U1 marshals the bool as a single byte rather than as the default four-byte BOOL. The
             // same applies to every accessor in this struct.
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hpe; }
+            get { return m_Points; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hpe = value; }
+            set { m_Points = value; }
         }
 
         /// <summary>
@@ -132,9 +132,9 @@ namespace Dorriria.Database.Types
         public bool Lines
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hpf; }
+            get { return m_Lines; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hpf = value; }
+            set { m_Lines = value; }
         }
 
         /// <summary>
@@ -143,9 +143,9 @@ namespace Dorriria.Database.Types
         public bool Arcs
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hpg; }
+            get { return m_Arcs; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hpg = value; }
+            set { m_Arcs = value; }
         }
 
         /// <summary>
@@ -154,9 +154,9 @@ namespace Dorriria.Database.Types
         public bool PSplines
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hph; }
+            get { return m_PSplines; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hph = value; }
+            set { m_PSplines = value; }
         }
 
         /// <summary>
@@ -165,9 +165,9 @@ namespace Dorriria.Database.Types
         public bool NBSplines
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hpi; }
+            get { return m_NBSplines; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hpi = value; }
+            set { m_NBSplines = value; }
         }
 
         /// <summary>
@@ -176,9 +176,9 @@ namespace Dorriria.Database.Types
         public bool Surfs
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hpj; }
+            get { return m_Surfs; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hpj = value; }
+            set { m_Surfs = value; }
         }
 
         /// <summary>
@@ -187,9 +187,9 @@ namespace Dorriria.Database.Types
         public bool Solids
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hpk; }
+            get { return m_Solids; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hpk = value; }
+            set { m_Solids = value; }
         }
 
         /// <summary>
@@ -198,9 +198,9 @@ namespace Dorriria.Database.Types
         public bool PMeshes
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hpl; }
+            get { return m_PMeshes; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hpl = value; }
+            set { m_PMeshes = value; }
         }
 
         /// <summary>

@@ -13,9 +13,9 @@ namespace Dorriria.Database.Types
         /// The three fields back All, Group and Result in that order. Because the layout is
         /// Sequential, this order fixes the memory layout.
         /// </summary>
-        private bool hpp;
-        private bool hpq;
-        private bool hpr;
+        private bool m_All;
+        private bool m_Group;
+        private bool m_Result;
 
         /// <summary>
         /// All sets 0x0A, which is the union of the Group bit 0x02 and the Result bit 0x08. As a
@@ -75,9 +75,9 @@ namespace Dorriria.Database.Types
             // U1 marshals the bool as one byte, and the same applies to every accessor in this
             // struct.
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hpp; }
+            get { return m_All; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hpp = value; }
+            set { m_All = value; }
         }
 
         /// <summary>
@@ -86,9 +86,9 @@ namespace Dorriria.Database.Types
         public bool Group
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hpq; }
+            get { return m_Group; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hpq = value; }
+            set { m_Group = value; }
         }
 
         /// <summary>
@@ -97,9 +97,9 @@ namespace Dorriria.Database.Types
         public bool Result
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hpr; }
+            get { return m_Result; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hpr = value; }
+            set { m_Result = value; }
         }
 
         /// <summary>

@@ -13,9 +13,9 @@ namespace Dorriria.Database.Types
         /// The three fields back All, Selected and Blanked in that order. Because the layout is
         /// Sequential, their order fixes the memory layout.
         /// </summary>
-        private bool hpm;
-        private bool hpn;
-        private bool hpo;
+        private bool m_All;
+        private bool m_Selected;
+        private bool m_Blanked;
 
         /// <summary>
         /// This builds the short flag word for selection state. All maps to 0x01, Selected to 0x04
@@ -81,9 +81,9 @@ namespace Dorriria.Database.Types
             // U1 marshals the bool as one byte, and the same applies to every accessor in this
             // struct.
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hpm; }
+            get { return m_All; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hpm = value; }
+            set { m_All = value; }
         }
 
         /// <summary>
@@ -92,9 +92,9 @@ namespace Dorriria.Database.Types
         public bool Selected
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hpn; }
+            get { return m_Selected; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hpn = value; }
+            set { m_Selected = value; }
         }
 
         /// <summary>
@@ -103,9 +103,9 @@ namespace Dorriria.Database.Types
         public bool Blanked
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return hpo; }
+            get { return m_Blanked; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { hpo = value; }
+            set { m_Blanked = value; }
         }
 
         /// <summary>
