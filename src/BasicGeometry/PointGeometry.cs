@@ -20,8 +20,7 @@ namespace Dorriria.BasicGeometry
 
         public PointGeometry() : base()
         {
-          Point3D pt = new Point3D();
-          Data = pt;
+          Data = new Point3D();
         }
 
         /// <summary>
@@ -31,8 +30,7 @@ namespace Dorriria.BasicGeometry
         {
           if (!m_Valid)
           {
-            Point3D pt = new Point3D();
-            Data = pt;
+            Data = new Point3D();
           }
         }
 
@@ -58,8 +56,7 @@ namespace Dorriria.BasicGeometry
 
         public override string ToString()
         {
-            string arcString = string.Format("{0}", Data);
-            return arcString;
+            return string.Format("{0}", Data);
         }
 
         #endregion Operator methods
