@@ -28,7 +28,7 @@ namespace Dorriria.Curves
                 }
                 if (valid)
                 {
-                    m_ViewNumber = (short)View.ViewNumber;
+                    m_ViewNumber = View.ViewNumber;
                 }
                 else
                 {
@@ -68,9 +68,7 @@ namespace Dorriria.Curves
         /// </summary>
         public unsafe ArcGeometry()
         {
-          Point3D center = new Point3D();
-          Arc3D tempArc = new Arc3D(center, 1, 0, 360);
-          Data = tempArc;
+          Data = new Arc3D(new Point3D(), 1, 0, 360);
           m_ViewNumber = (short)Module1.tp_view_del_to_num(Module1.GetSystemPlanes(), PlaneType.TPlane);
           m_View = new MCView(m_ViewNumber);
         }
@@ -83,9 +81,7 @@ namespace Dorriria.Curves
         {
           if (!m_Valid)
           {
-            Point3D center = new Point3D();
-            Arc3D tempArc = new Arc3D(center, 1, 0, 360);
-            Data = tempArc;
+            Data = new Arc3D(new Point3D(), 1, 0, 360);
             m_ViewNumber = (short)Module1.tp_view_del_to_num(Module1.GetSystemPlanes(), PlaneType.TPlane);
             m_View = new MCView(m_ViewNumber);
           }
@@ -184,8 +180,7 @@ namespace Dorriria.Curves
 
         public override string ToString()
         {
-            string arcString = string.Format("{0}", Data);
-            return arcString;
+            return string.Format("{0}", Data);
         }
 
         #endregion Operator methods
