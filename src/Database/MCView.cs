@@ -247,13 +247,13 @@ namespace Dorriria.Database
 
 
             // A nonzero result from the plane search makes the delete refuse and return false.
-            if (0 != Module1.SeekPlane(Module1.getDorririaPlanes(), *(Int16*)ViewEnt, 0, 0, 0L, 1L))
+            if (0 != Module1.SeekPlane(Module1.getDorririaPlanes(), ViewEnt->format_important_attributes, 0, 0, 0L, 1L))
                 return false;
 
 
             // m_Valid is cleared only after the host delete succeeds; a failed delete throws and
             // leaves the object valid.
-            if (0 != Module1.DeleteView(Module1.getDorririaPlanes(), *(Int16*)ViewEnt, true))
+            if (0 != Module1.DeleteView(Module1.getDorririaPlanes(), ViewEnt->format_important_attributes, true))
                 m_Valid = false;
             else
                 throw new EntityWriteFailedException();

@@ -45,7 +45,7 @@ namespace Dorriria.Math
         public override string ToString()
         {
             // The two endpoints are printed on separate lines in Point3D format.
-            return string.Format("ep1: {0}{1}ep2: {2}", (ValueType)Point1, Environment.NewLine, (ValueType)Point2);
+            return string.Format("ep1: {0}{1}ep2: {2}", Point1, Environment.NewLine, Point2);
         }
 
         /// <summary>
