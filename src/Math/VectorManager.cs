@@ -19,12 +19,9 @@ namespace Dorriria.Math
         /// </summary>
         public static Point3D Add(Point3D Point1, Point3D Point2)
         {
-            Point3D point3D;
             // Component-wise sum; for example (1,2,3) + (4,5,6) gives (5,7,9).
-            Point3D sum = new Point3D(Point1.X + Point2.X, Point1.Y + Point2.Y,
+            return new Point3D(Point1.X + Point2.X, Point1.Y + Point2.Y,
                 Point1.Z + Point2.Z);
-            point3D = sum;
-            return point3D;
         }
 
         /// <summary>
@@ -32,10 +29,7 @@ namespace Dorriria.Math
         /// </summary>
         public static Point2D Add(Point2D Point1, Point2D Point2)
         {
-            Point2D point2D;
-            Point2D sum = new Point2D(Point1.x + Point2.x, Point1.y + Point2.y);
-            point2D = sum;
-            return point2D;
+            return new Point2D(Point1.x + Point2.x, Point1.y + Point2.y);
         }
 
         /// <summary>
@@ -43,13 +37,10 @@ namespace Dorriria.Math
         /// </summary>
         public static Point3D Subtract(Point3D Point1, Point3D Point2)
         {
-            Point3D point3D;
             // Component-wise difference, Point1 minus Point2; the argument order matters, for
             // example (4,5,6) - (1,2,3) gives (3,3,3).
-            Point3D sum = new Point3D(Point1.X - Point2.X, Point1.Y - Point2.Y,
+            return new Point3D(Point1.X - Point2.X, Point1.Y - Point2.Y,
                 Point1.Z - Point2.Z);
-            point3D = sum;
-            return point3D;
         }
 
         /// <summary>
@@ -57,11 +48,8 @@ namespace Dorriria.Math
         /// </summary>
         public static Point2D Subtract(Point2D Point1, Point2D Point2)
         {
-            Point2D point2D;
             // Point1 minus Point2, so this is the vector pointing from Point2 to Point1.
-            Point2D difference = new Point2D(Point1.x - Point2.x, Point1.y - Point2.y);
-            point2D = difference;
-            return point2D;
+            return new Point2D(Point1.x - Point2.x, Point1.y - Point2.y);
         }
 
         /// <summary>
@@ -70,14 +58,11 @@ namespace Dorriria.Math
         public static Point3D LinearCombination(Point3D Point1, double ScalePoint1,
             Point3D Point2, double ScalePoint2)
         {
-            Point3D point3D;
             // Computes a*P1 + b*P2 per component; with a = 1-t and b = t it interpolates between
             // the points, for example t = 0.5 gives the midpoint.
-            Point3D combination = new Point3D(ScalePoint1 * Point1.X + ScalePoint2 * Point2.X,
+            return new Point3D(ScalePoint1 * Point1.X + ScalePoint2 * Point2.X,
                ScalePoint1 * Point1.Y + ScalePoint2 * Point2.Y,
                ScalePoint1 * Point1.Z + ScalePoint2 * Point2.Z);
-            point3D = combination;
-            return point3D;
         }
 
         /// <summary>
@@ -86,12 +71,9 @@ namespace Dorriria.Math
         public static Point2D LinearCombination(Point2D Point1, double ScalePoint1,
             Point2D Point2, double ScalePoint2)
         {
-            Point2D point2D;
             // 2D form of a*P1 + b*P2; for example a = b = 0.5 on (0,0) and (2,4) gives (1,2).
-            Point2D combination = new Point2D(ScalePoint1 * Point1.x + ScalePoint2 * Point2.x,
+            return new Point2D(ScalePoint1 * Point1.x + ScalePoint2 * Point2.x,
                ScalePoint1 * Point1.y + ScalePoint2 * Point2.y);
-            point2D = combination;
-            return point2D;
         }
 
         /// <summary>
@@ -99,12 +81,9 @@ namespace Dorriria.Math
         /// </summary>
         public static Point3D Scale(Point3D Point, double ScaleValue)
         {
-            Point3D point3D;
             // Each component is multiplied by ScaleValue; a negative value also reverses the
             // direction.
-            Point3D scaledPoint = new Point3D(ScaleValue * Point.X, ScaleValue * Point.Y, ScaleValue * Point.Z);
-            point3D = scaledPoint;
-            return point3D;
+            return new Point3D(ScaleValue * Point.X, ScaleValue * Point.Y, ScaleValue * Point.Z);
         }
 
         /// <summary>
@@ -112,10 +91,7 @@ namespace Dorriria.Math
         /// </summary>
         public static Point2D Scale(Point2D Point, double ScaleValue)
         {
-            Point2D point2D;
-            Point2D scaledPoint = new Point2D(ScaleValue * Point.x, ScaleValue * Point.y);
-            point2D = scaledPoint;
-            return point2D;
+            return new Point2D(ScaleValue * Point.x, ScaleValue * Point.y);
         }
 
         /// <summary>
@@ -133,8 +109,7 @@ namespace Dorriria.Math
             if ((d != 0.0))
             {
                 // Example: (3,0,4) has length 5 and becomes (0.6,0,0.8).
-                Point3D unitPoint = new Point3D(Point.X / d, Point.Y / d, Point.Z / d);
-                point3D = unitPoint;
+                point3D = new Point3D(Point.X / d, Point.Y / d, Point.Z / d);
             }
 
             else
@@ -154,8 +129,7 @@ namespace Dorriria.Math
             if ((d != 0.0))
             {
                 // Example: (3,4) has length 5 and becomes (0.6,0.8).
-                Point2D unitPoint = new Point2D(Point.x / d, Point.y / d);
-                point2D = unitPoint;
+                point2D = new Point2D(Point.x / d, Point.y / d);
             }
 
             else
@@ -350,13 +324,10 @@ namespace Dorriria.Math
         /// </summary>
         public static Point3D Cross(Point3D Point1, Point3D Point2)
         {
-            Point3D point3D;
             // Right-handed cross product; for example x cross y gives z. The argument order flips
             // the sign.
-            Point3D cross = new Point3D(Point1.Y * Point2.Z - Point1.Z * Point2.Y,
+            return new Point3D(Point1.Y * Point2.Z - Point1.Z * Point2.Y,
                Point1.Z * Point2.X - Point1.X * Point2.Z, Point1.X * Point2.Y - Point1.Y * Point2.X);
-            point3D = cross;
-            return point3D;
         }
     }
 }
