@@ -28,11 +28,11 @@ namespace Dorriria.Database.Types
             // Because 0x0A already covers 0x02 and 0x08, once All is set the Group and Result
             // flags no longer change the result.
             if (All)
-                siBitValue = (short)(siBitValue | 0x0A);
+                siBitValue = (short)(siBitValue | Module1.SEL_GROUP | Module1.SEL_RESULT);
             if (Group)
-                siBitValue = (short)(siBitValue | 0x02);
+                siBitValue = (short)(siBitValue | Module1.SEL_GROUP);
             if (Result)
-                siBitValue = (short)(siBitValue | 0x08);
+                siBitValue = (short)(siBitValue | Module1.SEL_RESULT);
 
             // When nothing is set the result is 0. The possible values are 0, 0x02, 0x08 and 0x0A.
             return siBitValue;

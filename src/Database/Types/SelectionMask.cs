@@ -28,11 +28,11 @@ namespace Dorriria.Database.Types
             // Each OR is computed as an int, so it has to be cast back to short. Every value used
             // fits in 16 bits.
             if (All)
-                siBitValue = (short)(siBitValue | 0x01);
+                siBitValue = (short)(siBitValue | Module1.SEL_ALIVE);
             if (Selected)
-                siBitValue = (short)(siBitValue | 0x04);
+                siBitValue = (short)(siBitValue | Module1.SEL_SELECTED);
             if (Blanked)
-                siBitValue = (short)(siBitValue | 0x100);
+                siBitValue = (short)(siBitValue | Module1.SEL_BLANKED);
 
             // When no filter is set the result is 0.
             return siBitValue;
