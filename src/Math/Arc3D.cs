@@ -54,17 +54,15 @@ namespace Dorriria.Math
         /// </summary>
         public override string ToString()
         {
-            string arcString = string.Format("rad: {0:F4}{1}ctr: {2}{3}sa: {4:F4} ea: {5:F4}",
+            return string.Format("rad: {0:F4}{1}ctr: {2}{3}sa: {4:F4} ea: {5:F4}",
                 Radius, Environment.NewLine, CenterPoint, Environment.NewLine,
                 StartAngleDegrees, EndAngleDegrees);
-            return arcString;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool Equals(object obj)
         {
-            bool retval = obj is Arc3D && Arc3D.Equals(this, (Arc3D)obj);
-            return retval;
+            return obj is Arc3D && Arc3D.Equals(this, (Arc3D)obj);
         }
 
         /// <summary>
@@ -87,15 +85,13 @@ namespace Dorriria.Math
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator ==(Arc3D Arc1, Arc3D Arc2)
         {
-            bool result = Arc3D.Equals(Arc1, Arc2);
-            return result;
+            return Arc3D.Equals(Arc1, Arc2);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator !=(Arc3D Arc1, Arc3D Arc2)
         {            
-            bool result = !Arc3D.Equals(Arc1, Arc2);
-            return result;
+            return !Arc3D.Equals(Arc1, Arc2);
         }
         #endregion Operator methods
 
