@@ -37,7 +37,7 @@ namespace Dorriria.Operations
     {
       // The null pointers and zero count pass no extra data to tree_init. The true argument is
       // passed to GetOpMgrTreeCtrl when fetching the tree control.
-      Module1.tree_init(Module1.GetOpMgrTreeCtrl(true), null, (char*)0, 0);
+      Module1.tree_init(Module1.GetOpMgrTreeCtrl(true), null, null, 0);
     }
 
     /// <summary>
@@ -422,13 +422,13 @@ namespace Dorriria.Operations
       {
         //The Refresh method doesn't return the actual state of refresh directly, so
         //we set the state, get back the previous state, and restore it.
-        bool TakenOut;
+        bool PreviousState;
         // Enabling refresh returns the state it had before the call. That previous value is the
         // one reported.
-        TakenOut = Module1.OMenableRefresh(true);
+        PreviousState = Module1.OMenableRefresh(true);
         // Restoring the previous state keeps this getter from enabling refresh as a side effect.
-        Module1.OMenableRefresh(TakenOut);
-        return TakenOut;
+        Module1.OMenableRefresh(PreviousState);
+        return PreviousState;
       }
       set
       {
