@@ -627,13 +627,11 @@ namespace Dorriria.Operations
       {
         get
         {
-          // DisableDuplicateToolCheck is stored in m_bDoDupToolCheck, so true here means
-          // "disable", despite the field name.
-          return m_bDoDupToolCheck;
+          return m_bDisableDupToolCheck;
         }
         set
         {
-          m_bDoDupToolCheck = value;
+          m_bDisableDupToolCheck = value;
         }
       }
       /// <summary>
@@ -660,13 +658,11 @@ namespace Dorriria.Operations
       {
         get
         {
-          // CaseSensitiveNameMatch is stored in m_WarnIfNotFound. Both names refer to this one
-          // field.
-          return m_WarnIfNotFound;
+          return m_bCaseSensitiveNameMatch;
         }
         set
         {
-          m_WarnIfNotFound = value;
+          m_bCaseSensitiveNameMatch = value;
         }
       }
 
@@ -732,8 +728,8 @@ namespace Dorriria.Operations
       private bool m_bImportOpsGeom;
       private bool m_bImportOpsGroup;
       private bool m_bCalcFeedandSpeed;
-      private bool m_bDoDupToolCheck;
-      private bool m_WarnIfNotFound;
+      private bool m_bDisableDupToolCheck;
+      private bool m_bCaseSensitiveNameMatch;
 
       #endregion
     }
