@@ -28,7 +28,7 @@ namespace Dorriria.Operations
 		/// True = Perpendicular, False = Smooth
 		/// </remarks>
 		[MarshalAs(UnmanagedType.U1)]
-		private bool PerpendicularEntr;
+		private bool PerpendicularEntryExit;
 
 		/// <summary>
 		///Size of Overlay distance in inches or millimetres
@@ -135,13 +135,13 @@ namespace Dorriria.Operations
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return this.PerpendicularEntr;
+				return this.PerpendicularEntryExit;
 			}
 
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				this.PerpendicularEntr = value;
+				this.PerpendicularEntryExit = value;
 			}
 		}
 
@@ -189,7 +189,7 @@ namespace Dorriria.Operations
 		/// <summary>
 		/// Plunge angle of the tool
 		/// </summary>
-		private double PlungeAngl;
+		private double ToolPlungeAngle;
 
 		/// <summary>
 		/// Helix tolerance setting
@@ -199,7 +199,7 @@ namespace Dorriria.Operations
 		/// <summary>
 		/// Step over distance
 		/// </summary>
-		private double Overla;
+		private double StepOverDistance;
 
 		/// <summary>
 		/// Number of Finish passes
@@ -330,12 +330,12 @@ namespace Dorriria.Operations
 		{
 			get
 			{
-				return this.PlungeAngl;
+				return this.ToolPlungeAngle;
 			}
 
 			set
 			{
-				this.PlungeAngl = value;
+				this.ToolPlungeAngle = value;
 			}
 		}
 
@@ -362,14 +362,12 @@ namespace Dorriria.Operations
 		{
 			get
 			{
-				// The property is named StepOver but reads the Overla field. Both names refer to
-				// the same stored value.
-				return this.Overla;
+				return this.StepOverDistance;
 			}
 
 			set
 			{
-				this.Overla = value;
+				this.StepOverDistance = value;
 			}
 		}
 
