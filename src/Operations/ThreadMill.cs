@@ -36,7 +36,7 @@ namespace Dorriria.Operations
 		/// <summary>
 		/// Overlap distance as a fraction of tool diameter
 		/// </summary>
-		private double DOverTol;
+		private double OverlapFraction;
 
 		/// <summary>
 		/// Thread start angle in degrees
@@ -46,7 +46,7 @@ namespace Dorriria.Operations
 		/// <summary>
 		/// Taper angle
 		/// </summary>
-		private double TperAngl;
+		private double ThreadTaperAngle;
 
 		/// <summary>
 		/// Linearize helixes
@@ -60,12 +60,12 @@ namespace Dorriria.Operations
 		/// <summary>
 		/// Helix tolerance
 		/// </summary>
-		private double Toleranc;
+		private double HelixTolerance;
 
 		/// <summary>
 		/// Direction of the thread relative to the top or bottom of the cutting tool
 		/// </summary>
-		private ThreadDirectionTopOrBottom TopOf;
+		private ThreadDirectionTopOrBottom TopOrBottomOfTool;
 
 		/// <summary>
 		/// Direction of the thread relative to the left or right hand of the cutting tool
@@ -75,7 +75,7 @@ namespace Dorriria.Operations
 		/// <summary>
 		/// Thread type
 		/// </summary>
-		private ThreadType TeeType;
+		private ThreadType TypeOfThread;
 
 		#region Public Interface
 
@@ -209,14 +209,14 @@ namespace Dorriria.Operations
 		{
 			get
 			{
-				// OverCutAllowance reads the DOverTol field. The field comment calls it a fraction
+				// OverCutAllowance reads the OverlapFraction field. The field comment calls it a fraction
 				// of tool diameter, so a value like 0.1 on a 10 mm tool means 1 mm.
-				return this.DOverTol;
+				return this.OverlapFraction;
 			}
 
 			set
 			{
-				this.DOverTol = value;
+				this.OverlapFraction = value;
 			}
 		}
 
@@ -244,12 +244,12 @@ namespace Dorriria.Operations
 		{
 			get
 			{
-				return this.TperAngl;
+				return this.ThreadTaperAngle;
 			}
 
 			set
 			{
-				this.TperAngl = value;
+				this.ThreadTaperAngle = value;
 			}
 		}
 
@@ -282,12 +282,12 @@ namespace Dorriria.Operations
 			{
 				// This is the helix tolerance used by the operation. It is separate from
 				// SystemTolerance, which only governs the equality tests.
-				return this.Toleranc;
+				return this.HelixTolerance;
 			}
 
 			set
 			{
-				this.Toleranc = value;
+				this.HelixTolerance = value;
 			}
 		}
 
@@ -301,12 +301,12 @@ namespace Dorriria.Operations
 			{
 				// The enum values are stored and compared as they are, with no range check, so any
 				// value of the enum type is accepted.
-				return this.TopOf;
+				return this.TopOrBottomOfTool;
 			}
 
 			set
 			{
-				this.TopOf = value;
+				this.TopOrBottomOfTool = value;
 			}
 		}
 
@@ -334,12 +334,12 @@ namespace Dorriria.Operations
 		{
 			get
 			{
-				return this.TeeType;
+				return this.TypeOfThread;
 			}
 
 			set
 			{
-				this.TeeType = value;
+				this.TypeOfThread = value;
 			}
 		}
 
@@ -359,7 +359,7 @@ namespace Dorriria.Operations
 		/// <summary>
 		/// Arc clearance
 		/// </summary>
-		private double ArcClearanc;
+		private double ClearanceOfEntryExitArc;
 
 		/// <summary>
 		/// Length of the line for entry or exit
@@ -370,13 +370,13 @@ namespace Dorriria.Operations
 		/// Start the tool path at radial center false or true
 		/// </summary>
 		[MarshalAs(UnmanagedType.U1)]
-		private bool StartAtCent;
+		private bool StartAtRadialCenter;
 
 		/// <summary>
 		/// Perpendicular or tangent entry false or true
 		/// </summary>
 		[MarshalAs(UnmanagedType.U1)]
-		private bool PerpendicularEntr;
+		private bool PerpendicularEntryExit;
 
 		/// <summary>
 		/// Do the entry and exit motions occur at top of the thread
@@ -462,12 +462,12 @@ namespace Dorriria.Operations
 		{
 			get
 			{
-				return this.ArcClearanc;
+				return this.ClearanceOfEntryExitArc;
 			}
 
 			set
 			{
-				this.ArcClearanc = value;
+				this.ClearanceOfEntryExitArc = value;
 			}
 		}
 
@@ -496,14 +496,14 @@ namespace Dorriria.Operations
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return this.StartAtCent;
+				return this.StartAtRadialCenter;
 			}
 
 			// One-byte marshalling matches the U1 field so the native struct keeps its size.
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				this.StartAtCent = value;
+				this.StartAtRadialCenter = value;
 			}
 		}
 
@@ -516,13 +516,13 @@ namespace Dorriria.Operations
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return this.PerpendicularEntr;
+				return this.PerpendicularEntryExit;
 			}
 
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				this.PerpendicularEntr = value;
+				this.PerpendicularEntryExit = value;
 			}
 		}
 
