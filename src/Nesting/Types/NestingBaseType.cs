@@ -35,15 +35,15 @@ namespace Dorriria.Nesting.Types
         /// Set to the initial Data value; SetToDefault restores this value.
         /// </summary>
         protected T Default; // read in from file
-        protected string Output; // name of associated member as used in file
+        protected string Name; // name of associated member as used in file
 
         public T Data;
 
-        internal NestingItem(T Data, string Output)
+        internal NestingItem(T Data, string Name)
         {
             this.Data = Data;
             this.Default = Data;
-            this.Output = Output;
+            this.Name = Name;
         }
 
         internal T GetData()
@@ -62,35 +62,30 @@ namespace Dorriria.Nesting.Types
         /// <returns>Data=Value.</returns>
         internal override string GetOutput()
         {
-            StringBuilder t1 = null;
-            StringBuilder t2 = null;
-
-            t1 = new StringBuilder();
-            t2 = new StringBuilder();
+            StringBuilder valueText = new StringBuilder();
+            StringBuilder line = new StringBuilder();
            
             // test for booleans...
-            t1.AppendFormat(CultureInfo.InvariantCulture, "{0}", Data);  // override for working nest bool "no" or "yes".
+            valueText.AppendFormat(CultureInfo.InvariantCulture, "{0}", Data);  // override for working nest bool "no" or "yes".
 
             // Booleans are written as yes or no, matching what ReadData converts back to true or
             // false.
             if (Data.GetType() == typeof(System.Boolean))
             {
-                t1 = ((bool) (object)Data) ? new StringBuilder("yes") : new StringBuilder("no");
+                valueText = ((bool) (object)Data) ? new StringBuilder("yes") : new StringBuilder("no");
             }
 
-            string Replace = t1.ToString();
-            string test = this.Output; // name of setting
+            string value = valueText.ToString();
             string sFormat = "{0}={1}";
-            // Example: Output "Gap" with Data 2.5 produces "Gap=2.5".
-            t2.AppendFormat(sFormat, test, Replace);
+            // Example: Name "Gap" with Data 2.5 produces "Gap=2.5".
+            line.AppendFormat(sFormat, this.Name, value);
 
-            string x = t2.ToString();
-            return x;
+            return line.ToString();
         }
 
         internal override string GetName()
         {
-            return this.Output;
+            return this.Name;
         }
 
         internal override void SetToDefault()
