@@ -34,12 +34,12 @@ namespace Dorriria.Nesting.Types
             IEnumerator e = null;
             IEnumerator e2 = null;
 
-            NestingBase message = null;
+            NestingBase member = null;
             string addstring = null;
 
             e = null;
             e2 = null;
-            message = null;
+            member = null;
             addstring = null;
 
             // Members are written first, in the order they were added, and then the unmatched
@@ -48,8 +48,8 @@ namespace Dorriria.Nesting.Types
 
             while (e.MoveNext())
             {
-                message = (NestingBase)e.Current;
-                Stream.WriteLine(message.GetOutput());
+                member = (NestingBase)e.Current;
+                Stream.WriteLine(member.GetOutput());
             }
 
             // Print additional strings
