@@ -96,12 +96,12 @@ namespace Dorriria.Nesting.Types
             string s = null;
             string[] words = null;
             string[] parts = null;
-            string[] s1 = null;
+            string[] headerSeparators = null;
 
 
             IEnumerator e = null;
             NestingBase member = null;
-            bool Locate;
+            bool found;
 
             s = null;
             char[] splitter = delimiter.ToCharArray();
@@ -109,18 +109,18 @@ namespace Dorriria.Nesting.Types
 
             parts = null;
 
-            s1 = new string[4];
-            s1[0] = "[PARAMETERS";
-            s1[1] = "[SHEET";
-            s1[2] = "[PART";
-            s1[3] = "]";
+            headerSeparators = new string[4];
+            headerSeparators[0] = "[PARAMETERS";
+            headerSeparators[1] = "[SHEET";
+            headerSeparators[2] = "[PART";
+            headerSeparators[3] = "]";
 
             // Discover the section id
             if (SectionHeader != null)
             {
                 // Strips the bracketed header words; for example "[SHEET3]" leaves "3". A header
                 // without a number throws from ToInt32.
-                parts = SectionHeader.Split(s1, StringSplitOptions.RemoveEmptyEntries);
+                parts = SectionHeader.Split(headerSeparators, StringSplitOptions.RemoveEmptyEntries);
                 if (parts != null && parts.Length > 0 && parts[0] != null)
                 {
                     SectionNumber = Convert.ToInt32(parts[0]); // coerce
@@ -131,7 +131,7 @@ namespace Dorriria.Nesting.Types
             while (Stream.Peek() >= 0
                 && Stream.Peek() != '[')
             {
-                Locate = false;
+                found = false;
                 s = Stream.ReadLine();
                 // Splits only at the first '=', so values that contain '=' stay whole.
                 words = s.Split(splitter, 2);
@@ -169,14 +169,14 @@ namespace Dorriria.Nesting.Types
                         // A badly formed value throws from inside SetNestData and stops the
                         // reading loop.
                         member.SetNestData(words[1]);
-                        Locate = true;
+                        found = true;
                         break;
                     } // end-if
 
                 } // end-while
 
                 // Unmatched lines are saved and written back out by Commit.
-                if (!Locate)
+                if (!found)
                     AdditionalStrings.Add(s);
 
             } // end-while sectionnid
