@@ -269,9 +269,9 @@ namespace Dorriria.Nesting
                 // lost as soon as this succeeds.
                 NestingWriter = new StreamWriter(NewFilePath);
             }
-            catch (System.UnauthorizedAccessException unAuthexAccessException)
+            catch (System.UnauthorizedAccessException unauthorizedAccessException)
             {
-                UnauthorizedAccessException uException = unAuthexAccessException;
+                UnauthorizedAccessException uException = unauthorizedAccessException;
                 dialogMessage = NETHook.ResourceStrings.ApplicationStrings.GetString("NestingFileError5");
                 dialogTitle = NETHook.ResourceStrings.ApplicationStrings.GetString("NestingFileError1");
                 errorString = new StringBuilder();
