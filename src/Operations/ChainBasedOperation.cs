@@ -58,8 +58,7 @@ namespace Dorriria.Operations
                 counts[i] = chainIDs.Length;
                 ids.AddRange(chainIDs);
             }
-            int[] allIDs = ids.ToArray();
-            fixed (int* pIDs = allIDs, pCounts = counts)
+            fixed (int* pIDs = ids.ToArray(), pCounts = counts)
             {
                 return Module1.op_set_chains(this.m_OpID, pIDs, pCounts, chains.Length);
             }
