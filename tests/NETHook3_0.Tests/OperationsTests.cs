@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Dorriria.Curves;
 using Dorriria.Database;
+using Dorriria.IO.Types;
 using Dorriria.Support;
 using Dorriria.Tools;
 using Dorriria.Operations;
@@ -72,7 +73,7 @@ public class OperationsTests
 		Assert.True(slot.Commit());
 		Assert.Equal(new[] { arc.GetEntityID() }, Module1.Operations[1].Chains[0]);
 		// A chain that is not 2D (an arc in the Front view) is refused; the operation keeps its chain.
-		ArcGeometry upright = new ArcGeometry((short)2, new Dorriria.Math.Point3D(), 1, 90, 180);
+		ArcGeometry upright = new ArcGeometry((short)SystemPlaneType.Front, new Dorriria.Math.Point3D(), 1, 90, 180);
 		Assert.True(upright.Commit());
 		slot.SetChainArray(new[] { new Chain(new CurveGeometry[] { upright }) });
 		Assert.True(slot.Commit());
