@@ -130,7 +130,7 @@ public class OperationsTests
 	{
 		SlotMillCutParams a = new SlotMillCutParams { Overlap = 0.1 }, b = a;
 		b.Overlap += Module1.system_tolerance / 2;
-		Assert.True(a == b && a.Equals((object)b));
+		Assert.True(a == b && a.Equals(b));
 		b.LeaveStock.Floor = Module1.system_tolerance * 2;
 		Assert.True(a != b);
 
