@@ -290,8 +290,7 @@ namespace Dorriria.Operations
 		/// </summary>
 		public bool RampEntryEnabled
 		{
-			// One-byte marshalling here matches the U1 fields. RampEntry carries no MarshalAs of
-			// its own, so it uses the default bool marshalling.
+			// One-byte marshalling here matches the U1 fields.
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{

@@ -34,7 +34,7 @@ namespace Dorriria.Nesting.Types
         /// <summary>
         /// Set to the initial Data value; SetToDefault restores this value.
         /// </summary>
-        protected T Default; // read in from file
+        protected T Default;
         protected string Name; // name of associated member as used in file
 
         public T Data;
