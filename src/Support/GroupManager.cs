@@ -30,7 +30,7 @@ namespace Dorriria.Support
         /// <returns> An object representing the new group </returns>
         public unsafe static Group NewGroup(string NewGroupName, ProductType Product, string MachineName)
         {
-            Group GroupID = null;
+            Group newGroup = null;
             char* cGroupName = null;
 
             // A blank or whitespace-only name is sent to the native side as a null pointer, so the
@@ -49,28 +49,28 @@ namespace Dorriria.Support
  
             // The group is created from the native name, so the name must stay allocated until
             // this call returns.
-            op_group* OperationType = Module1.OMcreateGroup(cGroupName, (byte)Product, 0, false, true);
+            op_group* newNode = Module1.OMcreateGroup(cGroupName, (byte)Product, 0, false, true);
             // The native name is freed right after the create call in every case; releasing a null
             // pointer is expected when no name was given.
             ConversionUtil.ReleaseNativeString(cGroupName);
 
-            if (OperationType != null)
+            if (newNode != null)
             {
                 // The wrapper holds only the native Uid, not the op_group pointer.
-                GroupID = new Group(OperationType->Uid);
+                newGroup = new Group(newNode->Uid);
                 
                 if(!string.IsNullOrWhiteSpace(MachineName))
                 {
                     // If the machine cannot be assigned, null is returned, but the group created
                     // above is kept.
-                    if(!SetMachineInGroup(GroupID, MachineName))
+                    if(!SetMachineInGroup(newGroup, MachineName))
                         return null;
                 }
             }
             else
                 return null;
 
-            return GroupID;
+            return newGroup;
         }
 
         /// <summary>
@@ -234,10 +234,10 @@ namespace Dorriria.Support
         {
             Group activeGroup = null;
             // Returns null when no group is active.
-            op_group* OperationType = Module1.OMgetActiveGroup(false);
+            op_group* node = Module1.OMgetActiveGroup(false);
 
-            if(OperationType != null)
-                activeGroup = new Group(OperationType->Uid);
+            if(node != null)
+                activeGroup = new Group(node->Uid);
 
             return activeGroup;
         }
@@ -252,10 +252,10 @@ namespace Dorriria.Support
         public static unsafe Group GetActiveMachineGroup()
         {
             Group activeGroup = null;
-            op_group* OperationType = Module1.OMgetActiveMachineGroup(false);
+            op_group* node = Module1.OMgetActiveMachineGroup(false);
 
-            if (OperationType != null)
-                activeGroup = new Group(OperationType->Uid);
+            if (node != null)
+                activeGroup = new Group(node->Uid);
 
             return activeGroup;
         }
@@ -294,10 +294,10 @@ namespace Dorriria.Support
             // A null name returns null without searching.
             if (GroupName != null)
             {
-                op_group* OperationType = GetGroupNode(GroupName);
+                op_group* node = GetGroupNode(GroupName);
 
-                if (OperationType != null)
-                    foundgroup = new Group(OperationType->Uid);
+                if (node != null)
+                    foundgroup = new Group(node->Uid);
                 else return null;                
             }
             else return null;
@@ -314,10 +314,10 @@ namespace Dorriria.Support
         {
             Group foundgroup;
             // An unknown ID gives a null node and a null result.
-            op_group* OperationType = GetGroupNode(GroupID);
+            op_group* node = GetGroupNode(GroupID);
 
-            if (OperationType != null)
-                foundgroup = new Group(OperationType->Uid);
+            if (node != null)
+                foundgroup = new Group(node->Uid);
             else return null;
 
             return foundgroup;
