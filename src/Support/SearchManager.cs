@@ -143,7 +143,7 @@ namespace Dorriria.Support
     {
       // Mask value 4 picks the selected part of the geometry database. It must stay distinct from
       // the group (2) and result (8) masks used below.
-      return GetAllGeometryByMask(4);
+      return GetAllGeometryByMask(Module1.SEL_SELECTED);
     }
 
     /// <summary>
@@ -155,7 +155,7 @@ namespace Dorriria.Support
     {
       // Mask value 2 picks the group part of the database. It is distinct from the selected (4)
       // and result (8) values.
-      return GetAllGeometryByMask(2);
+      return GetAllGeometryByMask(Module1.SEL_GROUP);
     }
 
     /// <summary>
@@ -167,7 +167,7 @@ namespace Dorriria.Support
     {
       // Mask value 8 picks the result part of the database. It is distinct from the group (2) and
       // selected (4) values.
-      return GetAllGeometryByMask(8);
+      return GetAllGeometryByMask(Module1.SEL_RESULT);
     }
 
     /// <summary>
