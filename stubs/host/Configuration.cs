@@ -3,6 +3,7 @@
 // "registry variables". Not the host itself: see README.
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using Dorriria.Database.Types;
 
 internal partial class Module1
 {
@@ -17,10 +18,10 @@ internal partial class Module1
 		ConfigurationReloads++;
 	}
 
-	/// <summary>Changes to the metric or inch configuration; change code 1 converts the values.</summary>
+	/// <summary>Changes to the metric or inch configuration; ConvertValues converts the values.</summary>
 	internal static void ChangeConfiguration([MarshalAs(UnmanagedType.U1)] bool metric, short changeType, [MarshalAs(UnmanagedType.U1)] bool regenerateSolids)
 	{
-		SetUnits(metric, changeType == 1);
+		SetUnits(metric, changeType == (short)ConfigurationChangeType.ConvertValues);
 	}
 
 	internal static void FreeVariableRegistry()

@@ -2,6 +2,7 @@
 // (the value of MessageLogAction), and the requests to show the log window, which is counted here
 // instead of being shown. Not the host itself: see README.
 using System.Collections.Generic;
+using Dorriria.IO.Types;
 
 internal partial class Module1
 {
@@ -16,7 +17,7 @@ internal partial class Module1
 	/// <summary>The event log, oldest entry first.</summary>
 	internal static readonly List<EventLogEntry> EventLogEntries = new List<EventLogEntry>();
 
-	/// <summary>The action taken when an entry is added: 1 also shows the log.</summary>
+	/// <summary>The action taken when an entry is added: LogAndShow also shows the log.</summary>
 	internal static int MessageReportAction;
 
 	/// <summary>How many times the log window was asked for.</summary>
@@ -25,7 +26,7 @@ internal partial class Module1
 	internal static unsafe void LogDorririaEvent(int severity, char* source, char* message)
 	{
 		EventLogEntries.Add(new EventLogEntry { Severity = severity, Source = new string(source), Message = new string(message) });
-		if (MessageReportAction == 1)
+		if (MessageReportAction == (int)MessageLogAction.LogAndShow)
 		{
 			ShowDorririaEventLog();
 		}

@@ -3,6 +3,7 @@
 // and the mill/drill classification of the type codes. Not the host itself: see README.
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using Dorriria.Database.Types;
 
 /// <summary>Host tool record; strings are NUL-terminated UTF-16 buffers.</summary>
 [StructLayout(LayoutKind.Sequential)]
@@ -67,13 +68,13 @@ public unsafe struct tp_tool
 internal partial class Module1
 {
 	/// <summary>Tool type codes: 0 undefined, 1..15 the kinds the library names.</summary>
-	internal const short TL_UNDEFINED = 0, TL_LAST_TYPE = 15;
+	internal const short TL_UNDEFINED = (short)ToolType.Undefined, TL_LAST_TYPE = (short)ToolType.TapRight;
 
 	/// <summary>Mill cutter type codes: chamfer, dovetail, spherical, face, radius and slot mills.</summary>
-	internal static readonly short[] MillToolTypes = { 4, 7, 8, 9, 10, 12 };
+	internal static readonly short[] MillToolTypes = { (short)ToolType.ChamferMill, (short)ToolType.DovetailMill, (short)ToolType.EndMillSphere, (short)ToolType.FaceMill, (short)ToolType.RadiusMill, (short)ToolType.SlotMill };
 
 	/// <summary>Hole-making type codes: block drill, bore, center drill, counterbore, countersink, reamer, spot drill, taps.</summary>
-	internal static readonly short[] DrillToolTypes = { 1, 2, 3, 5, 6, 11, 13, 14, 15 };
+	internal static readonly short[] DrillToolTypes = { (short)ToolType.BlockDrill, (short)ToolType.Bore, (short)ToolType.CenterDrill, (short)ToolType.CounterBore, (short)ToolType.CounterSink, (short)ToolType.Reamer, (short)ToolType.SpotDrill, (short)ToolType.TapLeft, (short)ToolType.TapRight };
 
 	/// <summary>The tool list, by slot.</summary>
 	internal static readonly SortedDictionary<int, tp_tool> ToolList = new SortedDictionary<int, tp_tool>();
@@ -105,11 +106,11 @@ internal partial class Module1
 			t.plunge = 5.0;
 			t.retract = 20.0;
 			t.flutes = (short)(tl_isdrill(type) ? 2 : 4);
-			t.tip_angle = (type == 3 || type == 4 || type == 6 || type == 13) ? 90.0 : tl_isdrill(type) ? 118.0 : 0.0;
-			if (type == 8)
+			t.tip_angle = (type == (short)ToolType.CenterDrill || type == (short)ToolType.ChamferMill || type == (short)ToolType.CounterSink || type == (short)ToolType.SpotDrill) ? 90.0 : tl_isdrill(type) ? 118.0 : 0.0;
+			if (type == (short)ToolType.EndMillSphere)
 			{
 				t.corner_rad = 0.25;
-				t.rad_type = 2;
+				t.rad_type = (short)ToolRadiusType.Full;
 			}
 			defaults[type] = t;
 		}
