@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using Dorriria.Database.Types;
 
 /// <summary>Host parameter string: a NUL-terminated UTF-16 buffer.</summary>
 public unsafe struct pm_string
@@ -63,7 +64,7 @@ internal unsafe partial class Module1
 		group_table = new List<IntPtr>();
 		MachineGroupUids.Clear();
 		NextGroupUid = 1;
-		OMcreateGroup(null, 1, 0, false, true);
+		OMcreateGroup(null, (byte)ProductType.Mill, 0, false, true);
 	}
 
 	/// <summary>The group with a uid; null when there is none.</summary>
@@ -129,7 +130,7 @@ internal unsafe partial class Module1
 	{
 		op_group* g = FindGroup(OpActiveGroup);
 		if (g == null && create)
-			g = OMcreateGroup(null, 1, 0, false, true);
+			g = OMcreateGroup(null, (byte)ProductType.Mill, 0, false, true);
 		return g;
 	}
 
