@@ -114,7 +114,7 @@ internal partial class Module1
 		LevelRow row = FindLevel(level);
 		if (row == null)
 			return false;
-		CopyLevelText(row.Name, name, size);
+		CopyHostString(name, row.Name, size);
 		return true;
 	}
 
@@ -124,16 +124,8 @@ internal partial class Module1
 		LevelRow row = FindLevel(level);
 		if (row == null)
 			return false;
-		CopyLevelText(row.SetName, name, size);
+		CopyHostString(name, row.SetName, size);
 		return true;
-	}
-
-	private static unsafe void CopyLevelText(string text, char* buffer, int size)
-	{
-		int n = System.Math.Min(text.Length, size - 1);
-		for (int i = 0; i < n; i++)
-			buffer[i] = text[i];
-		buffer[n] = '\0';
 	}
 
 	/// <summary>The smallest existing level number above the given one, or 0 when there is none.</summary>
