@@ -200,8 +200,7 @@ namespace Dorriria.Support
         public static MillStockData GetStockData()
         {
             // In these overloads a machine group ID of 0 stands for the current machine group.
-            var data = GetStockData(0);
-            return data;
+            return GetStockData(0);
         }
 
         /// <summary>
@@ -264,8 +263,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetStockData(MillStockData data)
         {
-            bool successful = SetStockData(data, 0);
-            return successful;
+            return SetStockData(data, 0);
         }
 
         /// <summary>
@@ -403,8 +401,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetToEntity(Geometry geometry)
         {
-            bool success = SetToEntity(geometry, 0);
-            return success;
+            return SetToEntity(geometry, 0);
         }
 
         /// <summary>
@@ -413,8 +410,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetToNciExtents()
         {
-            bool success = SetToNciExtents(0);
-            return success;
+            return SetToNciExtents(0);
         }
 
         /// <summary>
@@ -442,8 +438,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetToTwoPoints(Point3D lowerLeft, Point3D upperRight, int machineGroupID)
         {
-            bool success = SetToRectangularBoundingBox(lowerLeft, upperRight, machineGroupID);
-            return success;
+            return SetToRectangularBoundingBox(lowerLeft, upperRight, machineGroupID);
         }
 
         /// <summary>
@@ -455,8 +450,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetToTwoPoints(Point3D lowerLeft, Point3D upperRight)
         {
-            bool success = SetToTwoPoints(lowerLeft, upperRight, 0);
-            return success;
+            return SetToTwoPoints(lowerLeft, upperRight, 0);
         }
 
         /// <summary>
@@ -465,8 +459,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetToAllSolids(int machineGroupID)
         {
-            bool success = SetToAllEntitiesOfType(SOLID_MASK, machineGroupID);
-            return success;
+            return SetToAllEntitiesOfType(SOLID_MASK, machineGroupID);
         }
 
         /// <summary>
@@ -475,8 +468,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetToAllSolids()
         {
-            bool success = SetToAllSolids(0);
-            return success;
+            return SetToAllSolids(0);
         }
 
         /// <summary>
@@ -485,8 +477,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetToAllSurfaces(int machineGroupID)
         {
-            bool success = SetToAllEntitiesOfType(SURFACE_MASK, machineGroupID);
-            return success;
+            return SetToAllEntitiesOfType(SURFACE_MASK, machineGroupID);
         }
 
         /// <summary>
@@ -495,8 +486,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetToAllSurfaces()
         {
-            bool success = SetToAllSurfaces(0);
-            return success;
+            return SetToAllSurfaces(0);
         }
 
         /// <summary>
@@ -505,8 +495,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetToAllEntities(int machineGroupID)
         {
-            bool success = SetToAllEntitiesOfType(ENTITY_MASK_STOCK, machineGroupID);
-            return success;
+            return SetToAllEntitiesOfType(ENTITY_MASK_STOCK, machineGroupID);
         }
 
         /// <summary>
@@ -515,8 +504,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetToAllEntities()
         {
-            bool success = SetToAllEntities(0);
-            return success;
+            return SetToAllEntities(0);
         }
 
         /// <summary>
@@ -582,8 +570,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetToStlFile(string filename)
         {
-            bool success = SetToStlFile(filename, 0);
-            return success;
+            return SetToStlFile(filename, 0);
         }
 
 
@@ -600,8 +587,7 @@ namespace Dorriria.Support
         public static bool SetToRectangularBoundingBox(ValueType lowerLeft, ValueType upperRight)
         {
             // Takes ValueType arguments, so Point3D values are boxed when they are passed in.
-            bool success = SetToRectangularBoundingBox(lowerLeft, upperRight, 0);
-            return success;
+            return SetToRectangularBoundingBox(lowerLeft, upperRight, 0);
         }
 
         /// <summary>
@@ -644,8 +630,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetToCylindricalBoundingBox(ValueType cylinderPoint, ValueType cylinderVector, ValueType radiusAndHeight)
         {
-            bool success = SetToCylindricalBoundingBox(cylinderPoint, cylinderVector, radiusAndHeight, 0);
-            return success;
+            return SetToCylindricalBoundingBox(cylinderPoint, cylinderVector, radiusAndHeight, 0);
         }
 
         /// <summary>
@@ -694,10 +679,8 @@ namespace Dorriria.Support
                 stockData = GetStockData(machineGrouID);
                 // Origin, size and cylinder dimensions are zeroed. Shape, plane and display
                 // settings are kept as they were.
-                Point3D stockOrigin = new Point3D(0, 0, 0);
-				stockData.StockOrigin = stockOrigin;
-                Point3D stockSize = new Point3D(0, 0, 0);
-				stockData.StockSize = stockSize;
+				stockData.StockOrigin = new Point3D(0, 0, 0);
+				stockData.StockSize = new Point3D(0, 0, 0);
 				stockData.CylinderDiameter = 0;
 				stockData.CylinderHeight = 0;
 				success = SetStockData(stockData, machineGrouID);
@@ -716,8 +699,7 @@ namespace Dorriria.Support
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool UnselectAll()
         {
-            bool success = UnselectAll(0);
-            return success;
+            return UnselectAll(0);
         }
 
         /// <summary>
