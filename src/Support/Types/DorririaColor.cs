@@ -79,7 +79,7 @@ namespace Dorriria.Support.Types
             // If GetColorRGB fails, its result is ignored and the caller gets whatever is left in
             // the color, starting from 0,0,0.
             DorririaColor color = new DorririaColor();
-            bool success = GetColorRGB(colorNumber, ref color);
+            GetColorRGB(colorNumber, ref color);
             return color;
         }
 
@@ -89,8 +89,7 @@ namespace Dorriria.Support.Types
         /// <returns>A string in the format of DorririaColor: R=..., G=..., B=...</returns>
         public override string ToString()
         {
-            string str = string.Format("DorririaColor: R={0}, G={1}, B={2}", R, G, B);
-            return str;
+            return string.Format("DorririaColor: R={0}, G={1}, B={2}", R, G, B);
         }
 
         /// <summary>
@@ -103,8 +102,7 @@ namespace Dorriria.Support.Types
         public static bool Equals(DorririaColor color1, DorririaColor color2)
         {
             // Only the three channels are compared.
-            bool result = (color1.R == color2.R && color1.G == color2.G && color1.B == color2.B) ? true : false;
-            return result;
+            return color1.R == color2.R && color1.G == color2.G && color1.B == color2.B;
         }
 
         /// <summary>
@@ -116,22 +114,19 @@ namespace Dorriria.Support.Types
         public override bool Equals(object obj)
         {
             // Null or an object that is not a DorririaColor is not equal.
-            bool result = obj is DorririaColor && DorririaColor.Equals(this, (DorririaColor)obj);
-            return result;
+            return obj is DorririaColor && DorririaColor.Equals(this, (DorririaColor)obj);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator ==(DorririaColor color1, DorririaColor color2)
         {
-            bool result = DorririaColor.Equals(color1, color2);
-            return result;
+            return DorririaColor.Equals(color1, color2);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator !=(DorririaColor color1, DorririaColor color2)
         {
-            bool result = !DorririaColor.Equals(color1, color2);
-            return result;
+            return !DorririaColor.Equals(color1, color2);
         }
 
         /// <summary>
