@@ -41,8 +41,7 @@ namespace Dorriria.Support
             // The native copy of the name is released right after the call, so the native side
             // must not keep the pointer.
             ConversionUtil.ReleaseNativeString(nativeFilename);
-            bool result = nativeResult;
-            return result;
+            return nativeResult;
         }
         /// <summary>
         /// Closes the opened file.
@@ -129,8 +128,7 @@ namespace Dorriria.Support
             if (nativeSuccessful) Value = new string(nativeValue);
             ConversionUtil.ReleaseNativeString(nativeValue);
             ConversionUtil.ReleaseNativeString(nativeCellname);
-            bool result = nativeSuccessful;
-            return result;
+            return nativeSuccessful;
         }
 
     };

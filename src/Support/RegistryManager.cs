@@ -116,8 +116,7 @@ namespace Dorriria.Support
         public static string DorririaKey()
         {
             // A fixed key name that does not depend on the installed version.
-            string key = @"Software\CNC Software, Inc.\Dorriria 2021";
-            return key;
+            return @"Software\CNC Software, Inc.\Dorriria 2021";
         }
 
         public static string LastInstalledVersion()

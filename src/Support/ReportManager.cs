@@ -71,8 +71,7 @@ namespace Dorriria.Support
         {
             // Forwards every argument unchanged to the full overload and always adds a trailing
             // false. The lists are passed by ref, so that overload can replace the caller's lists.
-            bool success = RunSetupSheetNoDialog(ref dlgItems, ref rpxFiles, anyImages, opImages, colors, opViewMode, useViewer, writePDF, ref xmlFiles, false);
-            return success;
+            return RunSetupSheetNoDialog(ref dlgItems, ref rpxFiles, anyImages, opImages, colors, opViewMode, useViewer, writePDF, ref xmlFiles, false);
         }
 
         /// <summary>

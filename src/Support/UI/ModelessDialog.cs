@@ -54,8 +54,7 @@ namespace Dorriria.Support.UI
         public static bool DialogResultOK()
         {
             // Posts the result to the modeless manager, not to this form instance.
-            bool success = PostDialogResult(DialogResult.OK);
-            return success;
+            return PostDialogResult(DialogResult.OK);
         }
 
         /// <summary>
@@ -68,8 +67,7 @@ namespace Dorriria.Support.UI
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool DialogResultCancel()
         {
-            bool success = PostDialogResult(DialogResult.Cancel);
-            return success;
+            return PostDialogResult(DialogResult.Cancel);
         }
 
         /// <summary>
