@@ -179,7 +179,7 @@ namespace Dorriria.Support
             // This string is allocated with ToLPCTSTR and must be freed with FreeString, not
             // ReleaseNativeString.
             char* mName = ConversionUtil.ToLPCTSTR(MachineName);
-            successStatus = (Module1.SetActiveMachine(mName) == true) ? true : false;
+            successStatus = Module1.SetActiveMachine(mName);
             ConversionUtil.FreeString(mName);
 
             return successStatus;

@@ -127,10 +127,6 @@ namespace Dorriria.Support
             // This error text is returned when the key path cannot be opened.
             string result = Dorriria.NETHook.ResourceStrings.ApplicationStrings.GetString("RegistryError1");
 
-            hKLM = null;
-            hSoftware = null;
-            hCNC = null;
-
             hKLM = Microsoft.Win32.Registry.LocalMachine;
             if (hKLM != null)
                 hSoftware = hKLM.OpenSubKey("Software");
