@@ -65,10 +65,9 @@ namespace Dorriria.Support
     /// <returns>An Entity casted into a View if the resulting view is valid, null otherwise.</returns>
     public static unsafe Dorriria.Database.MCView ViewCaster(view_ent* ViewEnt) 
     {
-      MCView ret = null;
       // The view is built only from the entity's format_important_attributes, so ViewEnt must
       // point to a valid view entity when this runs.
-      ret = new MCView(ViewEnt->format_important_attributes);
+      MCView ret = new MCView(ViewEnt->format_important_attributes);
       // If the built view fails validation, null is returned rather than an unusable object, so
       // callers must check for null.
       if (!ret.Validate())

@@ -37,8 +37,7 @@ namespace Dorriria.Support.UI
         {
             // The handle is read fresh on every call, so it can be zero if the process has no main
             // window yet.
-            Process process = null;
-            process = Process.GetCurrentProcess();
+            Process process = Process.GetCurrentProcess();
 
             DorririaWindow win = new DorririaWindow(process.MainWindowHandle);
             process.Dispose();

@@ -29,7 +29,6 @@ namespace Dorriria.Support.UI
         {
             // Any exception from the tab setup is caught and written to debug output. The handler
             // is still built, with no tab object behind it.
-            Exception ex = null;
             string className = "ModelessDialogTabsHandler";
             try
             {
@@ -37,8 +36,7 @@ namespace Dorriria.Support.UI
             }
             catch (Exception error)
             {
-                ex = error;
-                Debug.WriteLine(ex.Message, className);
+                Debug.WriteLine(error.Message, className);
             }
         }
     }
