@@ -15,8 +15,8 @@ namespace Dorriria.Support
         /// </summary>
         internal Group(string GroupNameToMatch)
         {
-            // -1 is the value that NumberFromName returns when no group has this name.
-            GroupID = NumberFromName(GroupNameToMatch);
+            // -1 is the value that IDFromName returns when no group has this name.
+            GroupID = IDFromName(GroupNameToMatch);
             if (GroupID == -1)
             {
                 throw new InvalidGroupIDException();
@@ -35,19 +35,19 @@ namespace Dorriria.Support
             {
                 throw new InvalidGroupIDException();
             }
-            GroupName = NameFromNumber(GroupIDToMatch);
+            GroupName = NameFromID(GroupIDToMatch);
         }
 
         /// <summary>
         /// Returns whether this ID is a valid existing group ID
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
-        private unsafe static bool IsIDValid(int GroupNumberToMatch)
+        private unsafe static bool IsIDValid(int GroupIDToMatch)
         {
             bool boolResult = false;
 
             // The group counts as existing exactly when a native group node is found for the ID.
-            if (GroupManager.GetGroupNode(GroupNumberToMatch) != null)
+            if (GroupManager.GetGroupNode(GroupIDToMatch) != null)
             {
                 boolResult = true;
             }
@@ -59,7 +59,7 @@ namespace Dorriria.Support
         /// Returns the group ID for the group with the specified name.
         /// Returns -1 if the name is not found.
         /// </summary>
-        private unsafe static int NumberFromName(string GroupNameToMatch)
+        private unsafe static int IDFromName(string GroupNameToMatch)
         {
             int intID = 0;
             // When several groups share the name, the result is whichever node the lookup finds
@@ -80,9 +80,9 @@ namespace Dorriria.Support
         /// Returns the name of the group with the specified ID.
         /// Returns null if the ID is not found.
         /// </summary>
-        private unsafe static string NameFromNumber(int GroupNumberToMatch)
+        private unsafe static string NameFromID(int GroupIDToMatch)
         {
-            op_group* lpGroup = GroupManager.GetGroupNode(GroupNumberToMatch);
+            op_group* lpGroup = GroupManager.GetGroupNode(GroupIDToMatch);
             return lpGroup == null ? null : new string(lpGroup->name);
         }
 
