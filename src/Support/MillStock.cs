@@ -353,7 +353,6 @@ namespace Dorriria.Support
                 geometryType = MESH_MASK;
             }
 
-            bool success;
             if (geometryType > 0)
             {
                 // An entity ID of zero or less counts as unsaved geometry, and the method fails
@@ -361,13 +360,11 @@ namespace Dorriria.Support
                 int geometryID = geometry.GetEntityID();
                 if (geometryID > 0)
                 {
-                    success = SetToEntity(geometryID, geometryType, machineGroupID);
-                    return success;
+                    return SetToEntity(geometryID, geometryType, machineGroupID);
                 }
             }
 
-            success = false;
-            return success;
+            return false;
         }
 
         /// <summary>
