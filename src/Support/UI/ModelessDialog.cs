@@ -31,7 +31,7 @@ namespace Dorriria.Support.UI
             {
                 // The handler is not stored anywhere; the dialog only keeps whatever the tab
                 // object registers for itself.
-                ModelessDialogTabsHandler tabHandler = new ModelessDialogTabsHandler(this);
+                new ModelessDialogTabsHandler(this);
                 constructorCompleted = true;
             }
             finally
