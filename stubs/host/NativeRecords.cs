@@ -1,6 +1,6 @@
-// Stand-in for the CAD host's records that src/Module1.cs holds through owners and vectors: the
-// entity block's base part, the operation extents, the entry table and the tool assembly. Only
-// what the library's code needs is declared. Not the host itself: see README.
+// Stand-in for the CAD host's records that src/Module1.OwnersAndVectors.cs holds through owners and
+// vectors: the entity block's base part, the operation extents, the entry table and the tool
+// assembly. Only what the library's code needs is declared. Not the host itself: see README.
 
 /// <summary>Base part of the host's entity record, at offset 0 of ent; the library clears all 12208 bytes.</summary>
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 12208)]

@@ -1,7 +1,7 @@
-// Stand-in for the COM, ATL and MFC pieces the loader's file (Module1.2.cs) names: COM apartment
-// start and end, BSTRs (length-prefixed UTF-16 on the native heap), VARIANTs, ATL's smart
-// pointers, handles and string manager, MFC's CObject, and _com_issue_error. There is no COM
-// under Mono on Linux, so these are managed bodies working on the given memory.
+// Stand-in for the COM, ATL and MFC pieces the loader's file (Module1.Loader.cs) names: COM
+// apartment start and end, BSTRs (length-prefixed UTF-16 on the native heap), VARIANTs, ATL's smart
+// pointers, handles and string manager, MFC's CObject, and _com_issue_error. There is no COM under
+// Mono on Linux, so these are managed bodies working on the given memory.
 using System;
 using System.Runtime.InteropServices;
 

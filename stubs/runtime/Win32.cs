@@ -1,4 +1,4 @@
-// Stand-in for the Win32 functions the loader's file (Module1.2.cs) names: critical sections,
+// Stand-in for the Win32 functions the loader's file (Module1.Loader.cs) names: critical sections,
 // the thread's last error and RaiseException.
 using System;
 using System.Runtime.InteropServices;

@@ -1,7 +1,7 @@
-// Stand-in for the CAD host's records that src/Module1.3.cs owns through boxes and destroys or
-// copies: the coordinate display mode, point and matrix records, the G-code element, the tool
-// locator and the toolbar/tool records that start with a string or a locator. Only what the
-// library's code needs is declared. Not the host itself: see README.
+// Stand-in for the CAD host's records that src/Module1.BoxesAndTrees.cs owns through boxes and
+// destroys or copies: the coordinate display mode, point and matrix records, the G-code element,
+// the tool locator and the toolbar/tool records that start with a string or a locator. Only what
+// the library's code needs is declared. Not the host itself: see README.
 
 /// <summary>How the host shows its coordinate readout (ViewManager accepts 0, 1 and 2).</summary>
 public enum CoordinateDisplayType

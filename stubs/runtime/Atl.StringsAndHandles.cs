@@ -1,6 +1,6 @@
-// Stand-in for the ATL/MFC classes that src/Module1.3.cs reaches by pointer: the string member it
-// destroys and copies (an owned, NUL-terminated UTF-16 copy on the one native heap), the heap
-// pointer it releases, and the menu and toolbar handles it only passes through.
+// Stand-in for the ATL/MFC classes that src/Module1.BoxesAndTrees.cs reaches by pointer: the string
+// member it destroys and copies (an owned, NUL-terminated UTF-16 copy on the one native heap), the
+// heap pointer it releases, and the menu and toolbar handles it only passes through.
 
 namespace ATL
 {

@@ -1,7 +1,8 @@
-// Stand-in for the C++ standard library types (MSVC STL layout) that src/Module1.cs works on:
-// unique_ptr/shared_ptr pairs, the reference-count block, vector bodies (three 8-byte slots:
-// first, last, end) and the empty allocator, iterator and tag types. Tag types have no fields.
-// Also the shared tags the other Module1 pieces use, and ATL's CTime.
+// Stand-in for the C++ standard library types (MSVC STL layout) that
+// src/Module1.OwnersAndVectors.cs works on: unique_ptr/shared_ptr pairs, the reference-count block,
+// vector bodies (three 8-byte slots: first, last, end) and the empty allocator, iterator and tag
+// types. Tag types have no fields. Also the shared tags the other Module1 pieces use, and ATL's
+// CTime.
 
 /// <summary>vector of 16-byte std.hq items: first, last, end.</summary>
 public unsafe struct Block24_20

@@ -1,8 +1,8 @@
-// Stand-in for the C++ standard library types (MSVC STL layout) that src/Module1.3.cs works on,
-// and the boxes and set that src/Module1.2.cs shares with it: unique_ptr boxes (the pointer at
-// offset 0) and their empty deleters, the int-keyed tree map (1712-byte nodes), the set<int> trees
-// (32-byte nodes), wide and narrow string bodies, and the empty allocator, comparator and tag
-// types. The shared tags and empty bases are in Std.Module1.cs.
+// Stand-in for the C++ standard library types (MSVC STL layout) that src/Module1.BoxesAndTrees.cs
+// works on, and the boxes and set that src/Module1.Loader.cs shares with it: unique_ptr boxes (the
+// pointer at offset 0) and their empty deleters, the int-keyed tree map (1712-byte nodes), the
+// set<int> trees (32-byte nodes), wide and narrow string bodies, and the empty allocator,
+// comparator and tag types. The shared tags and empty bases are in Std.OwnersAndVectors.cs.
 using System.Runtime.InteropServices;
 
 namespace std

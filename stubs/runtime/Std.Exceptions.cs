@@ -1,4 +1,4 @@
-// Stand-in for the C++ standard library types and functions the loader's file (Module1.2.cs)
+// Stand-in for the C++ standard library types and functions the loader's file (Module1.Loader.cs)
 // names: exception_ptr, the exception classes, the debug container bases and a few value holders.
 using System.Runtime.InteropServices;
 
@@ -21,7 +21,7 @@ namespace std
 	}
 
 	public struct StdJwValue { public long _Value; }
-	/// <summary>A set&lt;int&gt; body (head node, count), destroyed through Module1.3's fxt.</summary>
+	/// <summary>A set&lt;int&gt; body (head node, count), destroyed through fxt in Module1.BoxesAndTrees.cs.</summary>
 	public unsafe struct StdLlHandle { public NodeLink* _Myhead; public ulong _Mysize; }
 	public struct StdLvHandle { public long _Value; }
 	public struct StdCbHandle { public long _Value; }

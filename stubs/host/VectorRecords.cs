@@ -1,7 +1,7 @@
-// Stand-in for the CAD host's records that src/Module1.4.cs holds through vectors and owners: the
-// database list entry, the plane rules, the colour table manager, the tool ids and tool mill, the
-// serialisable object and its archive, and the fixed name buffer. Only what the library's code
-// needs is declared. Not the host itself: see README.
+// Stand-in for the CAD host's records that src/Module1.HostVectors.cs holds through vectors and
+// owners: the database list entry, the plane rules, the colour table manager, the tool ids and tool
+// mill, the serialisable object and its archive, and the fixed name buffer. Only what the library's
+// code needs is declared. Not the host itself: see README.
 using System.Runtime.InteropServices;
 
 /// <summary>Host database list entry, held by pointer only.</summary>

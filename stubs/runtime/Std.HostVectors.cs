@@ -1,7 +1,7 @@
-// Stand-in for the C++ standard library types (MSVC STL layout) that src/Module1.4.cs works on:
-// vector bodies (three 8-byte slots: first, last, end) under their storage, core and proxy views,
-// the empty allocators, the shared_ptr-shaped tool-assembly items and the single-pointer holders.
-// The shared tags and empty bases are in Std.Module1.cs.
+// Stand-in for the C++ standard library types (MSVC STL layout) that src/Module1.HostVectors.cs
+// works on: vector bodies (three 8-byte slots: first, last, end) under their storage, core and
+// proxy views, the empty allocators, the shared_ptr-shaped tool-assembly items and the
+// single-pointer holders. The shared tags and empty bases are in Std.OwnersAndVectors.cs.
 
 namespace std
 {
