@@ -480,7 +480,7 @@ internal partial class Module1
   {
     // Frees a block of 32-byte node records. _Count must equal the count the block was allocated
     // with, because the byte size passed here is _Count * 32.
-    Module1.eye((void*) _Ptr, _Count * 32UL);
+    Module1.FreeBytes((void*) _Ptr, _Count * 32UL);
   }
 
   internal static unsafe std.ZeroTagBase* ZeroTagPassThrough(std.ZeroTagBase* b)
@@ -492,7 +492,7 @@ internal partial class Module1
   {
     // Node links are also 32 bytes each. The freed size must match the size allocated, for example
     // 4 links free 128 bytes.
-    Module1.eye((void*) _Ptr, _Count * 32UL);
+    Module1.FreeBytes((void*) _Ptr, _Count * 32UL);
   }
 
   /// <summary>
@@ -1322,7 +1322,7 @@ internal partial class Module1
     {
       Module1.TreeEraseSubtree(_Rootnode->_Right, _Nodesize);
       std.TreeNode* left = _Rootnode->_Left;
-      Module1.eye((void*) _Rootnode, _Nodesize);
+      Module1.FreeBytes((void*) _Rootnode, _Nodesize);
       _Rootnode = left;
     }
   }
@@ -1636,7 +1636,7 @@ internal partial class Module1
   {
     // Tree nodes are 1712 bytes each here. The freed size must match the allocation sized through
     // gef for the same _Count, for example 2 nodes free 3424 bytes.
-    Module1.eye((void*) _Ptr, _Count * 1712UL);
+    Module1.FreeBytes((void*) _Ptr, _Count * 1712UL);
   }
 
   internal static unsafe std.TreeIteratorResult* TreeInsertHint(std.TreeMapBase* b, std.TreeIteratorResult* _Result, std.TreeIteratorResult _Where)

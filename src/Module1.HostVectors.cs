@@ -131,7 +131,7 @@ internal partial class Module1
 
 	internal static unsafe void gnc(std.ListNodeBlock* b, long _Ptr, ulong _Count)
 	{
-		eye((void*)_Ptr, _Count * 8);
+		FreeBytes((void*)_Ptr, _Count * 8);
 	}
 
 	internal static unsafe void ReleaseDataBlock(_bstr_t.Data_t* b)
@@ -326,7 +326,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateVector(std.VectorAllocator* b, int* _Ptr, ulong _Count)
 	{
-		eye(_Ptr, _Count * 4);
+		FreeBytes(_Ptr, _Count * 4);
 	}
 
 	internal static unsafe std.VectorProxy* GetCoreProxyConst(std.VectorCore* b)
@@ -463,7 +463,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocatePtrList(std.PtrListAllocator* b, DB_LIST_ENT** _Ptr, ulong _Count)
 	{
-		eye(_Ptr, _Count * 8);
+		FreeBytes(_Ptr, _Count * 8);
 	}
 
 	internal static unsafe std.PtrListProxy* GetPtrListCoreProxyConst(std.PtrListCore* b)
@@ -650,7 +650,7 @@ internal partial class Module1
 	internal static unsafe void DeallocatePlanes(std.PlaneVectorAllocator* b, Plane* _Ptr, ulong _Count)
 	{
 		// 1216 bytes per element, matching the divisor in GetPlaneCount.
-		eye(_Ptr, _Count * 1216);
+		FreeBytes(_Ptr, _Count * 1216);
 	}
 
 	internal static unsafe std.PlaneVectorAllocator* GetPlaneCoreAllocator(std.PlaneVectorCore* b)
@@ -746,13 +746,13 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe double Dot(p_3d* vec1, p_3d* vec2)
 	{
-		return *lxf(vec1, 0) * *lxf(vec2, 0) + *lxf(vec1, 1) * *lxf(vec2, 1) + *lxf(vec1, 2) * *lxf(vec2, 2);
+		return *CoordinateAt(vec1, 0) * *CoordinateAt(vec2, 0) + *CoordinateAt(vec1, 1) * *CoordinateAt(vec2, 1) + *CoordinateAt(vec1, 2) * *CoordinateAt(vec2, 2);
 	}
 
 	/// <summary>
 	/// The address of coordinate i (0 x, 1 y, 2 z).
 	/// </summary>
-	internal static unsafe double* lxf(p_3d* v, int i)
+	internal static unsafe double* CoordinateAt(p_3d* v, int i)
 	{
 		return v->p + i;
 	}
@@ -865,11 +865,11 @@ internal partial class Module1
 		*(long*)grx((std.ByteStringStorage*)b) = 0L;
 		if (_Newcapacity != 0)
 		{
-			// exp throws when the request is larger than the value from gsd, so the allocation
-			// below is not reached.
+			// ThrowVectorTooLong throws when the request is larger than the value from gsd, so the
+			// allocation below is not reached.
 			if (_Newcapacity > gsd(b))
 			{
-				exp();
+				ThrowVectorTooLong();
 			}
 			byte* buffer = AllocateBytes(GetByteStringAllocator((std.ByteStringStorage*)b), _Newcapacity);
 			*(long*)GetByteStringFirst((std.ByteStringStorage*)b) = (long)buffer;
@@ -953,7 +953,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void DeallocateBytes(std.ByteAllocator* b, byte* _Ptr, ulong _Count)
 	{
-		eye(_Ptr, _Count);
+		FreeBytes(_Ptr, _Count);
 	}
 
 	internal static unsafe std.ByteStringProxy* GetByteCoreProxyConst(std.ByteStringCore* b)
@@ -1174,7 +1174,7 @@ internal partial class Module1
 
 	internal static unsafe std.ItemHandle* DisposeItemHandle(std.ItemHandle* b)
 	{
-		ewq((std.ItemHandleCore*)b);
+		ReleaseItemHandleCore((std.ItemHandleCore*)b);
 		return b;
 	}
 
@@ -1430,7 +1430,7 @@ internal partial class Module1
 	internal static unsafe void DeallocateTypedItems(std.TypedVectorAllocator* b, std.TypedItem* _Ptr, ulong _Count)
 	{
 		// 16 bytes per element, matching GetTypedVectorCapacity.
-		eye(_Ptr, _Count * 16);
+		FreeBytes(_Ptr, _Count * 16);
 	}
 
 	internal static unsafe void DestroyPlanePtrRange(std.Block24_03* b, Plane** _First, Plane** _Last)
@@ -1453,7 +1453,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocatePlanePtrs(std.PlanePtrAllocator* b, Plane** _Ptr, ulong _Count)
 	{
-		eye(_Ptr, _Count * 8);
+		FreeBytes(_Ptr, _Count * 8);
 	}
 
 	internal static unsafe Cnc.Tool.TlID** GetTlIdFirst(std.TlIdStorage* b)
@@ -1496,7 +1496,7 @@ internal partial class Module1
 
 	internal static unsafe void FreeTlIdBlock(std.TlIdAllocator* b, Cnc.Tool.TlID* _Ptr, ulong _Count)
 	{
-		eye(_Ptr, _Count * 24uL);
+		FreeBytes(_Ptr, _Count * 24uL);
 	}
 
 	internal static unsafe std.PlanePtrProxy* GetPlanePtrCoreProxyConst(std.PlanePtrCore* b)

@@ -84,12 +84,12 @@ internal partial class Module1 {
         double angle, result;
         // A squared length below 1e-12, which is a length under 1e-6, returns 0 instead of an
         // angle, so near-zero vectors always map to 0.
-        if (*eui(vec, 0) * *eui(vec, 0) + *eui(vec, 1) * *eui(vec, 1) < 1e-12) {
+        if (*CoordinateAt(vec, 0) * *CoordinateAt(vec, 0) + *CoordinateAt(vec, 1) * *CoordinateAt(vec, 1) < 1e-12) {
             result = 0d;
         } else {
             double y;
-            double x = *eui(vec, 0);
-            y = *eui(vec, 1);
+            double x = *CoordinateAt(vec, 0);
+            y = *CoordinateAt(vec, 1);
             angle = atan2(y, x);
             // atan2 yields a value in (-π, π], and negative results are shifted up by 2π. Example:
             // (0, -1) gives -π/2, which is stored as 3π/2 ≈ 4.712.
@@ -103,7 +103,7 @@ internal partial class Module1 {
     /// <summary>
     /// Address of coordinate i of the point: 0 is x, 1 is y.
     /// </summary>
-    internal static unsafe double* eui(p_2d* v, int i) {
+    internal static unsafe double* CoordinateAt(p_2d* v, int i) {
         double* result = &v->p[i];
         return result;
     }
@@ -175,13 +175,13 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe void DestroyPlanesShared(std.fy* self) {
-        eus((std.ga*)self);
+        ReleasePlanesSharedBase((std.ga*)self);
     }
     internal static unsafe std.fy* ConstructPlanesShared(std.fy* self) {
-        euq((std.ga*)self);
+        InitPlanesSharedBase((std.ga*)self);
         return self;
     }
-    internal static unsafe std.ga* euq(std.ga* self) {
+    internal static unsafe std.ga* InitPlanesSharedBase(std.ga* self) {
         self->_Ptr = null;
         self->_Rep = null;
         return self;
@@ -190,10 +190,10 @@ internal partial class Module1 {
     /// Drops one reference. The last one deletes the planes object, and the last weak reference
     /// then frees the reference-count block.
     /// </summary>
-    internal static unsafe void eus(std.ga* self) {
+    internal static unsafe void ReleasePlanesSharedBase(std.ga* self) {
         std._Ref_count_base* rep = self->_Rep;
         if (rep != null && --rep->_Uses == 0) {
-            euu(null, ((std.gd*)rep)->_Ptr);
+            DeletePlanes(null, ((std.gd*)rep)->_Ptr);
             if (--rep->_Weaks == 0) {
                 DestroyRefCount((std.gd*)rep);
                 delete((void*)rep, (ulong)sizeof(std.gd));
@@ -207,13 +207,13 @@ internal partial class Module1 {
         if (ReadPlanesPointer(self) != null) {
             std.fx* deleter = GetPlanesDeleter((std.gb*)self);
             DorririaPlanes.SaveRestoreActivePlanes* planes = ReadPlanesPointer(self);
-            euu(deleter, planes);
+            DeletePlanes(deleter, planes);
         }
     }
     /// <summary>
     /// Deletes the planes object: restores the active planes it saved, then frees it.
     /// </summary>
-    internal static unsafe void euu(std.fx* deleter, DorririaPlanes.SaveRestoreActivePlanes* p) {
+    internal static unsafe void DeletePlanes(std.fx* deleter, DorririaPlanes.SaveRestoreActivePlanes* p) {
         DorririaPlanes* planes = getPlanesManager();
         mcp_set_base_view_id(planes, PlaneType.GView, (short)p->gview);
         mcp_set_base_view_id(planes, PlaneType.CPlane, (short)p->cplane);
@@ -242,9 +242,9 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe void SwapPlanesShared(std.fy* self, std.fy* _Other) {
-        eva((std.ga*)self, (std.ga*)_Other);
+        SwapPlanesSharedBase((std.ga*)self, (std.ga*)_Other);
     }
-    internal static unsafe void eva(std.ga* a, std.ga* b) {
+    internal static unsafe void SwapPlanesSharedBase(std.ga* a, std.ga* b) {
         std.ga held = *a;
         *a = *b;
         *b = held;
@@ -281,10 +281,10 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe void SetPlanesPointer(std.fy* self, DorririaPlanes.SaveRestoreActivePlanes* _Px, std._Ref_count_base* _Rx) {
-        evq((std.ga*)self, _Px, _Rx);
+        SetPlanesSharedBase((std.ga*)self, _Px, _Rx);
         EnableSharedFromThisPlanes(self, _Px, default);
     }
-    internal static unsafe void evq(std.ga* self, DorririaPlanes.SaveRestoreActivePlanes* _Px, std._Ref_count_base* _Rx) {
+    internal static unsafe void SetPlanesSharedBase(std.ga* self, DorririaPlanes.SaveRestoreActivePlanes* _Px, std._Ref_count_base* _Rx) {
         self->_Ptr = _Px;
         self->_Rep = _Rx;
     }
@@ -345,20 +345,20 @@ internal partial class Module1 {
         return self;
     }
     internal static unsafe void DestroyTypedItem(std.TypedItem* self) {
-        ewr((std.he*)self);
+        ReleaseTypedItemBase((std.he*)self);
     }
     internal static unsafe std.TypedItem* ConstructTypedItem(std.TypedItem* self) {
-        ewp((std.he*)self);
+        InitTypedItemBase((std.he*)self);
         return self;
     }
     internal static unsafe void DestroyItemHandle(std.ItemHandle* self) {
-        ewq((std.ItemHandleCore*)self);
+        ReleaseItemHandleCore((std.ItemHandleCore*)self);
     }
     /// <summary>
     /// Drops one reference to the tool assembly. The last one frees the assembly, and the last weak
     /// reference then frees the reference-count block.
     /// </summary>
-    internal static unsafe void ewr(std.he* self) {
+    internal static unsafe void ReleaseTypedItemBase(std.he* self) {
         std._Ref_count_base* rep = self->_Rep;
         if (rep != null && --rep->_Uses == 0) {
             delete((void*)self->_Ptr, (ulong)sizeof(Cnc.Tool.TlAssembly));
@@ -367,13 +367,13 @@ internal partial class Module1 {
             }
         }
     }
-    internal static unsafe std.he* ewp(std.he* self) {
+    internal static unsafe std.he* InitTypedItemBase(std.he* self) {
         self->_Ptr = null;
         self->_Rep = null;
         return self;
     }
-    internal static unsafe void ewq(std.ItemHandleCore* self) {
-        ewr((std.he*)self);
+    internal static unsafe void ReleaseItemHandleCore(std.ItemHandleCore* self) {
+        ReleaseTypedItemBase((std.he*)self);
     }
     internal static unsafe std.hh* CopyIntAllocator(std.hh* self, std.hh* _Al) {
         std.hh* result = self;
@@ -386,38 +386,38 @@ internal partial class Module1 {
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool ReserveCapacity(std.hb* self, ulong _Newcapacity) {
         *(long*)GetIntFirstSlot((std.hi*)self) = 0L;
-        *(long*)lxk((std.hi*)self) = 0L;
-        *(long*)lxn((std.hi*)self) = 0L;
+        *(long*)GetIntLastSlot((std.hi*)self) = 0L;
+        *(long*)GetIntEndSlot((std.hi*)self) = 0L;
         bool result;
         if (_Newcapacity == 0ul) {
             result = false;
         } else {
-            if (_Newcapacity > ext(self)) {
-                exp();
+            if (_Newcapacity > GetIntMaxSize(self)) {
+                ThrowVectorTooLong();
             }
             long end, last;
             int* buffer = AllocateInts(GetIntAllocator((std.hi*)self), _Newcapacity);
             *(long*)GetIntFirstSlot((std.hi*)self) = (long)buffer;
             last = *(long*)GetIntFirstSlot((std.hi*)self);
-            *(long*)lxk((std.hi*)self) = last;
+            *(long*)GetIntLastSlot((std.hi*)self) = last;
             // The buffer starts empty: the second slot equals the first, and the third slot is the
             // first plus the capacity in bytes. Example: 10 ints put the third slot 40 bytes past
             // the first.
             end = *(long*)GetIntFirstSlot((std.hi*)self) + (long)_Newcapacity * 4L;
-            *(long*)lxn((std.hi*)self) = end;
+            *(long*)GetIntEndSlot((std.hi*)self) = end;
             result = true;
         }
         return result;
     }
-    internal static unsafe int** lxk(std.hi* self) {
+    internal static unsafe int** GetIntLastSlot(std.hi* self) {
         int** result = &self->_Mylast;
         return result;
     }
-    internal static unsafe int** lxn(std.hi* self) {
+    internal static unsafe int** GetIntEndSlot(std.hi* self) {
         int** result = &self->_Myend;
         return result;
     }
-    internal static unsafe ulong ext(std.hb* self) {
+    internal static unsafe ulong GetIntMaxSize(std.hb* self) {
         ulong maxCount = GetMaxIntCount(GetIntAllocatorView((std.hi*)self));
         ulong maxLong = (ulong)MaxLongValue();
         ulong result = *MinPointer(&maxCount, &maxLong);
@@ -426,7 +426,7 @@ internal partial class Module1 {
     /// <summary>
     /// Never returns: a vector asked for more elements than it can hold.
     /// </summary>
-    internal static void exp() {
+    internal static void ThrowVectorTooLong() {
         throw new System.InvalidOperationException("vector too long");
     }
     internal static unsafe Cnc.Tool.TlAssembly* GetTypedItemAssembly(std.TypedItem* self) {
@@ -461,23 +461,23 @@ internal partial class Module1 {
     }
     internal static unsafe std.hj* InitIntAllocatorPair(std.hj* self, std._One_then_variadic_args_t tag, std.hh* _Val1) {
         ForwardIntAllocator(_Val1);
-        eyo((std.hn*)self);
+        InitEmptyIntStorage((std.hn*)self);
         return self;
     }
-    internal static unsafe std.hn* eyo(std.hn* self) {
+    internal static unsafe std.hn* InitEmptyIntStorage(std.hn* self) {
         self->_Myfirst = null;
         self->_Mylast = null;
         self->_Myend = null;
         return self;
     }
     internal static unsafe int* UninitializedCopyIntsTrivial(int* _First, int* _Last, int* _Dest, std.hh* allocator, std._Really_trivial_ptr_iterator_tag iteratorTag, std.AllocatorTag allocatorTag) {
-        int* result = exf(_First, _Last, _Dest);
+        int* result = MoveIntRange(_First, _Last, _Dest);
         return result;
     }
     /// <summary>
     /// Moves the ints (the ranges may overlap) and returns the end of the destination range.
     /// </summary>
-    internal static unsafe int* exf(int* _First, int* _Last, int* _Dest) {
+    internal static unsafe int* MoveIntRange(int* _First, int* _Last, int* _Dest) {
         long bytes = (long)((byte*)_Last - (byte*)_First);
         System.Buffer.MemoryCopy(_First, _Dest, bytes, bytes);
         int* result = _Dest + (_Last - _First);
@@ -503,7 +503,7 @@ internal partial class Module1 {
         return result;
     }
     /// <summary>
-    /// operator new: a block from the one native heap, freed by delete or eye. Throws
+    /// operator new: a block from the one native heap, freed by delete or FreeBytes. Throws
     /// OutOfMemoryException when the heap cannot supply it.
     /// </summary>
     internal static unsafe void* @new(ulong _Size) {
@@ -516,7 +516,7 @@ internal partial class Module1 {
     internal static unsafe void* AllocateBytesOrHuge(ulong _Bytes) {
         void* result;
         if (_Bytes >= 4096ul) {
-            result = exk(_Bytes);
+            result = AllocateHugeBytes(_Bytes);
         } else if (_Bytes != 0ul) {
             result = AllocateBytes(_Bytes);
         } else {
@@ -525,9 +525,9 @@ internal partial class Module1 {
         return result;
     }
     /// <summary>
-    /// Allocates a block of 4096 bytes or more from the same heap; eye frees it.
+    /// Allocates a block of 4096 bytes or more from the same heap; FreeBytes frees it.
     /// </summary>
-    internal static unsafe void* exk(ulong _Bytes) {
+    internal static unsafe void* AllocateHugeBytes(ulong _Bytes) {
         void* result = @new(_Bytes);
         return result;
     }
@@ -578,10 +578,10 @@ internal partial class Module1 {
     /// Shifting the byte distance right by 2 gives the int count. Example: 40 bytes gives 10.
     /// </summary>
     internal static unsafe ulong GetIntSize(std.hb* self) {
-        ulong result = (ulong)(*(long*)exu((std.hi*)self) - *(long*)GetIntFirstSlotView((std.hi*)self) >> 2);
+        ulong result = (ulong)(*(long*)GetIntLastSlotView((std.hi*)self) - *(long*)GetIntFirstSlotView((std.hi*)self) >> 2);
         return result;
     }
-    internal static unsafe int** exu(std.hi* self) {
+    internal static unsafe int** GetIntLastSlotView(std.hi* self) {
         int** result = &self->_Mylast;
         return result;
     }
@@ -608,12 +608,12 @@ internal partial class Module1 {
     /// the current size.
     /// </summary>
     internal static unsafe void DeallocateInts(std.hh* self, int* _Ptr, ulong _Count) {
-        eye((void*)_Ptr, _Count * 4ul);
+        FreeBytes((void*)_Ptr, _Count * 4ul);
     }
     /// <summary>
     /// Frees a block from AllocateBytesOrHuge, whichever way it was allocated.
     /// </summary>
-    internal static unsafe void eye(void* _Ptr, ulong _Bytes) {
+    internal static unsafe void FreeBytes(void* _Ptr, ulong _Bytes) {
         delete(_Ptr, _Bytes);
     }
     internal static unsafe std.hh* CastPairToIntAllocator(std.hj* self) {
@@ -637,10 +637,10 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe ulong GetIntCapacity(std.hb* self) {
-        ulong result = (ulong)(*(long*)eyg((std.hi*)self) - *(long*)GetIntFirstSlotView((std.hi*)self) >> 2);
+        ulong result = (ulong)(*(long*)GetIntEndSlotView((std.hi*)self) - *(long*)GetIntFirstSlotView((std.hi*)self) >> 2);
         return result;
     }
-    internal static unsafe int** eyg(std.hi* self) {
+    internal static unsafe int** GetIntEndSlotView(std.hi* self) {
         int** result = &self->_Myend;
         return result;
     }
@@ -667,7 +667,7 @@ internal partial class Module1 {
             int* first;
             ulong capacity;
             int* rangeFirst;
-            int* rangeLast = (int*)*(long*)lxk((std.hi*)self);
+            int* rangeLast = (int*)*(long*)GetIntLastSlot((std.hi*)self);
             rangeFirst = *GetIntFirstSlot((std.hi*)self);
             DestroyInts(self, rangeFirst, rangeLast);
             std.hh* allocator = GetIntAllocator((std.hi*)self);
@@ -675,8 +675,8 @@ internal partial class Module1 {
             first = *GetIntFirstSlot((std.hi*)self);
             DeallocateInts(allocator, first, capacity);
             *(long*)GetIntFirstSlot((std.hi*)self) = 0L;
-            *(long*)lxk((std.hi*)self) = 0L;
-            *(long*)lxn((std.hi*)self) = 0L;
+            *(long*)GetIntLastSlot((std.hi*)self) = 0L;
+            *(long*)GetIntEndSlot((std.hi*)self) = 0L;
         }
     }
     internal static unsafe void ReleaseBufferWrapper(std.hb* self) {
@@ -687,7 +687,7 @@ internal partial class Module1 {
     }
     internal static unsafe std.hj* InitIntAllocatorPairDefault(std.hj* self, std._Zero_then_variadic_args_t tag) {
         ConstructIntAllocator((std.hh*)self);
-        eyo((std.hn*)self);
+        InitEmptyIntStorage((std.hn*)self);
         return self;
     }
     internal static unsafe std.hi* ConstructIntVectorStorage(std.hi* self) {
@@ -731,12 +731,12 @@ internal partial class Module1 {
         std.hp* returned;
         std.hq* last;
         std.hv* storage = ForwardItemStorage(GetItemStorage((std.hu*)self));
-        last = *ezk((std.hu*)self);
+        last = *GetItemLastSlot((std.hu*)self);
         ConstructItemIterator(iterator, last, (std._Container_base0*)storage);
         returned = iterator;
         return returned;
     }
-    internal static unsafe std.hq** ezk(std.hu* self) {
+    internal static unsafe std.hq** GetItemLastSlot(std.hu* self) {
         std.hq** result = &self->_Mylast;
         return result;
     }
@@ -757,8 +757,8 @@ internal partial class Module1 {
         EmplaceItem(self, ForwardItemValue(_Val));
     }
     /// <summary>
-    /// When room is left the value is built in place. Otherwise fat receives the value along with
-    /// the current end.
+    /// When room is left the value is built in place. Otherwise EmplaceItemReallocate receives the
+    /// value along with the current end.
     /// </summary>
     internal static unsafe std.hq* EmplaceItem(Block24_20* self, std.hq* value) {
         std.hq* returned;
@@ -768,8 +768,8 @@ internal partial class Module1 {
             std.hq* inserted;
             std.hq* last;
             std.hq* forwarded = ForwardItemArgument(value);
-            last = *ezk((std.hu*)self);
-            inserted = fat(self, last, forwarded);
+            last = *GetItemLastSlot((std.hu*)self);
+            inserted = EmplaceItemReallocate(self, last, forwarded);
             returned = inserted;
         }
         return returned;
@@ -778,19 +778,19 @@ internal partial class Module1 {
     /// Inserts the value at _Whereptr into a new block grown by GrowCapacity, moves the old items
     /// around it, frees the old block and returns the new item's address.
     /// </summary>
-    internal static unsafe std.hq* fat(Block24_20* self, std.hq* _Whereptr, std.hq* value) {
+    internal static unsafe std.hq* EmplaceItemReallocate(Block24_20* self, std.hq* _Whereptr, std.hq* value) {
         std.hw* allocator = GetItemAllocator((std.hu*)self);
         std.hq* first = *GetItemFirstSlot((std.hu*)self);
-        std.hq* last = *ezk((std.hu*)self);
+        std.hq* last = *GetItemLastSlot((std.hu*)self);
         ulong oldSize = GetItemSize(self);
-        if (oldSize == fbd(self)) {
-            exp();
+        if (oldSize == GetItemMaxSize(self)) {
+            ThrowVectorTooLong();
         }
         ulong newSize = oldSize + 1ul;
         ulong newCapacity = GrowCapacity(self, newSize);
         std.hq* newFirst = AllocateItems(allocator, newCapacity);
         std.hq* inserted = newFirst + (_Whereptr - first);
-        fas(allocator, inserted, value);
+        ConstructItem(allocator, inserted, value);
         UninitializedMoveItems(self, first, _Whereptr, newFirst);
         UninitializedMoveItems(self, _Whereptr, last, inserted + 1);
         if (first != null) {
@@ -798,8 +798,8 @@ internal partial class Module1 {
             DeallocateItems(allocator, first, GetItemCapacity(self));
         }
         *GetItemFirstSlot((std.hu*)self) = newFirst;
-        *ezk((std.hu*)self) = newFirst + newSize;
-        *lxz((std.hu*)self) = newFirst + newCapacity;
+        *GetItemLastSlot((std.hu*)self) = newFirst + newSize;
+        *GetItemEndSlot((std.hu*)self) = newFirst + newCapacity;
         return inserted;
     }
     /// <summary>
@@ -811,18 +811,18 @@ internal partial class Module1 {
         std.hq* oldLast, newLast;
         std.hq* target;
         std.hq* forwarded = ForwardItemArgument(value);
-        target = UnfancyItemPointer(*ezk((std.hu*)self));
-        fas(GetItemAllocator((std.hu*)self), target, forwarded);
-        newLast = *ezk((std.hu*)self);
-        oldLast = *ezk((std.hu*)self);
+        target = UnfancyItemPointer(*GetItemLastSlot((std.hu*)self));
+        ConstructItem(GetItemAllocator((std.hu*)self), target, forwarded);
+        newLast = *GetItemLastSlot((std.hu*)self);
+        oldLast = *GetItemLastSlot((std.hu*)self);
         OrphanItemRange(self, oldLast, newLast);
-        inserted = *ezk((std.hu*)self);
-        std.hq** lastSlot = ezk((std.hu*)self);
+        inserted = *GetItemLastSlot((std.hu*)self);
+        std.hq** lastSlot = GetItemLastSlot((std.hu*)self);
         *(long*)lastSlot = *(long*)lastSlot + 16L;
         returned = inserted;
         return returned;
     }
-    internal static unsafe void fas(std.hw* self, std.hq* _Ptr, std.hq* value) {
+    internal static unsafe void ConstructItem(std.hw* self, std.hq* _Ptr, std.hq* value) {
         *(std.hq*)@new(16ul, (void*)_Ptr) = *value;
     }
     internal static unsafe void DestroyItems(Block24_20* self) {
@@ -837,18 +837,18 @@ internal partial class Module1 {
     /// elements.
     /// </summary>
     internal static unsafe ulong GetElementCount(Block24_11* self) {
-        ulong result = (ulong)((*(long*)ezs((std.hx*)self) - *(long*)GetEntryTableFirstSlotView((std.hx*)self)) / 1672L);
+        ulong result = (ulong)((*(long*)GetEntryTableLastSlotView((std.hx*)self) - *(long*)GetEntryTableFirstSlotView((std.hx*)self)) / 1672L);
         return result;
     }
-    internal static unsafe EntryTable** ezs(std.hx* self) {
+    internal static unsafe EntryTable** GetEntryTableLastSlotView(std.hx* self) {
         EntryTable** result = &self->_Mylast;
         return result;
     }
     internal static unsafe EntryTable* GetEntryTableLast(Block24_11* self) {
-        EntryTable* result = (EntryTable*)*(long*)lxv((std.hx*)self);
+        EntryTable* result = (EntryTable*)*(long*)GetEntryTableLastSlot((std.hx*)self);
         return result;
     }
-    internal static unsafe EntryTable** lxv(std.hx* self) {
+    internal static unsafe EntryTable** GetEntryTableLastSlot(std.hx* self) {
         EntryTable** result = &self->_Mylast;
         return result;
     }
@@ -916,7 +916,7 @@ internal partial class Module1 {
             std.hq* first;
             ulong capacity;
             std.hq* rangeFirst;
-            std.hq* rangeLast = *ezk((std.hu*)self);
+            std.hq* rangeLast = *GetItemLastSlot((std.hu*)self);
             rangeFirst = *GetItemFirstSlot((std.hu*)self);
             DestroyItemRange(self, rangeFirst, rangeLast);
             std.hw* allocator = GetItemAllocator((std.hu*)self);
@@ -924,18 +924,18 @@ internal partial class Module1 {
             first = *GetItemFirstSlot((std.hu*)self);
             DeallocateItems(allocator, first, capacity);
             *(long*)GetItemFirstSlot((std.hu*)self) = 0L;
-            *(long*)ezk((std.hu*)self) = 0L;
-            *(long*)lxz((std.hu*)self) = 0L;
+            *(long*)GetItemLastSlot((std.hu*)self) = 0L;
+            *(long*)GetItemEndSlot((std.hu*)self) = 0L;
         }
     }
-    internal static unsafe std.hq** lxz(std.hu* self) {
+    internal static unsafe std.hq** GetItemEndSlot(std.hu* self) {
         std.hq** result = &self->_Myend;
         return result;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool HasUnusedCapacity(Block24_20* self) {
         int flag;
-        if (*(long*)ezz((std.hu*)self) != *(long*)lxr((std.hu*)self)) {
+        if (*(long*)GetItemEndSlotView((std.hu*)self) != *(long*)GetItemLastSlotView((std.hu*)self)) {
             flag = 1;
         } else {
             flag = 0;
@@ -943,11 +943,11 @@ internal partial class Module1 {
         bool result = flag != 0;
         return result;
     }
-    internal static unsafe std.hq** ezz(std.hu* self) {
+    internal static unsafe std.hq** GetItemEndSlotView(std.hu* self) {
         std.hq** result = &self->_Myend;
         return result;
     }
-    internal static unsafe std.hq** lxr(std.hu* self) {
+    internal static unsafe std.hq** GetItemLastSlotView(std.hu* self) {
         std.hq** result = &self->_Mylast;
         return result;
     }
@@ -968,7 +968,7 @@ internal partial class Module1 {
             EntryTable* first;
             ulong capacity;
             EntryTable* rangeFirst;
-            EntryTable* rangeLast = (EntryTable*)*(long*)lxv((std.hx*)self);
+            EntryTable* rangeLast = (EntryTable*)*(long*)GetEntryTableLastSlot((std.hx*)self);
             rangeFirst = *GetEntryTableFirstSlot((std.hx*)self);
             DestroyEntryTableRange(self, rangeFirst, rangeLast);
             std.ia* allocator = GetEntryTableAllocator((std.hx*)self);
@@ -976,11 +976,11 @@ internal partial class Module1 {
             first = *GetEntryTableFirstSlot((std.hx*)self);
             DeallocateEntryTables(allocator, first, capacity);
             *(long*)GetEntryTableFirstSlot((std.hx*)self) = 0L;
-            *(long*)lxv((std.hx*)self) = 0L;
-            *(long*)fae((std.hx*)self) = 0L;
+            *(long*)GetEntryTableLastSlot((std.hx*)self) = 0L;
+            *(long*)GetEntryTableEndSlot((std.hx*)self) = 0L;
         }
     }
-    internal static unsafe EntryTable** fae(std.hx* self) {
+    internal static unsafe EntryTable** GetEntryTableEndSlot(std.hx* self) {
         EntryTable** result = &self->_Myend;
         return result;
     }
@@ -1009,14 +1009,14 @@ internal partial class Module1 {
     /// Shifting by 4 divides by the 16-byte item size. Example: 64 bytes of capacity hold 4 items.
     /// </summary>
     internal static unsafe ulong GetItemCapacity(Block24_20* self) {
-        ulong result = (ulong)(*(long*)ezz((std.hu*)self) - *(long*)GetItemFirstSlotView((std.hu*)self) >> 4);
+        ulong result = (ulong)(*(long*)GetItemEndSlotView((std.hu*)self) - *(long*)GetItemFirstSlotView((std.hu*)self) >> 4);
         return result;
     }
     /// <summary>
     /// Frees _Count * 16 bytes. Pass the capacity the block was allocated with.
     /// </summary>
     internal static unsafe void DeallocateItems(std.hw* self, std.hq* _Ptr, ulong _Count) {
-        eye((void*)_Ptr, _Count * 16ul);
+        FreeBytes((void*)_Ptr, _Count * 16ul);
     }
     internal static unsafe std.hz* GetEntryTableStorageView(std.hx* self) {
         std.hz* result = CastToEntryTableStorageView((std.ib*)self);
@@ -1037,10 +1037,10 @@ internal partial class Module1 {
         DestroyEntryTableRangeTrivial(_First, _Last, GetEntryTableAllocator((std.hx*)self), default);
     }
     internal static unsafe ulong GetEntryTableCapacity(Block24_11* self) {
-        ulong result = (ulong)((*(long*)lya((std.hx*)self) - *(long*)GetEntryTableFirstSlotView((std.hx*)self)) / 1672L);
+        ulong result = (ulong)((*(long*)GetEntryTableEndSlotView((std.hx*)self) - *(long*)GetEntryTableFirstSlotView((std.hx*)self)) / 1672L);
         return result;
     }
-    internal static unsafe EntryTable** lya(std.hx* self) {
+    internal static unsafe EntryTable** GetEntryTableEndSlotView(std.hx* self) {
         EntryTable** result = &self->_Myend;
         return result;
     }
@@ -1048,7 +1048,7 @@ internal partial class Module1 {
     /// Each EntryTable occupies 1672 bytes, and _Count must be the allocated capacity.
     /// </summary>
     internal static unsafe void DeallocateEntryTables(std.ia* self, EntryTable* _Ptr, ulong _Count) {
-        eye((void*)_Ptr, _Count * 1672ul);
+        FreeBytes((void*)_Ptr, _Count * 1672ul);
     }
     internal static unsafe std.hq** GetItemFirstSlotView(std.hu* self) {
         std.hq** result = (std.hq**)GetItemStorageView(self);
@@ -1092,10 +1092,10 @@ internal partial class Module1 {
     }
     internal static unsafe std.hy* InitItemPairDefault(std.hy* self, std._Zero_then_variadic_args_t tag) {
         ConstructItemAllocator((std.hw*)self);
-        fax((std.hv*)self);
+        InitEmptyItemStorage((std.hv*)self);
         return self;
     }
-    internal static unsafe std.hv* fax(std.hv* self) {
+    internal static unsafe std.hv* InitEmptyItemStorage(std.hv* self) {
         self->_Myfirst = null;
         self->_Mylast = null;
         self->_Myend = null;
@@ -1103,13 +1103,13 @@ internal partial class Module1 {
     }
     /// <summary>
     /// Grows by half the current capacity, but never below _Newsize. If growing by half would pass
-    /// the limit from fbd, _Newsize is used as is. Example: capacity 10 needing 11 gives 15, and
-    /// capacity 0 needing 1 gives 1.
+    /// the limit from GetItemMaxSize, _Newsize is used as is. Example: capacity 10 needing 11 gives
+    /// 15, and capacity 0 needing 1 gives 1.
     /// </summary>
     internal static unsafe ulong GrowCapacity(Block24_20* self, ulong _Newsize) {
         ulong result;
         ulong oldCapacity = GetItemCapacity(self);
-        if (oldCapacity > fbd(self) - oldCapacity / 2ul) {
+        if (oldCapacity > GetItemMaxSize(self) - oldCapacity / 2ul) {
             result = _Newsize;
         } else {
             ulong geometric = oldCapacity + oldCapacity / 2ul;
@@ -1121,27 +1121,27 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe ulong fbd(Block24_20* self) {
+    internal static unsafe ulong GetItemMaxSize(Block24_20* self) {
         ulong maxCount = GetMaxItemCount(GetItemAllocatorView((std.hu*)self));
         ulong maxLong = (ulong)MaxLongValue();
         ulong result = *MinPointer(&maxCount, &maxLong);
         return result;
     }
     internal static unsafe std.hq* UninitializedMoveItems(Block24_20* self, std.hq* _First, std.hq* _Last, std.hq* _Dest) {
-        std.hq* result = fbn(_First, _Last, _Dest, GetItemAllocator((std.hu*)self));
+        std.hq* result = MoveItemRange(_First, _Last, _Dest, GetItemAllocator((std.hu*)self));
         return result;
     }
     /// <summary>
     /// Moves the 16-byte items (the ranges may overlap) and returns the end of the destination range.
     /// </summary>
-    internal static unsafe std.hq* fbn(std.hq* _First, std.hq* _Last, std.hq* _Dest, std.hw* allocator) {
+    internal static unsafe std.hq* MoveItemRange(std.hq* _First, std.hq* _Last, std.hq* _Dest, std.hw* allocator) {
         long bytes = (long)((byte*)_Last - (byte*)_First);
         System.Buffer.MemoryCopy(_First, _Dest, bytes, bytes);
         std.hq* result = _Dest + (_Last - _First);
         return result;
     }
     internal static unsafe ulong GetItemSize(Block24_20* self) {
-        ulong result = (ulong)(*(long*)lxr((std.hu*)self) - *(long*)GetItemFirstSlotView((std.hu*)self) >> 4);
+        ulong result = (ulong)(*(long*)GetItemLastSlotView((std.hu*)self) - *(long*)GetItemFirstSlotView((std.hu*)self) >> 4);
         return result;
     }
     internal static unsafe std.hq* AllocateItems(std.hw* self, ulong _Count) {
@@ -1163,7 +1163,7 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe void UninitializedMoveItemsTagged(Block24_20* self, std.hq* _First, std.hq* _Last, std.hq* _Dest, std.AllocatorTag tag) {
-        fbn(_First, _Last, _Dest, GetItemAllocator((std.hu*)self));
+        MoveItemRange(_First, _Last, _Dest, GetItemAllocator((std.hu*)self));
     }
     internal static unsafe std.hw* CastToItemAllocatorView(std.hy* self) {
         std.hw* result = (std.hw*)self;

@@ -58,15 +58,15 @@ namespace Dorriria.Math
         /// </summary>
         internal unsafe void ConvertDorriria(matrix_33* MCamMatrix)
         {
-            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 0), 0) = Row1[(Int32)Coordinate.X];
-            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 0), 1) = Row1[(Int32)Coordinate.Y];
-            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 0), 2) = Row1[(Int32)Coordinate.Z];
-            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 1), 0) = Row2[(Int32)Coordinate.X];
-            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 1), 1) = Row2[(Int32)Coordinate.Y];
-            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 1), 2) = Row2[(Int32)Coordinate.Z];
-            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 2), 0) = Row3[(Int32)Coordinate.X];
-            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 2), 1) = Row3[(Int32)Coordinate.Y];
-            *Module1.lxf(Module1.MatrixRow(MCamMatrix, 2), 2) = Row3[(Int32)Coordinate.Z];
+            *Module1.CoordinateAt(Module1.MatrixRow(MCamMatrix, 0), 0) = Row1[(Int32)Coordinate.X];
+            *Module1.CoordinateAt(Module1.MatrixRow(MCamMatrix, 0), 1) = Row1[(Int32)Coordinate.Y];
+            *Module1.CoordinateAt(Module1.MatrixRow(MCamMatrix, 0), 2) = Row1[(Int32)Coordinate.Z];
+            *Module1.CoordinateAt(Module1.MatrixRow(MCamMatrix, 1), 0) = Row2[(Int32)Coordinate.X];
+            *Module1.CoordinateAt(Module1.MatrixRow(MCamMatrix, 1), 1) = Row2[(Int32)Coordinate.Y];
+            *Module1.CoordinateAt(Module1.MatrixRow(MCamMatrix, 1), 2) = Row2[(Int32)Coordinate.Z];
+            *Module1.CoordinateAt(Module1.MatrixRow(MCamMatrix, 2), 0) = Row3[(Int32)Coordinate.X];
+            *Module1.CoordinateAt(Module1.MatrixRow(MCamMatrix, 2), 1) = Row3[(Int32)Coordinate.Y];
+            *Module1.CoordinateAt(Module1.MatrixRow(MCamMatrix, 2), 2) = Row3[(Int32)Coordinate.Z];
         }
         #endregion
 

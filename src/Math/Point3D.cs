@@ -52,9 +52,9 @@ namespace Dorriria.Math
         /// </summary>
         internal unsafe Point3D(p_3d* PointGeometry)
         {
-            X = *Module1.lxf(PointGeometry, 0);
-            Y = *Module1.lxf(PointGeometry, 1);
-            Z = *Module1.lxf(PointGeometry, 2);
+            X = *Module1.CoordinateAt(PointGeometry, 0);
+            Y = *Module1.CoordinateAt(PointGeometry, 1);
+            Z = *Module1.CoordinateAt(PointGeometry, 2);
         }
 
         /// <summary>
@@ -63,9 +63,9 @@ namespace Dorriria.Math
         /// </summary>
         internal unsafe void ConvertDorriria(p_3d* MCamPoint)
         {
-            *Module1.lxf(MCamPoint, 0) = X;
-            *Module1.lxf(MCamPoint, 1) = Y;
-            *Module1.lxf(MCamPoint, 2) = Z;
+            *Module1.CoordinateAt(MCamPoint, 0) = X;
+            *Module1.CoordinateAt(MCamPoint, 1) = Y;
+            *Module1.CoordinateAt(MCamPoint, 2) = Z;
         }
         #endregion
 
