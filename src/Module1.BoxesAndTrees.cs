@@ -64,13 +64,13 @@ internal partial class Module1
 
   internal static unsafe void ResourceRelease(ATL.ResourceHandle* b)
   {
-    Module1.flr(b);
+    Module1.FreeHeapPointer(b);
   }
 
   /// <summary>
   /// Frees the block the heap pointer owns, if any, and clears the pointer.
   /// </summary>
-  internal static unsafe void flr(ATL.ResourceHandle* b)
+  internal static unsafe void FreeHeapPointer(ATL.ResourceHandle* b)
   {
     if (b->m_pData != null)
       Module1.delete(b->m_pData);
@@ -108,13 +108,13 @@ internal partial class Module1
 
   internal static unsafe void RxRelease(rx* b)
   {
-    Module1.fqw(b);
+    Module1.DestroyNamedRecord(b);
   }
 
-  internal static unsafe void fqw(rx* b)
+  internal static unsafe void DestroyNamedRecord(rx* b)
   {
     // The record owns only its name string.
-    Module1.hid(&b->m_strName);
+    Module1.DestroyString(&b->m_strName);
   }
 
   internal static unsafe std.MatrixBox* MatrixBoxInit(std.MatrixBox* b)
@@ -178,11 +178,11 @@ internal partial class Module1
   internal static unsafe std.ZeroVariadicPair* ZeroVariadicInit(std.ZeroVariadicPair* b, std._Zero_then_variadic_args_t unnamed000)
   {
     Module1.ZeroTagPassThrough((std.ZeroTagBase*) b);
-    Module1.fxo((std.ZeroTagBaseSecond*) b);
+    Module1.InitEmptyNodeBlockVector((std.ZeroTagBaseSecond*) b);
     return b;
   }
 
-  internal static unsafe std.ZeroTagBaseSecond* fxo(std.ZeroTagBaseSecond* b)
+  internal static unsafe std.ZeroTagBaseSecond* InitEmptyNodeBlockVector(std.ZeroTagBaseSecond* b)
   {
     // An empty vector: first, last and end are all null.
     b->_Myfirst = null;
@@ -351,7 +351,7 @@ internal partial class Module1
 
   internal static unsafe void ReleaseTabInfo(CBCGPRestoredTabInfo* _Obj)
   {
-    Module1.hid((ATL.ComponentHandle*) _Obj);
+    Module1.DestroyString((ATL.ComponentHandle*) _Obj);
   }
 
   internal static unsafe void ReleaseToolbarRecord(PlaneHandle* _Obj)
@@ -366,27 +366,27 @@ internal partial class Module1
 
   internal static unsafe void ReleaseToolbarState(ScaleKey* _Obj)
   {
-    Module1.hid((ATL.ComponentHandle*) _Obj);
+    Module1.DestroyString((ATL.ComponentHandle*) _Obj);
   }
 
   internal static unsafe void ReleaseToolState(FrameHeader* _Obj)
   {
-    Module1.hkk((Cnc.Tool.TlLocator*) _Obj);
+    Module1.DestroyLocator((Cnc.Tool.TlLocator*) _Obj);
   }
 
   /// <summary>
   /// Destroys a string member: frees its characters. An empty string holds null.
   /// </summary>
-  internal static unsafe void hid(ATL.ComponentHandle* b)
+  internal static unsafe void DestroyString(ATL.ComponentHandle* b)
   {
     if (b->m_pszData != null)
       Module1.delete((void*) b->m_pszData);
   }
 
-  internal static unsafe void hkk(Cnc.Tool.TlLocator* b)
+  internal static unsafe void DestroyLocator(Cnc.Tool.TlLocator* b)
   {
     // A locator owns only its path string.
-    Module1.hid(&b->m_path);
+    Module1.DestroyString(&b->m_path);
   }
 
   internal static unsafe std.NoPointerBox* AssignNodeBase(std.NoPointerBox* b, std.NoPointerBox* _Right)
@@ -410,8 +410,8 @@ internal partial class Module1
     if (b != Module1.PlaneNodePassThrough(_Right))
     {
       Module1.SetPlaneNodePointer(b, Module1.TakePlaneNodePointer(_Right));
-      Module1.NodeVsPassThrough(Module1.fmt((std.PlaneNodeBase*) _Right));
-      Module1.fmt((std.PlaneNodeBase*) b);
+      Module1.NodeVsPassThrough(Module1.GetPlaneTypeDeleter((std.PlaneNodeBase*) _Right));
+      Module1.GetPlaneTypeDeleter((std.PlaneNodeBase*) b);
     }
     return b;
   }
@@ -422,8 +422,8 @@ internal partial class Module1
     if (b != Module1.IntNodePassThrough(_Right))
     {
       Module1.SetIntNodePointer(b, Module1.TakeIntNodePointer(_Right));
-      Module1.NodeVuPassThrough(Module1.fmw((std.IntNodeBase*) _Right));
-      Module1.fmw((std.IntNodeBase*) b);
+      Module1.NodeVuPassThrough(Module1.GetIntDeleter((std.IntNodeBase*) _Right));
+      Module1.GetIntDeleter((std.IntNodeBase*) b);
     }
     return b;
   }
@@ -434,8 +434,8 @@ internal partial class Module1
     if (b != Module1.DisplayNodePassThrough(_Right))
     {
       Module1.SetDisplayNodePointer(b, Module1.TakeDisplayNodePointer(_Right));
-      Module1.NodeVwPassThrough(Module1.fmz((std.DisplayNodeBase*) _Right));
-      Module1.fmz((std.DisplayNodeBase*) b);
+      Module1.NodeVwPassThrough(Module1.GetDisplayTypeDeleter((std.DisplayNodeBase*) _Right));
+      Module1.GetDisplayTypeDeleter((std.DisplayNodeBase*) b);
     }
     return b;
   }
@@ -446,8 +446,8 @@ internal partial class Module1
     if (b != Module1.P3DNodePassThrough(_Right))
     {
       Module1.SetP3DNodePointer(b, Module1.TakeP3DNodePointer(_Right));
-      Module1.NodeVyPassThrough(Module1.fnc((std.P3DNodeBase*) _Right));
-      Module1.fnc((std.P3DNodeBase*) b);
+      Module1.NodeVyPassThrough(Module1.GetP3DDeleter((std.P3DNodeBase*) _Right));
+      Module1.GetP3DDeleter((std.P3DNodeBase*) b);
     }
     return b;
   }
@@ -458,21 +458,21 @@ internal partial class Module1
     if (b != Module1.MatrixNodePassThrough(_Right))
     {
       Module1.SetMatrixNodePointer(b, Module1.TakeMatrixNodePointer(_Right));
-      Module1.NodeWaPassThrough(Module1.fnf((std.MatrixNodeBase*) _Right));
-      Module1.fnf((std.MatrixNodeBase*) b);
+      Module1.NodeWaPassThrough(Module1.GetMatrixDeleter((std.MatrixNodeBase*) _Right));
+      Module1.GetMatrixDeleter((std.MatrixNodeBase*) b);
     }
     return b;
   }
 
   internal static unsafe void ReleaseListTarget(std.ListTargetOwner* _Container)
   {
-    Module1.fxt((std.ListTargetBase*) _Container);
+    Module1.DestroyIntSet((std.ListTargetBase*) _Container);
   }
 
-  internal static unsafe void fxt(std.ListTargetBase* b)
+  internal static unsafe void DestroyIntSet(std.ListTargetBase* b)
   {
     // Erases every node, then frees the head node itself.
-    Module1.fre((std.ListClearTarget*) b);
+    Module1.ClearIntSet((std.ListClearTarget*) b);
     Module1.FreeNodeLinkArray((std.NodeListBase*) b, b->_Myhead, 1UL);
   }
 
@@ -528,15 +528,15 @@ internal partial class Module1
     PlaneType* _Valtmp = Module1.GetPlaneTypePointer(b);
     *Module1.PlaneNodeSlot((std.PlaneNodeBase*) b) = _Ptr;
     if (_Valtmp != null)
-      Module1.fmv(Module1.fmt((std.PlaneNodeBase*) b), _Valtmp);
+      Module1.FreePlaneType(Module1.GetPlaneTypeDeleter((std.PlaneNodeBase*) b), _Valtmp);
   }
 
   /// <summary>
   /// The deleter is empty and shares the box's address; the same holds for the other boxes.
   /// </summary>
-  internal static unsafe std.vs* fmt(std.PlaneNodeBase* b) => (std.vs*) b;
+  internal static unsafe std.vs* GetPlaneTypeDeleter(std.PlaneNodeBase* b) => (std.vs*) b;
 
-  internal static unsafe void fmv(std.vs* _Dx, PlaneType* _Ptr)
+  internal static unsafe void FreePlaneType(std.vs* _Dx, PlaneType* _Ptr)
   {
     Module1.delete((void*) _Ptr, (ulong) sizeof (PlaneType));
   }
@@ -557,12 +557,12 @@ internal partial class Module1
     int* _Valtmp = *Module1.IntNodeSlot((std.IntNodeBase*) b);
     *Module1.IntNodeSlot((std.IntNodeBase*) b) = _Ptr;
     if (_Valtmp != null)
-      Module1.fmy(Module1.fmw((std.IntNodeBase*) b), _Valtmp);
+      Module1.FreeInt(Module1.GetIntDeleter((std.IntNodeBase*) b), _Valtmp);
   }
 
-  internal static unsafe std.vu* fmw(std.IntNodeBase* b) => (std.vu*) b;
+  internal static unsafe std.vu* GetIntDeleter(std.IntNodeBase* b) => (std.vu*) b;
 
-  internal static unsafe void fmy(std.vu* _Dx, int* _Ptr)
+  internal static unsafe void FreeInt(std.vu* _Dx, int* _Ptr)
   {
     Module1.delete((void*) _Ptr, (ulong) sizeof (int));
   }
@@ -582,12 +582,12 @@ internal partial class Module1
     CoordinateDisplayType* _Valtmp = *Module1.DisplayNodeSlot((std.DisplayNodeBase*) b);
     *Module1.DisplayNodeSlot((std.DisplayNodeBase*) b) = _Ptr;
     if (_Valtmp != null)
-      Module1.fnb(Module1.fmz((std.DisplayNodeBase*) b), _Valtmp);
+      Module1.FreeDisplayType(Module1.GetDisplayTypeDeleter((std.DisplayNodeBase*) b), _Valtmp);
   }
 
-  internal static unsafe std.vw* fmz(std.DisplayNodeBase* b) => (std.vw*) b;
+  internal static unsafe std.vw* GetDisplayTypeDeleter(std.DisplayNodeBase* b) => (std.vw*) b;
 
-  internal static unsafe void fnb(std.vw* _Dx, CoordinateDisplayType* _Ptr)
+  internal static unsafe void FreeDisplayType(std.vw* _Dx, CoordinateDisplayType* _Ptr)
   {
     Module1.delete((void*) _Ptr, (ulong) sizeof (CoordinateDisplayType));
   }
@@ -607,12 +607,12 @@ internal partial class Module1
     P3D* _Valtmp = *Module1.P3DNodeSlot((std.P3DNodeBase*) b);
     *Module1.P3DNodeSlot((std.P3DNodeBase*) b) = _Ptr;
     if (_Valtmp != null)
-      Module1.fne(Module1.fnc((std.P3DNodeBase*) b), _Valtmp);
+      Module1.FreeP3D(Module1.GetP3DDeleter((std.P3DNodeBase*) b), _Valtmp);
   }
 
-  internal static unsafe std.vy* fnc(std.P3DNodeBase* b) => (std.vy*) b;
+  internal static unsafe std.vy* GetP3DDeleter(std.P3DNodeBase* b) => (std.vy*) b;
 
-  internal static unsafe void fne(std.vy* _Dx, P3D* _Ptr)
+  internal static unsafe void FreeP3D(std.vy* _Dx, P3D* _Ptr)
   {
     Module1.delete((void*) _Ptr, (ulong) sizeof (P3D));
   }
@@ -632,12 +632,12 @@ internal partial class Module1
     Matrix33* _Valtmp = *Module1.MatrixNodeSlot((std.MatrixNodeBase*) b);
     *Module1.MatrixNodeSlot((std.MatrixNodeBase*) b) = _Ptr;
     if (_Valtmp != null)
-      Module1.fnh(Module1.fnf((std.MatrixNodeBase*) b), _Valtmp);
+      Module1.FreeMatrix(Module1.GetMatrixDeleter((std.MatrixNodeBase*) b), _Valtmp);
   }
 
-  internal static unsafe std.wa* fnf(std.MatrixNodeBase* b) => (std.wa*) b;
+  internal static unsafe std.wa* GetMatrixDeleter(std.MatrixNodeBase* b) => (std.wa*) b;
 
-  internal static unsafe void fnh(std.wa* _Dx, Matrix33* _Ptr)
+  internal static unsafe void FreeMatrix(std.wa* _Dx, Matrix33* _Ptr)
   {
     Module1.delete((void*) _Ptr, (ulong) sizeof (Matrix33));
   }
@@ -755,11 +755,11 @@ internal partial class Module1
     std.AllocatorRef* _Val1)
   {
     std.AllocatorRef* xsPtr = Module1.AllocatorRefPassThrough(_Val1);
-    Module1.fxq((std.VariadicTargetChar*) b);
+    Module1.InitEmptyString((std.VariadicTargetChar*) b);
     return b;
   }
 
-  internal static unsafe std.VariadicTargetChar* fxq(std.VariadicTargetChar* b)
+  internal static unsafe std.VariadicTargetChar* InitEmptyString(std.VariadicTargetChar* b)
   {
     // An empty string body: length and capacity 0 and the terminating zero. The narrow body has
     // the same offsets.
@@ -781,7 +781,7 @@ internal partial class Module1
     std.AllocatorRefSByte* _Val1)
   {
     std.AllocatorRefSByte* ygPtr = Module1.AllocatorRefSBytePassThrough(_Val1);
-    Module1.fxq((std.VariadicTargetChar*) b);
+    Module1.InitEmptyString((std.VariadicTargetChar*) b);
     return b;
   }
 
@@ -822,14 +822,14 @@ internal partial class Module1
   internal static unsafe std.ZeroVariadicAdapter* ZeroVariadicAssign(std.ZeroVariadicAdapter* b, std._Zero_then_variadic_args_t _Other)
   {
     Module1.NodeAllocatorPassThrough((std.NodeAllocator*) b);
-    Module1.fzz((std.NodeHeadAdapter*) b);
+    Module1.InitEmptySet((std.NodeHeadAdapter*) b);
     return b;
   }
 
-  internal static unsafe std.NodeHeadAdapter* fzz(std.NodeHeadAdapter* b)
+  internal static unsafe std.NodeHeadAdapter* InitEmptySet(std.NodeHeadAdapter* b)
   {
     // An empty set body: the head node links to itself on all three sides, is black (1) and is
-    // the end mark, as gdn makes the map's head.
+    // the end mark, as TreeMakeHead makes the map's head.
     std.NodePointer* head = (std.NodePointer*) Module1.AllocateBytesOrHuge(Module1.DoubleCountBytes32(1UL));
     head->_Left = head;
     head->_Parent = head;
@@ -852,7 +852,7 @@ internal partial class Module1
   internal static unsafe std.NodeListWrapperSecond* ZeroVariadicAssignSecond(std.NodeListWrapperSecond* b, std._Zero_then_variadic_args_t _Other)
   {
     Module1.NodeListBasePassThrough((std.NodeListBase*) b);
-    Module1.fzz((std.NodeHeadAdapter*) b);
+    Module1.InitEmptySet((std.NodeHeadAdapter*) b);
     return b;
   }
 
@@ -1082,7 +1082,7 @@ internal partial class Module1
     std.ValueCell._Copy_tag unnamed001,
     std.AllocatorTag unnamed002)
   {
-    std.NodeLink* xzPtr = Module1.gba((std.yb*) b, _Val);
+    std.NodeLink* xzPtr = Module1.MakeIntSetNode((std.yb*) b, _Val);
     return xzPtr;
   }
 
@@ -1090,7 +1090,7 @@ internal partial class Module1
   /// Makes a set node holding *_Val: its three links point at the set's head node, it is red (0)
   /// and it is not the end mark.
   /// </summary>
-  internal static unsafe std.NodeLink* gba(std.yb* b, int* _Val)
+  internal static unsafe std.NodeLink* MakeIntSetNode(std.yb* b, int* _Val)
   {
     std.NodeLink* node = (std.NodeLink*) Module1.AllocateBytesOrHuge(Module1.DoubleCountBytes32(1UL));
     std.NodeLink* head = b->_Myhead;
@@ -1133,7 +1133,7 @@ internal partial class Module1
 
   internal static unsafe void NodeBlockDestroy(std.NodeBlock* b)
   {
-    Module1.fxt((std.ListTargetBase*) b);
+    Module1.DestroyIntSet((std.ListTargetBase*) b);
   }
 
   internal static unsafe Matrix33** MatrixPointerPassThrough(Matrix33** _Arg)
@@ -1174,15 +1174,15 @@ internal partial class Module1
 
   internal static unsafe void InsertNodeLink(std.yb* _Obj, std.NodeLink* _Pnode)
   {
-    Module1.fwe(Module1.lyv(_Obj), _Pnode);
+    Module1.FreeIntSetNode(Module1.GetIntSetAllocator(_Obj), _Pnode);
   }
 
-  internal static unsafe std.NodeListBase* lyv(std.yb* b) => (std.NodeListBase*) b;
+  internal static unsafe std.NodeListBase* GetIntSetAllocator(std.yb* b) => (std.NodeListBase*) b;
 
   /// <summary>
   /// Frees one set node through the set's allocator: the int is destroyed, then the 32 bytes freed.
   /// </summary>
-  internal static unsafe void fwe(std.NodeListBase* _Al, std.NodeLink* _Pnode)
+  internal static unsafe void FreeIntSetNode(std.NodeListBase* _Al, std.NodeLink* _Pnode)
   {
     Module1.NodeAllocatorNoOpInt(_Al, &_Pnode->_Myval);
     Module1.FreeNodeLinkArray(_Al, _Pnode, 1UL);
@@ -1193,12 +1193,12 @@ internal partial class Module1
   {
     // The target is cleared before the other list's contents are taken over, so the target's old
     // nodes are not kept.
-    Module1.fre((std.ListClearTarget*) b);
-    Module1.gbg((std.ListClearTarget*) b, _Other);
+    Module1.ClearIntSet((std.ListClearTarget*) b);
+    Module1.SwapIntSet((std.ListClearTarget*) b, _Other);
     return b;
   }
 
-  internal static unsafe void fre(std.ListClearTarget* b)
+  internal static unsafe void ClearIntSet(std.ListClearTarget* b)
   {
     // Erases every node; the head node stays and links to itself again.
     std.NodeLink* head = b->_Myhead;
@@ -1209,7 +1209,7 @@ internal partial class Module1
     b->_Mysize = 0UL;
   }
 
-  internal static unsafe void gbg(std.ListClearTarget* b, std.ListAssignTarget* _Other)
+  internal static unsafe void SwapIntSet(std.ListClearTarget* b, std.ListAssignTarget* _Other)
   {
     // Swaps head nodes and counts, so _Other keeps b's emptied head and stays usable.
     std.NodeLink* head = b->_Myhead;
@@ -1251,7 +1251,7 @@ internal partial class Module1
   [SpecialName]
   internal static unsafe ScaleKey* CopyAssignToolbarState(ScaleKey* b, ScaleKey* _Other)
   {
-    Module1.hjz((ATL.ComponentHandle*) b, (ATL.ComponentHandle*) _Other);
+    Module1.AssignString((ATL.ComponentHandle*) b, (ATL.ComponentHandle*) _Other);
     return b;
   }
 
@@ -1259,7 +1259,7 @@ internal partial class Module1
   /// Copy-assigns a string member: b gets its own copy of _Other's characters and frees its old
   /// ones. Assigning a string to itself changes nothing.
   /// </summary>
-  internal static unsafe ATL.ComponentHandle* hjz(ATL.ComponentHandle* b, ATL.ComponentHandle* _Other)
+  internal static unsafe ATL.ComponentHandle* AssignString(ATL.ComponentHandle* b, ATL.ComponentHandle* _Other)
   {
     if (b != _Other)
     {
@@ -1272,7 +1272,7 @@ internal partial class Module1
         copy = (char*) Module1.@new((length + 1UL) * 2UL);
         Module1.memcpy((void*) copy, (void*) _Other->m_pszData, (length + 1UL) * 2UL);
       }
-      Module1.hid(b);
+      Module1.DestroyString(b);
       b->m_pszData = copy;
     }
     return b;
@@ -1281,13 +1281,13 @@ internal partial class Module1
   [SpecialName]
   internal static unsafe FrameHeader* CopyAssignToolState(FrameHeader* b, FrameHeader* _Other)
   {
-    Module1.hkn((Cnc.Tool.TlLocator*) b, (Cnc.Tool.TlLocator*) _Other);
+    Module1.AssignLocator((Cnc.Tool.TlLocator*) b, (Cnc.Tool.TlLocator*) _Other);
     return b;
   }
 
-  internal static unsafe Cnc.Tool.TlLocator* hkn(Cnc.Tool.TlLocator* b, Cnc.Tool.TlLocator* _Other)
+  internal static unsafe Cnc.Tool.TlLocator* AssignLocator(Cnc.Tool.TlLocator* b, Cnc.Tool.TlLocator* _Other)
   {
-    Module1.hjz(&b->m_path, &_Other->m_path);
+    Module1.AssignString(&b->m_path, &_Other->m_path);
     return b;
   }
 
@@ -1295,17 +1295,17 @@ internal partial class Module1
   internal static unsafe std.ListTargetOwner* MoveAssignListTarget(std.ListTargetOwner* _Mywrap, std.ListTargetOwner* _Other)
   {
     // The wrapper's current contents are dropped first, then _Other's are moved in.
-    Module1.fre((std.ListClearTarget*) _Mywrap);
-    Module1.gbg((std.ListClearTarget*) _Mywrap, (std.ListAssignTarget*) _Other);
+    Module1.ClearIntSet((std.ListClearTarget*) _Mywrap);
+    Module1.SwapIntSet((std.ListClearTarget*) _Mywrap, (std.ListAssignTarget*) _Other);
     return _Mywrap;
   }
 
   internal static unsafe void ReleaseMapBase(std.MapBase* b)
   {
-    Module1.gce((std.TreeMapBase*) b);
+    Module1.DestroyTreeMap((std.TreeMapBase*) b);
   }
 
-  internal static unsafe void gce(std.TreeMapBase* b)
+  internal static unsafe void DestroyTreeMap(std.TreeMapBase* b)
   {
     // Frees every node (the values need no destruction), then the head node.
     Module1.TreeEraseSubtree(b->_Myhead->_Parent, 1712UL);
@@ -1332,7 +1332,7 @@ internal partial class Module1
 
   internal static unsafe std.TreeIteratorWrapper* TreeIteratorIncrement(std.TreeIteratorWrapper* _Left)
   {
-    Module1.gch((std.TreeIteratorBase*) _Left);
+    Module1.TreeIteratorAdvance((std.TreeIteratorBase*) _Left);
     return _Left;
   }
 
@@ -1341,7 +1341,7 @@ internal partial class Module1
   /// the first ancestor reached from a left child. After the last node it reaches the head (end),
   /// and the head itself does not move.
   /// </summary>
-  internal static unsafe void gch(std.TreeIteratorBase* b)
+  internal static unsafe void TreeIteratorAdvance(std.TreeIteratorBase* b)
   {
     std.TreeNode* node = b->_Ptr;
     if (node->_Isnil != 0)
@@ -1371,7 +1371,7 @@ internal partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool TreeIteratorNotEqualConst(std.TreeIteratorConst* _Left, std.TreeIteratorConst* _Right) => !Module1.TreeIteratorEqualConst(_Left, _Right);
 
-  internal static unsafe std.TreeIteratorWrapper* TreeBeginInsert(std.TreeMapBase* b, std.TreeIteratorWrapper* _Result)
+  internal static unsafe std.TreeIteratorWrapper* TreeEnd(std.TreeMapBase* b, std.TreeIteratorWrapper* _Result)
   {
     // Builds the iterator from the node stored in the root slot itself, with no owning list
     // attached.
@@ -1379,14 +1379,14 @@ internal partial class Module1
     return _Result;
   }
 
-  internal static unsafe std.TreeIteratorWrapper* TreeEndInsert(std.TreeMapBase* b, std.TreeIteratorWrapper* _Result)
+  internal static unsafe std.TreeIteratorWrapper* TreeBegin(std.TreeMapBase* b, std.TreeIteratorWrapper* _Result)
   {
     // Uses the head node's left link instead of the head itself.
     Module1.TreeIteratorInit(_Result, *Module1.TreeHeadLeft(Module1.TreeRootSlot((std.TreeNodeHolder*) b)), (std.TreeListHead*) null);
     return _Result;
   }
 
-  internal static unsafe std.TreeIteratorResult* TreeFindLower(std.TreeMapBase* b, std.TreeIteratorResult* _Result)
+  internal static unsafe std.TreeIteratorResult* TreeEndConst(std.TreeMapBase* b, std.TreeIteratorResult* _Result)
   {
     std.TreeListHead* bdmPtr1 = Module1.TreeRootSlot((std.TreeNodeHolder*) b);
     std.TreeListHead* bdmPtr2 = Module1.TreeListPassThrough(bdmPtr1);
@@ -1457,10 +1457,10 @@ internal partial class Module1
     Module1.TreeRootLink(b, *(std.TreeNode**) Module1.TreeRootSlot(b));
   }
 
-  internal static unsafe std.TreeIteratorResult* TreeInsertAt(std.TreeMapBase* b, std.TreeIteratorResult* _Result, int* _Keyval)
+  internal static unsafe std.TreeIteratorResult* TreeLowerBound(std.TreeMapBase* b, std.TreeIteratorResult* _Result, int* _Keyval)
   {
     std.TreeListHead* bdmPtr = Module1.TreeListPassThrough(Module1.TreeRootSlot((std.TreeNodeHolder*) b));
-    std.TreeNode* bdlPtr = Module1.gea(b, _Keyval);
+    std.TreeNode* bdlPtr = Module1.TreeLowerBoundNode(b, _Keyval);
     std.TreeIteratorResult* bdfPtr = Module1.TreeIteratorMake(_Result, bdlPtr, bdmPtr);
     return bdfPtr;
   }
@@ -1469,7 +1469,7 @@ internal partial class Module1
   /// Lower bound: the first node whose key (the int at node + 32) is not less than *_Keyval, or the
   /// head when every key is less.
   /// </summary>
-  internal static unsafe std.TreeNode* gea(std.TreeMapBase* b, int* _Keyval)
+  internal static unsafe std.TreeNode* TreeLowerBoundNode(std.TreeMapBase* b, int* _Keyval)
   {
     std.TreeNode* result = b->_Myhead;
     std.TreeNode* node = result->_Parent;
@@ -1488,13 +1488,13 @@ internal partial class Module1
     return result;
   }
 
-  internal static unsafe std.TreeMapBase* TreeAssignFrom(std.TreeMapBase* b, std.PairSource* _Parg)
+  internal static unsafe std.TreeMapBase* TreeConstruct(std.TreeMapBase* b, std.PairSource* _Parg)
   {
-    Module1.gdf((std.TreeNodeHolder*) b, _Parg);
+    Module1.TreeHolderConstruct((std.TreeNodeHolder*) b, _Parg);
     return b;
   }
 
-  internal static unsafe std.TreeNodeHolder* gdf(std.TreeNodeHolder* b, std.PairSource* _Parg)
+  internal static unsafe std.TreeNodeHolder* TreeHolderConstruct(std.TreeNodeHolder* b, std.PairSource* _Parg)
   {
     // The comparator is empty; the map gets its head node and no elements.
     Module1.TreeRootAssign(b);
@@ -1554,26 +1554,26 @@ internal partial class Module1
 
   internal static unsafe void TreeRootLink(std.TreeNodeHolder* b, std.TreeNode* node)
   {
-    Module1.gdz(Module1.TreeAllocatorRoot(b), node);
+    Module1.TreeFreeNode(Module1.TreeAllocatorRoot(b), node);
   }
 
-  internal static unsafe void gdz(std.TreeNodeAllocator* _Al, std.TreeNode* _Pnode)
+  internal static unsafe void TreeFreeNode(std.TreeNodeAllocator* _Al, std.TreeNode* _Pnode)
   {
     Module1.TreeFreeNodes(_Al, _Pnode, 1UL);
   }
 
   internal static unsafe int* TreeKeyAt(std.TreeMapBase* b, std.TreeIteratorNode* _Val)
   {
-    int* numPtr = Module1.gec(_Val);
+    int* numPtr = Module1.TreeKeyOf(_Val);
     return numPtr;
   }
 
   /// <summary>
   /// The key is the first member of the node's value.
   /// </summary>
-  internal static unsafe int* gec(std.TreeIteratorNode* _Val) => (int*) _Val;
+  internal static unsafe int* TreeKeyOf(std.TreeIteratorNode* _Val) => (int*) _Val;
 
-  internal static unsafe std.TreeIteratorResult* TreeFindUpper(std.TreeMapBase* b, std.TreeIteratorResult* _Result)
+  internal static unsafe std.TreeIteratorResult* TreeBeginConst(std.TreeMapBase* b, std.TreeIteratorResult* _Result)
   {
     std.TreeListHead* bdmPtr = Module1.TreeRootSlot((std.TreeNodeHolder*) b);
     std.TreeNode** bdlPtr = Module1.TreeHeadLeft(bdmPtr);
@@ -1591,9 +1591,9 @@ internal partial class Module1
 
   internal static unsafe void TreeRootAssign(std.TreeNodeHolder* b)
   {
-    // The node from gdn becomes the stored head of this holder, overwriting the previous pointer
-    // without releasing it.
-    std.TreeNode* bdlPtr = Module1.gdn(b);
+    // The node from TreeMakeHead becomes the stored head of this holder, overwriting the previous
+    // pointer without releasing it.
+    std.TreeNode* bdlPtr = Module1.TreeMakeHead(b);
     *(std.TreeNode**) Module1.TreeRootSlot(b) = bdlPtr;
   }
 
@@ -1601,7 +1601,7 @@ internal partial class Module1
   /// Allocates the head node: it links to itself on all three sides, is black (1) and is the end
   /// mark, so an empty map's first node and its end are both the head.
   /// </summary>
-  internal static unsafe std.TreeNode* gdn(std.TreeNodeHolder* b)
+  internal static unsafe std.TreeNode* TreeMakeHead(std.TreeNodeHolder* b)
   {
     std.TreeNode* head = Module1.TreeAllocateNodes(Module1.TreeAllocatorRoot(b), 1UL);
     head->_Left = head;
@@ -1614,18 +1614,18 @@ internal partial class Module1
 
   internal static unsafe std.TreeIteratorConst* TreeIteratorReset(std.TreeIteratorConst* b)
   {
-    Module1.gch((std.TreeIteratorBase*) b);
+    Module1.TreeIteratorAdvance((std.TreeIteratorBase*) b);
     return b;
   }
 
   internal static unsafe std.TreeNode* TreeAllocateNodes(std.TreeNodeAllocator* _Myal, ulong _Count)
   {
     // Allocates raw storage only; no node fields are initialized here.
-    std.TreeNode* bdlPtr = (std.TreeNode*) Module1.AllocateBytesOrHuge(Module1.gef(_Count));
+    std.TreeNode* bdlPtr = (std.TreeNode*) Module1.AllocateBytesOrHuge(Module1.TreeNodeCountBytes(_Count));
     return bdlPtr;
   }
 
-  internal static ulong gef(ulong _Count)
+  internal static ulong TreeNodeCountBytes(ulong _Count)
   {
     // Byte size for _Count 1712-byte nodes, saturating like DoubleCountBytes: 10774967332774270
     // is ulong.MaxValue / 1712.
@@ -1635,14 +1635,14 @@ internal partial class Module1
   internal static unsafe void TreeFreeNodes(std.TreeNodeAllocator* _Myal, std.TreeNode* _Ptr, ulong _Count)
   {
     // Tree nodes are 1712 bytes each here. The freed size must match the allocation sized through
-    // gef for the same _Count, for example 2 nodes free 3424 bytes.
+    // TreeNodeCountBytes for the same _Count, for example 2 nodes free 3424 bytes.
     Module1.FreeBytes((void*) _Ptr, _Count * 1712UL);
   }
 
-  internal static unsafe std.TreeIteratorResult* TreeInsertHint(std.TreeMapBase* b, std.TreeIteratorResult* _Result, std.TreeIteratorResult _Where)
+  internal static unsafe std.TreeIteratorResult* TreeErase(std.TreeMapBase* b, std.TreeIteratorResult* _Result, std.TreeIteratorResult _Where)
   {
     std.TreeIteratorConst _Left = _Where;
-    Module1.gdh(b, _Result, _Left);
+    Module1.TreeEraseNode(b, _Result, _Left);
     return _Result;
   }
 
@@ -1651,13 +1651,13 @@ internal partial class Module1
   /// two children gives its place to its successor. The head's first and last links are renewed,
   /// the node is freed and the count drops by one. The tree is not rebalanced.
   /// </summary>
-  internal static unsafe std.TreeIteratorResult* gdh(std.TreeMapBase* b, std.TreeIteratorResult* _Result, std.TreeIteratorConst _Where)
+  internal static unsafe std.TreeIteratorResult* TreeEraseNode(std.TreeMapBase* b, std.TreeIteratorResult* _Result, std.TreeIteratorConst _Where)
   {
     std.TreeNode* head = b->_Myhead;
     std.TreeNode* node = _Where._Ptr;
     std.TreeIteratorBase next;
     next._Ptr = node;
-    Module1.gch(&next);
+    Module1.TreeIteratorAdvance(&next);
     if (head->_Left == node)
       head->_Left = next._Ptr;
     if (head->_Right == node)
@@ -1694,7 +1694,7 @@ internal partial class Module1
       successor->_Left = node->_Left;
       successor->_Left->_Parent = successor;
     }
-    Module1.gdz(Module1.TreeAllocatorRoot((std.TreeNodeHolder*) b), node);
+    Module1.TreeFreeNode(Module1.TreeAllocatorRoot((std.TreeNodeHolder*) b), node);
     --b->_Mysize;
     _Result->_Ptr = next._Ptr;
     return _Result;
@@ -1716,13 +1716,13 @@ internal partial class Module1
       _Newnode->_Parent = parent;
   }
 
-  internal static unsafe std.TreeSearchResult* TreeEraseRange(std.MapBase* b, std.TreeSearchResult* _Result, std.TreeKeyValue* _Val)
+  internal static unsafe std.TreeSearchResult* TreeInsert(std.MapBase* b, std.TreeSearchResult* _Result, std.TreeKeyValue* _Val)
   {
-    Module1.gej((std.TreeMapBase*) b, _Result, Module1.gei(_Val));
+    Module1.TreeInsertUnique((std.TreeMapBase*) b, _Result, Module1.TreeKeyValuePassThrough(_Val));
     return _Result;
   }
 
-  internal static unsafe std.TreeKeyValue* gei(std.TreeKeyValue* _Val)
+  internal static unsafe std.TreeKeyValue* TreeKeyValuePassThrough(std.TreeKeyValue* _Val)
   {
     std.TreeKeyValue* valPtr = _Val;
     return valPtr;
@@ -1733,11 +1733,11 @@ internal partial class Module1
   /// and whether it was added. The new node hangs as a leaf where the key search ends; the tree is
   /// not rebalanced.
   /// </summary>
-  internal static unsafe std.TreeSearchResult* gej(std.TreeMapBase* b, std.TreeSearchResult* _Result, std.TreeKeyValue* _Val)
+  internal static unsafe std.TreeSearchResult* TreeInsertUnique(std.TreeMapBase* b, std.TreeSearchResult* _Result, std.TreeKeyValue* _Val)
   {
     std.TreeNode* head = b->_Myhead;
     int key = _Val->first;
-    std.TreeNode* bound = Module1.gea(b, &key);
+    std.TreeNode* bound = Module1.TreeLowerBoundNode(b, &key);
     if (bound != head && *(int*) ((byte*) bound + 32) == key)
     {
       _Result->_Ptr = bound;

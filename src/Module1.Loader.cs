@@ -950,7 +950,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyStdLl(std.StdLlHandle* self)
 	{
-		fxt((std.ListTargetBase*)self);
+		DestroyIntSet((std.ListTargetBase*)self);
 	}
 
 	internal static unsafe void DestroyStdLv(std.StdLvHandle* self)
