@@ -67,25 +67,25 @@ internal partial class Module1
 
 	/// <summary>
 	/// Frees the node block only when the first slot is non-zero. The destroy range is read from
-	/// the first and last slots before gnc releases the storage. Afterwards all three slots are
-	/// zeroed, so repeated calls do nothing.
+	/// the first and last slots before DeallocateList releases the storage. Afterwards all three
+	/// slots are zeroed, so repeated calls do nothing.
 	/// </summary>
 	internal static unsafe void ClearListHeader(std.ListHeader* b)
 	{
 		OrphanAllIterators((std._Container_base0*)b);
-		if (*(long*)mah((std.ListBase*)b) != 0)
+		if (*(long*)GetListFirstSlot((std.ListBase*)b) != 0)
 		{
-			long last = *(long*)gnk((std.ListBase*)b);
-			long first = *(long*)mah((std.ListBase*)b);
-			gnb(b, first, last);
-			std.ListNodeBlock* allocator = gne((std.ListBase*)b);
-			ulong capacity = gnj(b);
+			long last = *(long*)GetListLastSlot((std.ListBase*)b);
+			long first = *(long*)GetListFirstSlot((std.ListBase*)b);
+			DestroyListRange(b, first, last);
+			std.ListNodeBlock* allocator = GetListAllocator((std.ListBase*)b);
+			ulong capacity = GetListCapacity(b);
 			// Reads the first slot again rather than using the local copy. Nothing between the two
 			// reads changes it.
-			gnc(allocator, *(long*)mah((std.ListBase*)b), capacity);
-			*(long*)mah((std.ListBase*)b) = 0L;
-			*(long*)gnk((std.ListBase*)b) = 0L;
-			*(long*)mae((std.ListBase*)b) = 0L;
+			DeallocateList(allocator, *(long*)GetListFirstSlot((std.ListBase*)b), capacity);
+			*(long*)GetListFirstSlot((std.ListBase*)b) = 0L;
+			*(long*)GetListLastSlot((std.ListBase*)b) = 0L;
+			*(long*)GetListEndSlot((std.ListBase*)b) = 0L;
 		}
 	}
 
@@ -94,55 +94,55 @@ internal partial class Module1
 		ClearListHeader(b);
 	}
 
-	internal static unsafe void** mah(std.ListBase* b)
+	internal static unsafe void** GetListFirstSlot(std.ListBase* b)
 	{
 		return &b->_Myfirst;
 	}
 
-	internal static unsafe void** gnk(std.ListBase* b)
+	internal static unsafe void** GetListLastSlot(std.ListBase* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe void** mae(std.ListBase* b)
+	internal static unsafe void** GetListEndSlot(std.ListBase* b)
 	{
 		return &b->_Myend;
 	}
 
-	internal static unsafe std.ListNodeBlock* gne(std.ListBase* b)
+	internal static unsafe std.ListNodeBlock* GetListAllocator(std.ListBase* b)
 	{
 		return (std.ListNodeBlock*)b;
 	}
 
 	/// <summary>
-	/// Capacity in 8-byte elements, the count gnc frees.
+	/// Capacity in 8-byte elements, the count DeallocateList frees.
 	/// </summary>
-	internal static unsafe ulong gnj(std.ListHeader* b)
+	internal static unsafe ulong GetListCapacity(std.ListHeader* b)
 	{
-		return (ulong)((*(long*)mae((std.ListBase*)b) - *(long*)mah((std.ListBase*)b)) >> 3);
+		return (ulong)((*(long*)GetListEndSlot((std.ListBase*)b) - *(long*)GetListFirstSlot((std.ListBase*)b)) >> 3);
 	}
 
 	/// <summary>
 	/// Does nothing, since the elements need no destruction.
 	/// </summary>
-	internal static unsafe void gnb(std.ListHeader* b, long _First, long _Last)
+	internal static unsafe void DestroyListRange(std.ListHeader* b, long _First, long _Last)
 	{
 	}
 
-	internal static unsafe void gnc(std.ListNodeBlock* b, long _Ptr, ulong _Count)
+	internal static unsafe void DeallocateList(std.ListNodeBlock* b, long _Ptr, ulong _Count)
 	{
 		FreeBytes((void*)_Ptr, _Count * 8);
 	}
 
 	internal static unsafe void ReleaseDataBlock(_bstr_t.Data_t* b)
 	{
-		gnn(b);
+		FreeDataBlockStrings(b);
 	}
 
 	/// <summary>
 	/// Frees the BSTR and the narrow copy that the data block holds.
 	/// </summary>
-	internal static unsafe void gnn(_bstr_t.Data_t* b)
+	internal static unsafe void FreeDataBlockStrings(_bstr_t.Data_t* b)
 	{
 		if (b->m_wstr != null)
 		{
@@ -171,14 +171,14 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Does nothing when the stored pointer is zero. After gnq runs the slot is zeroed, so a second
-	/// call is a no-op.
+	/// Does nothing when the stored pointer is zero. After ReleaseDataBlockReference runs the slot
+	/// is zeroed, so a second call is a no-op.
 	/// </summary>
 	internal static unsafe void ReleaseStringData(_bstr_t* b)
 	{
 		if (*(long*)b != 0)
 		{
-			gnq((long)(*(long*)b));
+			ReleaseDataBlockReference((long)(*(long*)b));
 			*(long*)b = 0L;
 		}
 	}
@@ -186,7 +186,7 @@ internal partial class Module1
 	/// <summary>
 	/// Drops one reference to the data block at address data. The last one destroys and frees it.
 	/// </summary>
-	internal static unsafe void gnq(long data)
+	internal static unsafe void ReleaseDataBlockReference(long data)
 	{
 		_bstr_t.Data_t* block = (_bstr_t.Data_t*)data;
 		if (--block->m_RefCount == 0)
@@ -216,7 +216,7 @@ internal partial class Module1
 	{
 		// Shifting right by 2 divides the byte span by sizeof(int). For example, a 20-byte span
 		// gives 5 items.
-		return (ulong)((*(long*)gnz((std.VectorStorage*)b) - *(long*)GetVectorFirstConst((std.VectorStorage*)b)) >> 2);
+		return (ulong)((*(long*)GetVectorLastSlotConst((std.VectorStorage*)b) - *(long*)GetVectorFirstConst((std.VectorStorage*)b)) >> 2);
 	}
 
 	internal static unsafe void ClearVector(std.Block24_12* b)
@@ -241,7 +241,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Initialization leaves allocator selection as a no-op and sets up the proxy through goo.
+	/// Initialization leaves allocator selection as a no-op and sets up the proxy through
+	/// InitEmptyVectorProxy.
 	/// </summary>
 	internal static unsafe std.VectorStorage* InitVectorStorage(std.VectorStorage* b)
 	{
@@ -260,7 +261,7 @@ internal partial class Module1
 		OrphanVectorIterators((std.VectorStorage*)b);
 		if (*(long*)GetVectorFirst((std.VectorStorage*)b) != 0)
 		{
-			int* last = (int*)(*(long*)mai((std.VectorStorage*)b));
+			int* last = (int*)(*(long*)GetVectorLastSlot((std.VectorStorage*)b));
 			int* first = *GetVectorFirst((std.VectorStorage*)b);
 			DestroyVectorRange(b, first, last);
 			std.VectorAllocator* allocator = GetVectorAllocator((std.VectorStorage*)b);
@@ -269,27 +270,27 @@ internal partial class Module1
 			ulong capacity = GetVectorCapacity(b);
 			DeallocateVector(allocator, *GetVectorFirst((std.VectorStorage*)b), capacity);
 			*(long*)GetVectorFirst((std.VectorStorage*)b) = 0L;
-			*(long*)mai((std.VectorStorage*)b) = 0L;
-			*(long*)god((std.VectorStorage*)b) = 0L;
+			*(long*)GetVectorLastSlot((std.VectorStorage*)b) = 0L;
+			*(long*)GetVectorEndSlot((std.VectorStorage*)b) = 0L;
 		}
 	}
 
-	internal static unsafe int** mai(std.VectorStorage* b)
+	internal static unsafe int** GetVectorLastSlot(std.VectorStorage* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe int** gnz(std.VectorStorage* b)
+	internal static unsafe int** GetVectorLastSlotConst(std.VectorStorage* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe int** god(std.VectorStorage* b)
+	internal static unsafe int** GetVectorEndSlot(std.VectorStorage* b)
 	{
 		return &b->_Myend;
 	}
 
-	internal static unsafe int** mak(std.VectorStorage* b)
+	internal static unsafe int** GetVectorEndSlotConst(std.VectorStorage* b)
 	{
 		return &b->_Myend;
 	}
@@ -321,7 +322,7 @@ internal partial class Module1
 
 	internal static unsafe ulong GetVectorCapacity(std.Block24_12* b)
 	{
-		return (ulong)((*(long*)mak((std.VectorStorage*)b) - *(long*)GetVectorFirstConst((std.VectorStorage*)b)) >> 2);
+		return (ulong)((*(long*)GetVectorEndSlotConst((std.VectorStorage*)b) - *(long*)GetVectorFirstConst((std.VectorStorage*)b)) >> 2);
 	}
 
 	internal static unsafe void DeallocateVector(std.VectorAllocator* b, int* _Ptr, ulong _Count)
@@ -347,14 +348,14 @@ internal partial class Module1
 	internal static unsafe std.VectorCore* InitVectorCore(std.VectorCore* b, std._Zero_then_variadic_args_t A_0)
 	{
 		GetAllocatorSelf((std.VectorAllocator*)b);
-		goo((std.VectorProxy*)b);
+		InitEmptyVectorProxy((std.VectorProxy*)b);
 		return b;
 	}
 
 	/// <summary>
 	/// Makes the vector empty: first, last and end all null.
 	/// </summary>
-	internal static unsafe std.VectorProxy* goo(std.VectorProxy* b)
+	internal static unsafe std.VectorProxy* InitEmptyVectorProxy(std.VectorProxy* b)
 	{
 		b->_Myfirst = null;
 		b->_Mylast = null;
@@ -409,7 +410,7 @@ internal partial class Module1
 	internal static unsafe ulong GetListEntryCount(std.PtrListBase* b)
 	{
 		// Shifting right by 3 divides by the 8-byte pointer size.
-		return (ulong)((*(long*)gpa((std.PtrListStorage*)b) - *(long*)GetPtrListFirstConst((std.PtrListStorage*)b)) >> 3);
+		return (ulong)((*(long*)GetPtrListLastSlotConst((std.PtrListStorage*)b) - *(long*)GetPtrListFirstConst((std.PtrListStorage*)b)) >> 3);
 	}
 
 	internal static unsafe std.PtrListAllocator* GetPtrListAllocatorSelf(std.PtrListAllocator* b)
@@ -420,14 +421,14 @@ internal partial class Module1
 	internal static unsafe std.PtrListCore* InitPtrListCore(std.PtrListCore* b, std._Zero_then_variadic_args_t A_0)
 	{
 		GetPtrListAllocatorSelf((std.PtrListAllocator*)b);
-		gpc((std.PtrListProxy*)b);
+		InitEmptyPtrListProxy((std.PtrListProxy*)b);
 		return b;
 	}
 
 	/// <summary>
 	/// Makes the list empty: first, last and end all null.
 	/// </summary>
-	internal static unsafe std.PtrListProxy* gpc(std.PtrListProxy* b)
+	internal static unsafe std.PtrListProxy* InitEmptyPtrListProxy(std.PtrListProxy* b)
 	{
 		b->_Myfirst = null;
 		b->_Mylast = null;
@@ -483,7 +484,7 @@ internal partial class Module1
 
 	internal static unsafe ulong GetPtrListCapacity(std.PtrListBase* b)
 	{
-		return (ulong)((*(long*)gpq((std.PtrListStorage*)b) - *(long*)GetPtrListFirstConst((std.PtrListStorage*)b)) >> 3);
+		return (ulong)((*(long*)GetPtrListEndSlotConst((std.PtrListStorage*)b) - *(long*)GetPtrListFirstConst((std.PtrListStorage*)b)) >> 3);
 	}
 
 	/// <summary>
@@ -495,34 +496,34 @@ internal partial class Module1
 		OrphanPtrListIterators((std.PtrListStorage*)b);
 		if (*(long*)GetPtrListFirst((std.PtrListStorage*)b) != 0)
 		{
-			DB_LIST_ENT** last = (DB_LIST_ENT**)(*(long*)mao((std.PtrListStorage*)b));
+			DB_LIST_ENT** last = (DB_LIST_ENT**)(*(long*)GetPtrListLastSlot((std.PtrListStorage*)b));
 			DB_LIST_ENT** first = *GetPtrListFirst((std.PtrListStorage*)b);
 			DestroyPtrListRange(b, first, last);
 			std.PtrListAllocator* allocator = GetPtrListAllocator((std.PtrListStorage*)b);
 			ulong capacity = GetPtrListCapacity(b);
 			DeallocatePtrList(allocator, *GetPtrListFirst((std.PtrListStorage*)b), capacity);
 			*(long*)GetPtrListFirst((std.PtrListStorage*)b) = 0L;
-			*(long*)mao((std.PtrListStorage*)b) = 0L;
-			*(long*)map((std.PtrListStorage*)b) = 0L;
+			*(long*)GetPtrListLastSlot((std.PtrListStorage*)b) = 0L;
+			*(long*)GetPtrListEndSlot((std.PtrListStorage*)b) = 0L;
 		}
 	}
 
-	internal static unsafe DB_LIST_ENT*** mao(std.PtrListStorage* b)
+	internal static unsafe DB_LIST_ENT*** GetPtrListLastSlot(std.PtrListStorage* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe DB_LIST_ENT*** gpa(std.PtrListStorage* b)
+	internal static unsafe DB_LIST_ENT*** GetPtrListLastSlotConst(std.PtrListStorage* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe DB_LIST_ENT*** map(std.PtrListStorage* b)
+	internal static unsafe DB_LIST_ENT*** GetPtrListEndSlot(std.PtrListStorage* b)
 	{
 		return &b->_Myend;
 	}
 
-	internal static unsafe DB_LIST_ENT*** gpq(std.PtrListStorage* b)
+	internal static unsafe DB_LIST_ENT*** GetPtrListEndSlotConst(std.PtrListStorage* b)
 	{
 		return &b->_Myend;
 	}
@@ -581,10 +582,10 @@ internal partial class Module1
 	internal static unsafe void ClearPtrListEntries(std.PtrListBase* b)
 	{
 		OrphanPtrListIterators((std.PtrListStorage*)b);
-		DB_LIST_ENT** last = (DB_LIST_ENT**)(*(long*)mao((std.PtrListStorage*)b));
+		DB_LIST_ENT** last = (DB_LIST_ENT**)(*(long*)GetPtrListLastSlot((std.PtrListStorage*)b));
 		DB_LIST_ENT** first = *GetPtrListFirst((std.PtrListStorage*)b);
 		DestroyPtrListRange(b, first, last);
-		*(long*)mao((std.PtrListStorage*)b) = *(long*)GetPtrListFirst((std.PtrListStorage*)b);
+		*(long*)GetPtrListLastSlot((std.PtrListStorage*)b) = *(long*)GetPtrListFirst((std.PtrListStorage*)b);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -600,9 +601,9 @@ internal partial class Module1
 		return *GetPlaneRulesRef((std.OptionalPlaneStorage*)b);
 	}
 
-	internal static unsafe Plane* GetFirstPlane(std.Block24_04* b)
+	internal static unsafe Plane* GetPlaneEnd(std.Block24_04* b)
 	{
-		return (Plane*)(*(long*)grc((std.PlaneVectorStorage*)b));
+		return (Plane*)(*(long*)GetPlaneLastSlot((std.PlaneVectorStorage*)b));
 	}
 
 	internal static unsafe Plane* GetPlaneBegin(std.Block24_04* b)
@@ -637,13 +638,13 @@ internal partial class Module1
 
 	internal static unsafe void DestroyPlaneRange(std.Block24_04* b, Plane* _First, Plane* _Last)
 	{
-		gqs(_First, _Last, GetPlaneAllocator((std.PlaneVectorStorage*)b));
+		DestroyPlaneRangeTrivial(_First, _Last, GetPlaneAllocator((std.PlaneVectorStorage*)b));
 	}
 
 	/// <summary>
 	/// Does nothing, since planes are plain records that need no destruction.
 	/// </summary>
-	internal static unsafe void gqs(Plane* _First, Plane* _Last, std.PlaneVectorAllocator* _Al)
+	internal static unsafe void DestroyPlaneRangeTrivial(Plane* _First, Plane* _Last, std.PlaneVectorAllocator* _Al)
 	{
 	}
 
@@ -683,7 +684,7 @@ internal partial class Module1
 		// The byte distance is divided by 1216, the same per-element size that DeallocatePlanes
 		// multiplies by. Keep the two values equal, or the freed size will not match the allocated
 		// size.
-		return (ulong)((*(long*)gqx((std.PlaneVectorStorage*)b) - *(long*)GetPlaneFirstConst((std.PlaneVectorStorage*)b)) / 1216);
+		return (ulong)((*(long*)GetPlaneEndSlotConst((std.PlaneVectorStorage*)b) - *(long*)GetPlaneFirstConst((std.PlaneVectorStorage*)b)) / 1216);
 	}
 
 	internal static unsafe Plane** GetPlaneFirst(std.PlaneVectorStorage* b)
@@ -706,32 +707,32 @@ internal partial class Module1
 		ReleasePlaneStorage((std.PlaneVectorStorage*)b);
 		if (*(long*)GetPlaneFirst((std.PlaneVectorStorage*)b) != 0)
 		{
-			Plane* last = (Plane*)(*(long*)grc((std.PlaneVectorStorage*)b));
+			Plane* last = (Plane*)(*(long*)GetPlaneLastSlot((std.PlaneVectorStorage*)b));
 			Plane* first = *GetPlaneFirst((std.PlaneVectorStorage*)b);
 			DestroyPlaneRange(b, first, last);
 			std.PlaneVectorAllocator* allocator = GetPlaneAllocator((std.PlaneVectorStorage*)b);
-			// This count comes from the slot read by gqx, while the destroyed range ends at the
-			// slot read by grc. The value is passed to DeallocatePlanes as the element count to
+			// This count comes from the end slot, while the destroyed range ends at the last
+			// slot. The value is passed to DeallocatePlanes as the element count to
 			// free.
 			ulong count = GetPlaneCount(b);
 			DeallocatePlanes(allocator, *GetPlaneFirst((std.PlaneVectorStorage*)b), count);
 			*(long*)GetPlaneFirst((std.PlaneVectorStorage*)b) = 0L;
-			*(long*)grc((std.PlaneVectorStorage*)b) = 0L;
-			*(long*)mav((std.PlaneVectorStorage*)b) = 0L;
+			*(long*)GetPlaneLastSlot((std.PlaneVectorStorage*)b) = 0L;
+			*(long*)GetPlaneEndSlot((std.PlaneVectorStorage*)b) = 0L;
 		}
 	}
 
-	internal static unsafe Plane** grc(std.PlaneVectorStorage* b)
+	internal static unsafe Plane** GetPlaneLastSlot(std.PlaneVectorStorage* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe Plane** mav(std.PlaneVectorStorage* b)
+	internal static unsafe Plane** GetPlaneEndSlot(std.PlaneVectorStorage* b)
 	{
 		return &b->_Myend;
 	}
 
-	internal static unsafe Plane** gqx(std.PlaneVectorStorage* b)
+	internal static unsafe Plane** GetPlaneEndSlotConst(std.PlaneVectorStorage* b)
 	{
 		return &b->_Myend;
 	}
@@ -759,13 +760,13 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseColorTable(std.ByteVectorBase* b)
 	{
-		grs((std.ColorTableHolder*)b);
+		DeleteColorTableManager((std.ColorTableHolder*)b);
 	}
 
 	/// <summary>
 	/// Deletes the held colour table manager, if any. The slot keeps its value.
 	/// </summary>
-	internal static unsafe void grs(std.ColorTableHolder* b)
+	internal static unsafe void DeleteColorTableManager(std.ColorTableHolder* b)
 	{
 		if (GetColorTableHolder(b) != null)
 		{
@@ -773,16 +774,15 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe byte* GetByteStringBegin(std.Block24_28* b)
+	internal static unsafe byte* GetByteStringEnd(std.Block24_28* b)
 	{
-		return (byte*)(*(long*)maz((std.ByteStringStorage*)b));
+		return (byte*)(*(long*)GetByteStringLastSlot((std.ByteStringStorage*)b));
 	}
 
 	/// <summary>
-	/// Returns the value in the first slot despite the name. GetByteStringBegin reads the maz slot
-	/// instead.
+	/// Returns the value in the first slot. GetByteStringEnd reads the last slot instead.
 	/// </summary>
-	internal static unsafe byte* GetByteStringEnd(std.Block24_28* b)
+	internal static unsafe byte* GetByteStringBegin(std.Block24_28* b)
 	{
 		return *GetByteStringFirst((std.ByteStringStorage*)b);
 	}
@@ -817,34 +817,34 @@ internal partial class Module1
 		OrphanByteStringIterators((std.ByteStringStorage*)b);
 		if (*(long*)GetByteStringFirst((std.ByteStringStorage*)b) != 0)
 		{
-			byte* last = (byte*)(*(long*)maz((std.ByteStringStorage*)b));
+			byte* last = (byte*)(*(long*)GetByteStringLastSlot((std.ByteStringStorage*)b));
 			byte* first = *GetByteStringFirst((std.ByteStringStorage*)b);
 			DestroyByteRange(b, first, last);
 			std.ByteAllocator* allocator = GetByteStringAllocator((std.ByteStringStorage*)b);
 			ulong capacity = GetByteStringCapacity(b);
 			DeallocateBytes(allocator, *GetByteStringFirst((std.ByteStringStorage*)b), capacity);
 			*(long*)GetByteStringFirst((std.ByteStringStorage*)b) = 0L;
-			*(long*)maz((std.ByteStringStorage*)b) = 0L;
-			*(long*)grx((std.ByteStringStorage*)b) = 0L;
+			*(long*)GetByteStringLastSlot((std.ByteStringStorage*)b) = 0L;
+			*(long*)GetByteStringEndSlot((std.ByteStringStorage*)b) = 0L;
 		}
 	}
 
-	internal static unsafe byte** maz(std.ByteStringStorage* b)
+	internal static unsafe byte** GetByteStringLastSlot(std.ByteStringStorage* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe byte** grp(std.ByteStringStorage* b)
+	internal static unsafe byte** GetByteStringLastSlotConst(std.ByteStringStorage* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe byte** grx(std.ByteStringStorage* b)
+	internal static unsafe byte** GetByteStringEndSlot(std.ByteStringStorage* b)
 	{
 		return &b->_Myend;
 	}
 
-	internal static unsafe byte** mbd(std.ByteStringStorage* b)
+	internal static unsafe byte** GetByteStringEndSlotConst(std.ByteStringStorage* b)
 	{
 		return &b->_Myend;
 	}
@@ -861,23 +861,23 @@ internal partial class Module1
 	internal static unsafe bool ReserveByteString(std.Block24_28* b, ulong _Newcapacity)
 	{
 		*(long*)GetByteStringFirst((std.ByteStringStorage*)b) = 0L;
-		*(long*)maz((std.ByteStringStorage*)b) = 0L;
-		*(long*)grx((std.ByteStringStorage*)b) = 0L;
+		*(long*)GetByteStringLastSlot((std.ByteStringStorage*)b) = 0L;
+		*(long*)GetByteStringEndSlot((std.ByteStringStorage*)b) = 0L;
 		if (_Newcapacity != 0)
 		{
-			// ThrowVectorTooLong throws when the request is larger than the value from gsd, so the
-			// allocation below is not reached.
-			if (_Newcapacity > gsd(b))
+			// ThrowVectorTooLong throws when the request is larger than the value from
+			// GetByteStringMaxSize, so the allocation below is not reached.
+			if (_Newcapacity > GetByteStringMaxSize(b))
 			{
 				ThrowVectorTooLong();
 			}
 			byte* buffer = AllocateBytes(GetByteStringAllocator((std.ByteStringStorage*)b), _Newcapacity);
 			*(long*)GetByteStringFirst((std.ByteStringStorage*)b) = (long)buffer;
-			*(long*)maz((std.ByteStringStorage*)b) = *(long*)GetByteStringFirst((std.ByteStringStorage*)b);
+			*(long*)GetByteStringLastSlot((std.ByteStringStorage*)b) = *(long*)GetByteStringFirst((std.ByteStringStorage*)b);
 			// End is worked out from the stored first slot, not from the local buffer. Both hold
 			// the same address at this point.
 			ulong end = (ulong)(*(long*)GetByteStringFirst((std.ByteStringStorage*)b)) + _Newcapacity;
-			*(long*)grx((std.ByteStringStorage*)b) = (long)end;
+			*(long*)GetByteStringEndSlot((std.ByteStringStorage*)b) = (long)end;
 			return true;
 		}
 		return false;
@@ -886,7 +886,7 @@ internal partial class Module1
 	/// <summary>
 	/// The largest length: the smaller of the allocator's limit and long.MaxValue.
 	/// </summary>
-	internal static unsafe ulong gsd(std.Block24_28* b)
+	internal static unsafe ulong GetByteStringMaxSize(std.Block24_28* b)
 	{
 		ulong maxSize = GetMaxAllocationSize(GetByteStringAllocatorConst((std.ByteStringStorage*)b));
 		ulong maxLong = (ulong)MaxLongValue();
@@ -895,8 +895,8 @@ internal partial class Module1
 
 	internal static unsafe ulong GetByteStringLength(std.Block24_28* b)
 	{
-		// The length is the byte distance from first to the grp slot.
-		return (ulong)(*(long*)grp((std.ByteStringStorage*)b) - *(long*)GetByteStringFirstConst((std.ByteStringStorage*)b));
+		// The length is the byte distance from first to the last slot.
+		return (ulong)(*(long*)GetByteStringLastSlotConst((std.ByteStringStorage*)b) - *(long*)GetByteStringFirstConst((std.ByteStringStorage*)b));
 	}
 
 	internal static unsafe std.ByteAllocator* GetByteCoreAllocatorConst(std.ByteStringCore* b)
@@ -932,18 +932,18 @@ internal partial class Module1
 	internal static unsafe ulong GetByteStringCapacity(std.Block24_28* b)
 	{
 		// Byte elements, so the capacity is the raw byte span with no division.
-		return (ulong)(*(long*)mbd((std.ByteStringStorage*)b) - *(long*)GetByteStringFirstConst((std.ByteStringStorage*)b));
+		return (ulong)(*(long*)GetByteStringEndSlotConst((std.ByteStringStorage*)b) - *(long*)GetByteStringFirstConst((std.ByteStringStorage*)b));
 	}
 
 	internal static unsafe byte* AllocateBytes(std.ByteAllocator* b, ulong _Count)
 	{
-		return (byte*)AllocateBytesOrHuge(fec(_Count));
+		return (byte*)AllocateBytesOrHuge(ByteCountBytes(_Count));
 	}
 
 	/// <summary>
 	/// The byte size of _Count one-byte elements, which is _Count itself.
 	/// </summary>
-	internal static ulong fec(ulong _Count)
+	internal static ulong ByteCountBytes(ulong _Count)
 	{
 		return _Count;
 	}
@@ -989,7 +989,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The allocator is forwarded into core construction, which sets up the proxy through gss.
+	/// The allocator is forwarded into core construction, which sets up the proxy through
+	/// InitEmptyByteStringProxy.
 	/// </summary>
 	internal static unsafe std.ByteStringStorage* InitByteStringStorage(std.ByteStringStorage* b, std.ByteAllocator* _Al)
 	{
@@ -1017,14 +1018,14 @@ internal partial class Module1
 	internal static unsafe std.ByteStringCore* InitByteStringCore(std.ByteStringCore* b, std._One_then_variadic_args_t __unnamed000, std.ByteAllocator* _Val1)
 	{
 		ForwardByteAllocator(_Val1);
-		gss((std.ByteStringProxy*)b);
+		InitEmptyByteStringProxy((std.ByteStringProxy*)b);
 		return b;
 	}
 
 	/// <summary>
 	/// Makes the byte string empty: first, last and end all null.
 	/// </summary>
-	internal static unsafe std.ByteStringProxy* gss(std.ByteStringProxy* b)
+	internal static unsafe std.ByteStringProxy* InitEmptyByteStringProxy(std.ByteStringProxy* b)
 	{
 		b->_Myfirst = null;
 		b->_Mylast = null;
@@ -1059,14 +1060,14 @@ internal partial class Module1
 
 	internal static unsafe byte* CopyBytesTrivial(byte* _First, byte* _Last, byte* _Dest, std.ByteAllocator* __unnamed003, std._Really_trivial_ptr_iterator_tag __unnamed004, std.AllocatorTag __unnamed005)
 	{
-		return gsy(_First, _Last, _Dest);
+		return MoveByteRange(_First, _Last, _Dest);
 	}
 
 	/// <summary>
 	/// Copies the bytes of [_First, _Last) to _Dest, overlapping or not, and returns the end of the
 	/// copy.
 	/// </summary>
-	internal static unsafe byte* gsy(byte* _First, byte* _Last, byte* _Dest)
+	internal static unsafe byte* MoveByteRange(byte* _First, byte* _Last, byte* _Dest)
 	{
 		long count = _Last - _First;
 		System.Buffer.MemoryCopy(_First, _Dest, count, count);
@@ -1080,13 +1081,13 @@ internal partial class Module1
 
 	internal static unsafe uint* GetDWordAt(CDWordArray* b, long nIndex)
 	{
-		return gsz(b, nIndex);
+		return DWordElementAt(b, nIndex);
 	}
 
 	/// <summary>
 	/// The address of element nIndex, with no bounds check.
 	/// </summary>
-	internal static unsafe uint* gsz(CDWordArray* b, long nIndex)
+	internal static unsafe uint* DWordElementAt(CDWordArray* b, long nIndex)
 	{
 		return b->m_pData + nIndex;
 	}
@@ -1111,24 +1112,24 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// True when the first and gue slots are equal, which is the case both for a never-filled
+	/// True when the first and last slots are equal, which is the case both for a never-filled
 	/// vector and for a cleared one.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IsTypedVectorEmpty(std.Block24_23* b)
 	{
-		return *(long*)GetTypedItemFirstConst((std.TypedVectorStorage*)b) == *(long*)gue((std.TypedVectorStorage*)b);
+		return *(long*)GetTypedItemFirstConst((std.TypedVectorStorage*)b) == *(long*)GetTypedItemLastSlotConst((std.TypedVectorStorage*)b);
 	}
 
-	internal static unsafe std.TypedItem* GetTypedVectorFirst(std.Block24_23* b)
+	internal static unsafe std.TypedItem* GetTypedVectorEnd(std.Block24_23* b)
 	{
-		return (std.TypedItem*)(*(long*)mbi((std.TypedVectorStorage*)b));
+		return (std.TypedItem*)(*(long*)GetTypedItemLastSlot((std.TypedVectorStorage*)b));
 	}
 
 	/// <summary>
-	/// Returns the value in the first slot despite the name.
+	/// Returns the value in the first slot.
 	/// </summary>
-	internal static unsafe std.TypedItem* GetTypedVectorLast(std.Block24_23* b)
+	internal static unsafe std.TypedItem* GetTypedVectorBegin(std.Block24_23* b)
 	{
 		return *GetTypedItemFirst((std.TypedVectorStorage*)b);
 	}
@@ -1148,7 +1149,7 @@ internal partial class Module1
 
 	internal static unsafe ulong GetPlanePtrCount(std.Block24_03* b)
 	{
-		return (ulong)((*(long*)guc((std.PlanePtrStorage*)b) - *(long*)GetPlanePtrFirstConst((std.PlanePtrStorage*)b)) >> 3);
+		return (ulong)((*(long*)GetPlanePtrLastSlotConst((std.PlanePtrStorage*)b) - *(long*)GetPlanePtrFirstConst((std.PlanePtrStorage*)b)) >> 3);
 	}
 
 	internal static unsafe void ClearPlanePtrVector(std.Block24_03* b)
@@ -1158,13 +1159,13 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseToolVector(std.ToolVectorBase* b)
 	{
-		gub((std.ToolCore*)b);
+		DeleteToolMill((std.ToolCore*)b);
 	}
 
 	/// <summary>
 	/// Deletes the held mill tool, if any. The slot keeps its value.
 	/// </summary>
-	internal static unsafe void gub(std.ToolCore* b)
+	internal static unsafe void DeleteToolMill(std.ToolCore* b)
 	{
 		if (GetToolCoreMill(b) != null)
 		{
@@ -1179,12 +1180,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Compares the begin slot with the guk slot. When they are equal the vector holds no entries.
+	/// Compares the begin slot with the last slot. When they are equal the vector holds no entries.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IsTlIdVectorEmpty(std.TlIdVectorBase* b)
 	{
-		return *(long*)GetTlIdBegin((std.TlIdStorage*)b) == *(long*)guk((std.TlIdStorage*)b);
+		return *(long*)GetTlIdBegin((std.TlIdStorage*)b) == *(long*)GetTlIdLastSlotConst((std.TlIdStorage*)b);
 	}
 
 	internal static unsafe void ClearTlIdVector(std.TlIdVectorBase* b)
@@ -1222,34 +1223,34 @@ internal partial class Module1
 		OrphanTypedVectorIterators((std.TypedVectorStorage*)b);
 		if (*(long*)GetTypedItemFirst((std.TypedVectorStorage*)b) != 0)
 		{
-			std.TypedItem* last = (std.TypedItem*)(*(long*)mbi((std.TypedVectorStorage*)b));
+			std.TypedItem* last = (std.TypedItem*)(*(long*)GetTypedItemLastSlot((std.TypedVectorStorage*)b));
 			std.TypedItem* first = *GetTypedItemFirst((std.TypedVectorStorage*)b);
 			DestroyTypedItemRange(b, first, last);
 			std.TypedVectorAllocator* allocator = GetTypedVectorAllocator((std.TypedVectorStorage*)b);
 			ulong capacity = GetTypedVectorCapacity(b);
 			DeallocateTypedItems(allocator, *GetTypedItemFirst((std.TypedVectorStorage*)b), capacity);
 			*(long*)GetTypedItemFirst((std.TypedVectorStorage*)b) = 0L;
-			*(long*)mbi((std.TypedVectorStorage*)b) = 0L;
-			*(long*)gus((std.TypedVectorStorage*)b) = 0L;
+			*(long*)GetTypedItemLastSlot((std.TypedVectorStorage*)b) = 0L;
+			*(long*)GetTypedItemEndSlot((std.TypedVectorStorage*)b) = 0L;
 		}
 	}
 
-	internal static unsafe std.TypedItem** mbi(std.TypedVectorStorage* b)
+	internal static unsafe std.TypedItem** GetTypedItemLastSlot(std.TypedVectorStorage* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe std.TypedItem** gue(std.TypedVectorStorage* b)
+	internal static unsafe std.TypedItem** GetTypedItemLastSlotConst(std.TypedVectorStorage* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe std.TypedItem** gus(std.TypedVectorStorage* b)
+	internal static unsafe std.TypedItem** GetTypedItemEndSlot(std.TypedVectorStorage* b)
 	{
 		return &b->_Myend;
 	}
 
-	internal static unsafe std.TypedItem** mbo(std.TypedVectorStorage* b)
+	internal static unsafe std.TypedItem** GetTypedItemEndSlotConst(std.TypedVectorStorage* b)
 	{
 		return &b->_Myend;
 	}
@@ -1263,11 +1264,11 @@ internal partial class Module1
 	{
 		SwapTypedVectorProxy((std.TypedVectorStorage*)b, (std.TypedVectorStorage*)_Right);
 		*(long*)GetTypedItemFirst((std.TypedVectorStorage*)b) = *(long*)GetTypedItemFirst((std.TypedVectorStorage*)_Right);
-		*(long*)mbi((std.TypedVectorStorage*)b) = *(long*)mbi((std.TypedVectorStorage*)_Right);
-		*(long*)gus((std.TypedVectorStorage*)b) = *(long*)gus((std.TypedVectorStorage*)_Right);
+		*(long*)GetTypedItemLastSlot((std.TypedVectorStorage*)b) = *(long*)GetTypedItemLastSlot((std.TypedVectorStorage*)_Right);
+		*(long*)GetTypedItemEndSlot((std.TypedVectorStorage*)b) = *(long*)GetTypedItemEndSlot((std.TypedVectorStorage*)_Right);
 		*(long*)GetTypedItemFirst((std.TypedVectorStorage*)_Right) = 0L;
-		*(long*)mbi((std.TypedVectorStorage*)_Right) = 0L;
-		*(long*)gus((std.TypedVectorStorage*)_Right) = 0L;
+		*(long*)GetTypedItemLastSlot((std.TypedVectorStorage*)_Right) = 0L;
+		*(long*)GetTypedItemEndSlot((std.TypedVectorStorage*)_Right) = 0L;
 	}
 
 	internal static unsafe void TidyPlanePtrVector(std.Block24_03* b)
@@ -1275,34 +1276,34 @@ internal partial class Module1
 		OrphanPlanePtrIterators((std.PlanePtrStorage*)b);
 		if (*(long*)GetPlanePtrFirst((std.PlanePtrStorage*)b) != 0)
 		{
-			Plane** last = (Plane**)(*(long*)mbg((std.PlanePtrStorage*)b));
+			Plane** last = (Plane**)(*(long*)GetPlanePtrLastSlot((std.PlanePtrStorage*)b));
 			Plane** first = *GetPlanePtrFirst((std.PlanePtrStorage*)b);
 			DestroyPlanePtrRange(b, first, last);
 			std.PlanePtrAllocator* allocator = GetPlanePtrAllocator((std.PlanePtrStorage*)b);
 			ulong capacity = GetPlanePtrCapacity(b);
 			DeallocatePlanePtrs(allocator, *GetPlanePtrFirst((std.PlanePtrStorage*)b), capacity);
 			*(long*)GetPlanePtrFirst((std.PlanePtrStorage*)b) = 0L;
-			*(long*)mbg((std.PlanePtrStorage*)b) = 0L;
-			*(long*)gun((std.PlanePtrStorage*)b) = 0L;
+			*(long*)GetPlanePtrLastSlot((std.PlanePtrStorage*)b) = 0L;
+			*(long*)GetPlanePtrEndSlot((std.PlanePtrStorage*)b) = 0L;
 		}
 	}
 
-	internal static unsafe Plane*** mbg(std.PlanePtrStorage* b)
+	internal static unsafe Plane*** GetPlanePtrLastSlot(std.PlanePtrStorage* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe Plane*** guc(std.PlanePtrStorage* b)
+	internal static unsafe Plane*** GetPlanePtrLastSlotConst(std.PlanePtrStorage* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe Plane*** gun(std.PlanePtrStorage* b)
+	internal static unsafe Plane*** GetPlanePtrEndSlot(std.PlanePtrStorage* b)
 	{
 		return &b->_Myend;
 	}
 
-	internal static unsafe Plane*** mbm(std.PlanePtrStorage* b)
+	internal static unsafe Plane*** GetPlanePtrEndSlotConst(std.PlanePtrStorage* b)
 	{
 		return &b->_Myend;
 	}
@@ -1317,36 +1318,36 @@ internal partial class Module1
 		OrphanTlIdIterators((std.TlIdStorage*)b);
 		if (*(long*)GetTlIdFirst((std.TlIdStorage*)b) != 0)
 		{
-			Cnc.Tool.TlID* last = (Cnc.Tool.TlID*)(*(long*)mbk((std.TlIdStorage*)b));
+			Cnc.Tool.TlID* last = (Cnc.Tool.TlID*)(*(long*)GetTlIdLastSlot((std.TlIdStorage*)b));
 			Cnc.Tool.TlID* first = *GetTlIdFirst((std.TlIdStorage*)b);
 			DestroyTlIdRange(b, first, last);
 			std.TlIdAllocator* allocator = GetTlIdAllocator((std.TlIdStorage*)b);
-			// The count passed to the free call comes from the mbq slot, not from the last slot
-			// (mbk) used for the destroy range.
+			// The count passed to the free call comes from the end slot, not from the last slot
+			// used for the destroy range.
 			ulong count = GetTlIdCount(b);
 			FreeTlIdBlock(allocator, *GetTlIdFirst((std.TlIdStorage*)b), count);
 			*(long*)GetTlIdFirst((std.TlIdStorage*)b) = 0L;
-			*(long*)mbk((std.TlIdStorage*)b) = 0L;
-			*(long*)gvc((std.TlIdStorage*)b) = 0L;
+			*(long*)GetTlIdLastSlot((std.TlIdStorage*)b) = 0L;
+			*(long*)GetTlIdEndSlot((std.TlIdStorage*)b) = 0L;
 		}
 	}
 
-	internal static unsafe Cnc.Tool.TlID** mbk(std.TlIdStorage* b)
+	internal static unsafe Cnc.Tool.TlID** GetTlIdLastSlot(std.TlIdStorage* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe Cnc.Tool.TlID** guk(std.TlIdStorage* b)
+	internal static unsafe Cnc.Tool.TlID** GetTlIdLastSlotConst(std.TlIdStorage* b)
 	{
 		return &b->_Mylast;
 	}
 
-	internal static unsafe Cnc.Tool.TlID** gvc(std.TlIdStorage* b)
+	internal static unsafe Cnc.Tool.TlID** GetTlIdEndSlot(std.TlIdStorage* b)
 	{
 		return &b->_Myend;
 	}
 
-	internal static unsafe Cnc.Tool.TlID** mbq(std.TlIdStorage* b)
+	internal static unsafe Cnc.Tool.TlID** GetTlIdEndSlotConst(std.TlIdStorage* b)
 	{
 		return &b->_Myend;
 	}
@@ -1407,13 +1408,13 @@ internal partial class Module1
 
 	internal static unsafe void DestroyTypedItemRange(std.Block24_23* b, std.TypedItem* _First, std.TypedItem* _Last)
 	{
-		gvs(_First, _Last, GetTypedVectorAllocator((std.TypedVectorStorage*)b));
+		DestroyTypedItems(_First, _Last, GetTypedVectorAllocator((std.TypedVectorStorage*)b));
 	}
 
 	/// <summary>
 	/// Drops the reference each item in [_First, _Last) holds.
 	/// </summary>
-	internal static unsafe void gvs(std.TypedItem* _First, std.TypedItem* _Last, std.TypedVectorAllocator* _Al)
+	internal static unsafe void DestroyTypedItems(std.TypedItem* _First, std.TypedItem* _Last, std.TypedVectorAllocator* _Al)
 	{
 		for (; _First != _Last; _First++)
 		{
@@ -1424,7 +1425,7 @@ internal partial class Module1
 	internal static unsafe ulong GetTypedVectorCapacity(std.Block24_23* b)
 	{
 		// Shifting right by 4 gives a 16-byte element size, matching DeallocateTypedItems.
-		return (ulong)((*(long*)mbo((std.TypedVectorStorage*)b) - *(long*)GetTypedItemFirstConst((std.TypedVectorStorage*)b)) >> 4);
+		return (ulong)((*(long*)GetTypedItemEndSlotConst((std.TypedVectorStorage*)b) - *(long*)GetTypedItemFirstConst((std.TypedVectorStorage*)b)) >> 4);
 	}
 
 	internal static unsafe void DeallocateTypedItems(std.TypedVectorAllocator* b, std.TypedItem* _Ptr, ulong _Count)
@@ -1435,20 +1436,20 @@ internal partial class Module1
 
 	internal static unsafe void DestroyPlanePtrRange(std.Block24_03* b, Plane** _First, Plane** _Last)
 	{
-		gvt(_First, _Last, GetPlanePtrAllocator((std.PlanePtrStorage*)b));
+		DestroyPlanePtrRangeTrivial(_First, _Last, GetPlanePtrAllocator((std.PlanePtrStorage*)b));
 	}
 
 	/// <summary>
 	/// Does nothing, because the entries are raw pointers that this range does not own.
 	/// </summary>
-	internal static unsafe void gvt(Plane** _First, Plane** _Last, std.PlanePtrAllocator* _Al)
+	internal static unsafe void DestroyPlanePtrRangeTrivial(Plane** _First, Plane** _Last, std.PlanePtrAllocator* _Al)
 	{
 	}
 
 	internal static unsafe ulong GetPlanePtrCapacity(std.Block24_03* b)
 	{
 		// Shifting right by 3 gives the 8-byte pointer element size, matching DeallocatePlanePtrs.
-		return (ulong)((*(long*)mbm((std.PlanePtrStorage*)b) - *(long*)GetPlanePtrFirstConst((std.PlanePtrStorage*)b)) >> 3);
+		return (ulong)((*(long*)GetPlanePtrEndSlotConst((std.PlanePtrStorage*)b) - *(long*)GetPlanePtrFirstConst((std.PlanePtrStorage*)b)) >> 3);
 	}
 
 	internal static unsafe void DeallocatePlanePtrs(std.PlanePtrAllocator* b, Plane** _Ptr, ulong _Count)
@@ -1478,20 +1479,20 @@ internal partial class Module1
 
 	internal static unsafe void DestroyTlIdRange(std.TlIdVectorBase* b, Cnc.Tool.TlID* _First, Cnc.Tool.TlID* _Last)
 	{
-		gvu(_First, _Last, GetTlIdAllocator((std.TlIdStorage*)b));
+		DestroyTlIdRangeTrivial(_First, _Last, GetTlIdAllocator((std.TlIdStorage*)b));
 	}
 
 	/// <summary>
 	/// Does nothing, since tool ids are plain records that need no destruction.
 	/// </summary>
-	internal static unsafe void gvu(Cnc.Tool.TlID* _First, Cnc.Tool.TlID* _Last, std.TlIdAllocator* _Al)
+	internal static unsafe void DestroyTlIdRangeTrivial(Cnc.Tool.TlID* _First, Cnc.Tool.TlID* _Last, std.TlIdAllocator* _Al)
 	{
 	}
 
 	internal static unsafe ulong GetTlIdCount(std.TlIdVectorBase* b)
 	{
 		// 24 bytes per element, matching the multiplier in FreeTlIdBlock.
-		return (ulong)((*(long*)mbq((std.TlIdStorage*)b) - *(long*)GetTlIdBegin((std.TlIdStorage*)b)) / 24);
+		return (ulong)((*(long*)GetTlIdEndSlotConst((std.TlIdStorage*)b) - *(long*)GetTlIdBegin((std.TlIdStorage*)b)) / 24);
 	}
 
 	internal static unsafe void FreeTlIdBlock(std.TlIdAllocator* b, Cnc.Tool.TlID* _Ptr, ulong _Count)
