@@ -106,12 +106,12 @@ internal partial class Module1
     return num;
   }
 
-  internal static unsafe void RxRelease(rx* b)
+  internal static unsafe void ReleaseNamedRecord(NamedRecord* b)
   {
     Module1.DestroyNamedRecord(b);
   }
 
-  internal static unsafe void DestroyNamedRecord(rx* b)
+  internal static unsafe void DestroyNamedRecord(NamedRecord* b)
   {
     // The record owns only its name string.
     Module1.DestroyString(&b->m_strName);

@@ -1097,7 +1097,7 @@ internal partial class Module1
 	/// buffer must hold at least that many chars. The return value is passed back from
 	/// CopyWideString unchanged.
 	/// </summary>
-	internal static unsafe int CopyFixedName(a.FixedNameBuffer* _Destination, char* _Source, ulong _Count)
+	internal static unsafe int CopyFixedName(FixedNameBuffer* _Destination, char* _Source, ulong _Count)
 	{
 		return CopyWideString((char*)_Destination, 2000uL, _Source, _Count);
 	}

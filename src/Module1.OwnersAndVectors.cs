@@ -46,7 +46,7 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe ent* ClearEntryBlock(ent* self) {
-        ZeroEntryBlock((ds*)self);
+        ZeroEntryBlock((EntityBase*)self);
         return self;
     }
     internal static unsafe OpExtentsData* ReadExtentsData(std.dr* self) {
@@ -56,7 +56,7 @@ internal partial class Module1 {
     /// <summary>
     /// Clears all 12208 bytes of the entry block. Keep this size in step with DeleteEntry.
     /// </summary>
-    internal static unsafe ds* ZeroEntryBlock(ds* self) {
+    internal static unsafe EntityBase* ZeroEntryBlock(EntityBase* self) {
         memset((void*)self, 0, 12208ul);
         return self;
     }

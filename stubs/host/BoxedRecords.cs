@@ -30,7 +30,7 @@ public struct NCI_GCODE
 }
 
 /// <summary>Host record with a name string at offset 0.</summary>
-public unsafe struct rx
+public unsafe struct NamedRecord
 {
 	public ATL.ComponentHandle m_strName;
 }

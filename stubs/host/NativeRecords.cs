@@ -4,7 +4,7 @@
 
 /// <summary>Base part of the host's entity record, at offset 0 of ent; the library clears all 12208 bytes.</summary>
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 12208)]
-public unsafe struct ds
+public unsafe struct EntityBase
 {
 }
 

@@ -19,14 +19,10 @@ public unsafe struct IColorTableManager
 {
 }
 
-/// <summary>Holder of the host's fixed-length names.</summary>
-public unsafe struct a
+/// <summary>A host name of at most 2000 UTF-16 characters, terminator included.</summary>
+public unsafe struct FixedNameBuffer
 {
-	/// <summary>A name of at most 2000 UTF-16 characters, terminator included.</summary>
-	public unsafe struct FixedNameBuffer
-	{
-		public fixed char name[2000];
-	}
+	public fixed char name[2000];
 }
 
 namespace Cnc.Tool
