@@ -205,26 +205,26 @@ internal partial class Module1
 		return @new(sz);
 	}
 
-	internal static unsafe int* GetVectorItemPointer(std.Block24_12* b, ulong _Pos)
+	internal static unsafe int* GetVectorItemPointer(std.IntVector* b, ulong _Pos)
 	{
 		// No bounds check. _Pos is scaled by 4 bytes, so _Pos 3 lands 12 bytes past first. The
 		// caller must keep _Pos below GetVectorCount.
 		return (int*)(*(long*)GetVectorFirst((std.VectorStorage*)b) + (long)(_Pos * 4));
 	}
 
-	internal static unsafe ulong GetVectorCount(std.Block24_12* b)
+	internal static unsafe ulong GetVectorCount(std.IntVector* b)
 	{
 		// Shifting right by 2 divides the byte span by sizeof(int). For example, a 20-byte span
 		// gives 5 items.
 		return (ulong)((*(long*)GetVectorLastSlotConst((std.VectorStorage*)b) - *(long*)GetVectorFirstConst((std.VectorStorage*)b)) >> 2);
 	}
 
-	internal static unsafe void ClearVector(std.Block24_12* b)
+	internal static unsafe void ClearVector(std.IntVector* b)
 	{
 		TidyVector(b);
 	}
 
-	internal static unsafe std.Block24_12* InitVector(std.Block24_12* b)
+	internal static unsafe std.IntVector* InitVector(std.IntVector* b)
 	{
 		InitVectorStorage((std.VectorStorage*)b);
 		return b;
@@ -256,7 +256,7 @@ internal partial class Module1
 	/// whole capacity, then zero first, last and end. Capacity must be read before the slots are
 	/// zeroed, or it becomes zero.
 	/// </summary>
-	internal static unsafe void TidyVector(std.Block24_12* b)
+	internal static unsafe void TidyVector(std.IntVector* b)
 	{
 		OrphanVectorIterators((std.VectorStorage*)b);
 		if (*(long*)GetVectorFirst((std.VectorStorage*)b) != 0)
@@ -315,12 +315,12 @@ internal partial class Module1
 		OrphanAllIterators((std._Container_base0*)GetVectorProxy(b));
 	}
 
-	internal static unsafe void DestroyVectorRange(std.Block24_12* b, int* _First, int* _Last)
+	internal static unsafe void DestroyVectorRange(std.IntVector* b, int* _First, int* _Last)
 	{
 		DestroyIntRange(_First, _Last, GetVectorAllocator((std.VectorStorage*)b), default(std.AllocatorTag));
 	}
 
-	internal static unsafe ulong GetVectorCapacity(std.Block24_12* b)
+	internal static unsafe ulong GetVectorCapacity(std.IntVector* b)
 	{
 		return (ulong)((*(long*)GetVectorEndSlotConst((std.VectorStorage*)b) - *(long*)GetVectorFirstConst((std.VectorStorage*)b)) >> 2);
 	}
@@ -601,12 +601,12 @@ internal partial class Module1
 		return *GetPlaneRulesRef((std.OptionalPlaneStorage*)b);
 	}
 
-	internal static unsafe Plane* GetPlaneEnd(std.Block24_04* b)
+	internal static unsafe Plane* GetPlaneEnd(std.PlaneVector* b)
 	{
 		return (Plane*)(*(long*)GetPlaneLastSlot((std.PlaneVectorStorage*)b));
 	}
 
-	internal static unsafe Plane* GetPlaneBegin(std.Block24_04* b)
+	internal static unsafe Plane* GetPlaneBegin(std.PlaneVector* b)
 	{
 		return *GetPlaneFirst((std.PlaneVectorStorage*)b);
 	}
@@ -636,7 +636,7 @@ internal partial class Module1
 		return _Ptr;
 	}
 
-	internal static unsafe void DestroyPlaneRange(std.Block24_04* b, Plane* _First, Plane* _Last)
+	internal static unsafe void DestroyPlaneRange(std.PlaneVector* b, Plane* _First, Plane* _Last)
 	{
 		DestroyPlaneRangeTrivial(_First, _Last, GetPlaneAllocator((std.PlaneVectorStorage*)b));
 	}
@@ -679,7 +679,7 @@ internal partial class Module1
 		return (Plane**)GetPlaneProxyConst(b);
 	}
 
-	internal static unsafe ulong GetPlaneCount(std.Block24_04* b)
+	internal static unsafe ulong GetPlaneCount(std.PlaneVector* b)
 	{
 		// The byte distance is divided by 1216, the same per-element size that DeallocatePlanes
 		// multiplies by. Keep the two values equal, or the freed size will not match the allocated
@@ -702,7 +702,7 @@ internal partial class Module1
 		return GetPlaneCoreProxy((std.PlaneVectorCore*)b);
 	}
 
-	internal static unsafe void ClearPlaneVector(std.Block24_04* b)
+	internal static unsafe void ClearPlaneVector(std.PlaneVector* b)
 	{
 		ReleasePlaneStorage((std.PlaneVectorStorage*)b);
 		if (*(long*)GetPlaneFirst((std.PlaneVectorStorage*)b) != 0)
@@ -737,7 +737,7 @@ internal partial class Module1
 		return &b->_Myend;
 	}
 
-	internal static unsafe void ResetPlaneVector(std.Block24_04* b)
+	internal static unsafe void ResetPlaneVector(std.PlaneVector* b)
 	{
 		ClearPlaneVector(b);
 	}
@@ -774,7 +774,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe byte* GetByteStringEnd(std.Block24_28* b)
+	internal static unsafe byte* GetByteStringEnd(std.ByteString* b)
 	{
 		return (byte*)(*(long*)GetByteStringLastSlot((std.ByteStringStorage*)b));
 	}
@@ -782,12 +782,12 @@ internal partial class Module1
 	/// <summary>
 	/// Returns the value in the first slot. GetByteStringEnd reads the last slot instead.
 	/// </summary>
-	internal static unsafe byte* GetByteStringBegin(std.Block24_28* b)
+	internal static unsafe byte* GetByteStringBegin(std.ByteString* b)
 	{
 		return *GetByteStringFirst((std.ByteStringStorage*)b);
 	}
 
-	internal static unsafe void ClearByteStringWrapper(std.Block24_28* b)
+	internal static unsafe void ClearByteStringWrapper(std.ByteString* b)
 	{
 		ClearByteString(b);
 	}
@@ -812,7 +812,7 @@ internal partial class Module1
 		return GetByteCoreAllocatorConst((std.ByteStringCore*)b);
 	}
 
-	internal static unsafe void ClearByteString(std.Block24_28* b)
+	internal static unsafe void ClearByteString(std.ByteString* b)
 	{
 		OrphanByteStringIterators((std.ByteStringStorage*)b);
 		if (*(long*)GetByteStringFirst((std.ByteStringStorage*)b) != 0)
@@ -858,7 +858,7 @@ internal partial class Module1
 	/// 0x1000 and end = 0x1040.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool ReserveByteString(std.Block24_28* b, ulong _Newcapacity)
+	internal static unsafe bool ReserveByteString(std.ByteString* b, ulong _Newcapacity)
 	{
 		*(long*)GetByteStringFirst((std.ByteStringStorage*)b) = 0L;
 		*(long*)GetByteStringLastSlot((std.ByteStringStorage*)b) = 0L;
@@ -886,14 +886,14 @@ internal partial class Module1
 	/// <summary>
 	/// The largest length: the smaller of the allocator's limit and long.MaxValue.
 	/// </summary>
-	internal static unsafe ulong GetByteStringMaxSize(std.Block24_28* b)
+	internal static unsafe ulong GetByteStringMaxSize(std.ByteString* b)
 	{
 		ulong maxSize = GetMaxAllocationSize(GetByteStringAllocatorConst((std.ByteStringStorage*)b));
 		ulong maxLong = (ulong)MaxLongValue();
 		return *MinPointer(&maxSize, &maxLong);
 	}
 
-	internal static unsafe ulong GetByteStringLength(std.Block24_28* b)
+	internal static unsafe ulong GetByteStringLength(std.ByteString* b)
 	{
 		// The length is the byte distance from first to the last slot.
 		return (ulong)(*(long*)GetByteStringLastSlotConst((std.ByteStringStorage*)b) - *(long*)GetByteStringFirstConst((std.ByteStringStorage*)b));
@@ -924,12 +924,12 @@ internal partial class Module1
 		OrphanAllIterators((std._Container_base0*)GetByteStringProxy(b));
 	}
 
-	internal static unsafe void DestroyByteRange(std.Block24_28* b, byte* _First, byte* _Last)
+	internal static unsafe void DestroyByteRange(std.ByteString* b, byte* _First, byte* _Last)
 	{
 		DestroyByteRangeTrivial(_First, _Last, GetByteStringAllocator((std.ByteStringStorage*)b), default(std.AllocatorTag));
 	}
 
-	internal static unsafe ulong GetByteStringCapacity(std.Block24_28* b)
+	internal static unsafe ulong GetByteStringCapacity(std.ByteString* b)
 	{
 		// Byte elements, so the capacity is the raw byte span with no division.
 		return (ulong)(*(long*)GetByteStringEndSlotConst((std.ByteStringStorage*)b) - *(long*)GetByteStringFirstConst((std.ByteStringStorage*)b));
@@ -1000,7 +1000,7 @@ internal partial class Module1
 		return b;
 	}
 
-	internal static unsafe byte* CopyBytes(std.Block24_28* b, byte* _First, byte* _Last, byte* _Dest)
+	internal static unsafe byte* CopyBytes(std.ByteString* b, byte* _First, byte* _Last, byte* _Dest)
 	{
 		return CopyBytesTrivial(_First, _Last, _Dest, GetByteStringAllocator((std.ByteStringStorage*)b), default(std._Really_trivial_ptr_iterator_tag), default(std.AllocatorTag));
 	}
@@ -1116,12 +1116,12 @@ internal partial class Module1
 	/// vector and for a cleared one.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsTypedVectorEmpty(std.Block24_23* b)
+	internal static unsafe bool IsTypedVectorEmpty(std.TypedVector* b)
 	{
 		return *(long*)GetTypedItemFirstConst((std.TypedVectorStorage*)b) == *(long*)GetTypedItemLastSlotConst((std.TypedVectorStorage*)b);
 	}
 
-	internal static unsafe std.TypedItem* GetTypedVectorEnd(std.Block24_23* b)
+	internal static unsafe std.TypedItem* GetTypedVectorEnd(std.TypedVector* b)
 	{
 		return (std.TypedItem*)(*(long*)GetTypedItemLastSlot((std.TypedVectorStorage*)b));
 	}
@@ -1129,12 +1129,12 @@ internal partial class Module1
 	/// <summary>
 	/// Returns the value in the first slot.
 	/// </summary>
-	internal static unsafe std.TypedItem* GetTypedVectorBegin(std.Block24_23* b)
+	internal static unsafe std.TypedItem* GetTypedVectorBegin(std.TypedVector* b)
 	{
 		return *GetTypedItemFirst((std.TypedVectorStorage*)b);
 	}
 
-	internal static unsafe void ClearTypedVector(std.Block24_23* b)
+	internal static unsafe void ClearTypedVector(std.TypedVector* b)
 	{
 		TidyTypedVector(b);
 	}
@@ -1142,17 +1142,17 @@ internal partial class Module1
 	/// <summary>
 	/// No bounds check. Each element is an 8-byte pointer.
 	/// </summary>
-	internal static unsafe Plane** GetPlanePtrAt(std.Block24_03* b, ulong _Pos)
+	internal static unsafe Plane** GetPlanePtrAt(std.PlanePtrVector* b, ulong _Pos)
 	{
 		return (Plane**)(*(long*)GetPlanePtrFirst((std.PlanePtrStorage*)b) + (long)(_Pos * 8));
 	}
 
-	internal static unsafe ulong GetPlanePtrCount(std.Block24_03* b)
+	internal static unsafe ulong GetPlanePtrCount(std.PlanePtrVector* b)
 	{
 		return (ulong)((*(long*)GetPlanePtrLastSlotConst((std.PlanePtrStorage*)b) - *(long*)GetPlanePtrFirstConst((std.PlanePtrStorage*)b)) >> 3);
 	}
 
-	internal static unsafe void ClearPlanePtrVector(std.Block24_03* b)
+	internal static unsafe void ClearPlanePtrVector(std.PlanePtrVector* b)
 	{
 		TidyPlanePtrVector(b);
 	}
@@ -1218,7 +1218,7 @@ internal partial class Module1
 		return GetTypedCoreAllocator((std.TypedVectorCore*)b);
 	}
 
-	internal static unsafe void TidyTypedVector(std.Block24_23* b)
+	internal static unsafe void TidyTypedVector(std.TypedVector* b)
 	{
 		OrphanTypedVectorIterators((std.TypedVectorStorage*)b);
 		if (*(long*)GetTypedItemFirst((std.TypedVectorStorage*)b) != 0)
@@ -1260,7 +1260,7 @@ internal partial class Module1
 	/// only b owns the buffer. Any buffer b held before is overwritten without being freed, so b
 	/// must be empty first.
 	/// </summary>
-	internal static unsafe void MoveTypedVector(std.Block24_23* b, std.Block24_23* _Right, std.AllocatorTag __unnamed001)
+	internal static unsafe void MoveTypedVector(std.TypedVector* b, std.TypedVector* _Right, std.AllocatorTag __unnamed001)
 	{
 		SwapTypedVectorProxy((std.TypedVectorStorage*)b, (std.TypedVectorStorage*)_Right);
 		*(long*)GetTypedItemFirst((std.TypedVectorStorage*)b) = *(long*)GetTypedItemFirst((std.TypedVectorStorage*)_Right);
@@ -1271,7 +1271,7 @@ internal partial class Module1
 		*(long*)GetTypedItemEndSlot((std.TypedVectorStorage*)_Right) = 0L;
 	}
 
-	internal static unsafe void TidyPlanePtrVector(std.Block24_03* b)
+	internal static unsafe void TidyPlanePtrVector(std.PlanePtrVector* b)
 	{
 		OrphanPlanePtrIterators((std.PlanePtrStorage*)b);
 		if (*(long*)GetPlanePtrFirst((std.PlanePtrStorage*)b) != 0)
@@ -1406,7 +1406,7 @@ internal partial class Module1
 		OrphanAllIterators((std._Container_base0*)GetTypedVectorProxy(b));
 	}
 
-	internal static unsafe void DestroyTypedItemRange(std.Block24_23* b, std.TypedItem* _First, std.TypedItem* _Last)
+	internal static unsafe void DestroyTypedItemRange(std.TypedVector* b, std.TypedItem* _First, std.TypedItem* _Last)
 	{
 		DestroyTypedItems(_First, _Last, GetTypedVectorAllocator((std.TypedVectorStorage*)b));
 	}
@@ -1422,7 +1422,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe ulong GetTypedVectorCapacity(std.Block24_23* b)
+	internal static unsafe ulong GetTypedVectorCapacity(std.TypedVector* b)
 	{
 		// Shifting right by 4 gives a 16-byte element size, matching DeallocateTypedItems.
 		return (ulong)((*(long*)GetTypedItemEndSlotConst((std.TypedVectorStorage*)b) - *(long*)GetTypedItemFirstConst((std.TypedVectorStorage*)b)) >> 4);
@@ -1434,7 +1434,7 @@ internal partial class Module1
 		FreeBytes(_Ptr, _Count * 16);
 	}
 
-	internal static unsafe void DestroyPlanePtrRange(std.Block24_03* b, Plane** _First, Plane** _Last)
+	internal static unsafe void DestroyPlanePtrRange(std.PlanePtrVector* b, Plane** _First, Plane** _Last)
 	{
 		DestroyPlanePtrRangeTrivial(_First, _Last, GetPlanePtrAllocator((std.PlanePtrStorage*)b));
 	}
@@ -1446,7 +1446,7 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe ulong GetPlanePtrCapacity(std.Block24_03* b)
+	internal static unsafe ulong GetPlanePtrCapacity(std.PlanePtrVector* b)
 	{
 		// Shifting right by 3 gives the 8-byte pointer element size, matching DeallocatePlanePtrs.
 		return (ulong)((*(long*)GetPlanePtrEndSlotConst((std.PlanePtrStorage*)b) - *(long*)GetPlanePtrFirstConst((std.PlanePtrStorage*)b)) >> 3);
@@ -1574,7 +1574,7 @@ internal partial class Module1
 		return b;
 	}
 
-	internal static unsafe std.Block24_23* ForwardTypedVector(std.Block24_23* _Arg)
+	internal static unsafe std.TypedVector* ForwardTypedVector(std.TypedVector* _Arg)
 	{
 		return _Arg;
 	}

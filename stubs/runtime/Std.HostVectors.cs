@@ -11,7 +11,7 @@ namespace std
 	public struct ListNodeBlock { }
 
 	// vector<int>: the body and its views; VectorAllocator is the allocator.
-	public unsafe struct Block24_12 { public int* _Myfirst, _Mylast, _Myend; }
+	public unsafe struct IntVector { public int* _Myfirst, _Mylast, _Myend; }
 	public unsafe struct VectorStorage { public int* _Myfirst, _Mylast, _Myend; }
 	public unsafe struct VectorCore { public int* _Myfirst, _Mylast, _Myend; }
 	public unsafe struct VectorProxy { public int* _Myfirst, _Mylast, _Myend; }
@@ -30,7 +30,7 @@ namespace std
 	public unsafe struct OptionalPlaneCore { public PlanesFollowRules* _Ptr; }
 
 	// vector<Plane> (1216-byte elements).
-	public unsafe struct Block24_04 { public Plane* _Myfirst, _Mylast, _Myend; }
+	public unsafe struct PlaneVector { public Plane* _Myfirst, _Mylast, _Myend; }
 	public unsafe struct PlaneVectorStorage { public Plane* _Myfirst, _Mylast, _Myend; }
 	public unsafe struct PlaneVectorCore { public Plane* _Myfirst, _Mylast, _Myend; }
 	public unsafe struct PlaneVectorProxy { public Plane* _Myfirst, _Mylast, _Myend; }
@@ -41,7 +41,7 @@ namespace std
 	public unsafe struct ColorTableHolder { public IColorTableManager* _Ptr; }
 
 	// vector<unsigned char>.
-	public unsafe struct Block24_28 { public byte* _Myfirst, _Mylast, _Myend; }
+	public unsafe struct ByteString { public byte* _Myfirst, _Mylast, _Myend; }
 	public unsafe struct ByteStringStorage { public byte* _Myfirst, _Mylast, _Myend; }
 	public unsafe struct ByteStringCore { public byte* _Myfirst, _Mylast, _Myend; }
 	public unsafe struct ByteStringProxy { public byte* _Myfirst, _Mylast, _Myend; }
@@ -53,14 +53,14 @@ namespace std
 	public unsafe struct ItemHandleCore { public Cnc.Tool.TlAssembly* _Ptr; public _Ref_count_base* _Rep; }
 
 	// vector of TypedItem.
-	public unsafe struct Block24_23 { public TypedItem* _Myfirst, _Mylast, _Myend; }
+	public unsafe struct TypedVector { public TypedItem* _Myfirst, _Mylast, _Myend; }
 	public unsafe struct TypedVectorStorage { public TypedItem* _Myfirst, _Mylast, _Myend; }
 	public unsafe struct TypedVectorCore { public TypedItem* _Myfirst, _Mylast, _Myend; }
 	public unsafe struct TypedVectorProxy { public TypedItem* _Myfirst, _Mylast, _Myend; }
 	public struct TypedVectorAllocator { }
 
 	// vector<Plane*>.
-	public unsafe struct Block24_03 { public Plane** _Myfirst, _Mylast, _Myend; }
+	public unsafe struct PlanePtrVector { public Plane** _Myfirst, _Mylast, _Myend; }
 	public unsafe struct PlanePtrStorage { public Plane** _Myfirst, _Mylast, _Myend; }
 	public unsafe struct PlanePtrCore { public Plane** _Myfirst, _Mylast, _Myend; }
 	public unsafe struct PlanePtrProxy { public Plane** _Myfirst, _Mylast, _Myend; }
