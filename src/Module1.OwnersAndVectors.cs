@@ -1,5 +1,5 @@
 internal partial class Module1 {
-    internal static unsafe ent* GetEntry(std.dm* self) {
+    internal static unsafe ent* GetEntry(std.EntryPtr* self) {
         ent* result = ReadEntryPointer(self);
         return result;
     }
@@ -7,49 +7,49 @@ internal partial class Module1 {
     /// Does nothing for a null entry. The slot is not cleared after deletion, so the same owner
     /// must not be freed again.
     /// </summary>
-    internal static unsafe void FreeEntry(std.dm* self) {
+    internal static unsafe void FreeEntry(std.EntryPtr* self) {
         if (ReadEntryPointer(self) != null) {
-            std.dp* deleter = CastToDpPointer((std.dn*)self);
+            std.EntryDeleter* deleter = GetEntryDeleter((std.EntryPtrBase*)self);
             ent* entry = ReadEntryPointer(self);
             DeleteEntry(deleter, entry);
         }
     }
-    internal static unsafe std.dp* CastToDpPointer(std.dn* self) {
-        std.dp* result = CastToDp((std.dq*)self);
+    internal static unsafe std.EntryDeleter* GetEntryDeleter(std.EntryPtrBase* self) {
+        std.EntryDeleter* result = CastToEntryDeleter((std.EntryPtrPair*)self);
         return result;
     }
-    internal static unsafe ent* ReadEntryPointer(std.dm* self) {
-        ent* result = *GetEntryPointerSlot((std.dn*)self);
+    internal static unsafe ent* ReadEntryPointer(std.EntryPtr* self) {
+        ent* result = *GetEntryPointerSlot((std.EntryPtrBase*)self);
         return result;
     }
     /// <summary>
     /// The size passed to delete is the 12208-byte entry block, the same size ZeroEntryBlock
     /// clears. The two sizes must agree.
     /// </summary>
-    internal static unsafe void DeleteEntry(std.dp* self, ent* _Ptr) {
+    internal static unsafe void DeleteEntry(std.EntryDeleter* self, ent* _Ptr) {
         delete((void*)_Ptr, 12208ul);
     }
-    internal static unsafe std.dp* CastToDp(std.dq* self) {
-        std.dp* result = (std.dp*)self;
+    internal static unsafe std.EntryDeleter* CastToEntryDeleter(std.EntryPtrPair* self) {
+        std.EntryDeleter* result = (std.EntryDeleter*)self;
         return result;
     }
-    internal static unsafe ent** GetEntryPointerSlot(std.dn* self) {
-        ent** result = CastToEntrySlot((std.dq*)self);
+    internal static unsafe ent** GetEntryPointerSlot(std.EntryPtrBase* self) {
+        ent** result = CastToEntrySlot((std.EntryPtrPair*)self);
         return result;
     }
-    internal static unsafe ent** CastToEntrySlot(std.dq* self) {
+    internal static unsafe ent** CastToEntrySlot(std.EntryPtrPair* self) {
         ent** result = (ent**)self;
         return result;
     }
-    internal static unsafe OpExtentsData* ReadExtentsPointer(std.dk* self) {
-        OpExtentsData* result = ReadExtentsData((std.dr*)self);
+    internal static unsafe OpExtentsData* ReadExtentsPointer(std.ExtentsPtr* self) {
+        OpExtentsData* result = ReadExtentsData((std.ExtentsPtrPair*)self);
         return result;
     }
     internal static unsafe ent* ClearEntryBlock(ent* self) {
         ZeroEntryBlock((EntityBase*)self);
         return self;
     }
-    internal static unsafe OpExtentsData* ReadExtentsData(std.dr* self) {
+    internal static unsafe OpExtentsData* ReadExtentsData(std.ExtentsPtrPair* self) {
         OpExtentsData* result = *(OpExtentsData**)self;
         return result;
     }
@@ -60,15 +60,15 @@ internal partial class Module1 {
         memset((void*)self, 0, 12208ul);
         return self;
     }
-    internal static unsafe std.dm* InitEntryPointer(std.dm* self, ent* _Ptr) {
-        InitEntryPair((std.dq*)self, default, &_Ptr);
+    internal static unsafe std.EntryPtr* InitEntryPointer(std.EntryPtr* self, ent* _Ptr) {
+        InitEntryPair((std.EntryPtrPair*)self, default, &_Ptr);
         return self;
     }
     /// <summary>
     /// Copies the 8-byte entry pointer from source into the first slot. The tag only selects this
     /// overload.
     /// </summary>
-    internal static unsafe std.dq* InitEntryPair(std.dq* self, std._Zero_then_variadic_args_t tag, ent** source) {
+    internal static unsafe std.EntryPtrPair* InitEntryPair(std.EntryPtrPair* self, std._Zero_then_variadic_args_t tag, ent** source) {
         *(long*)self = *(long*)ForwardEntrySlot(source);
         return self;
     }
@@ -174,14 +174,14 @@ internal partial class Module1 {
         double result = fabs(_Xx);
         return result;
     }
-    internal static unsafe void DestroyPlanesShared(std.fy* self) {
-        ReleasePlanesSharedBase((std.ga*)self);
+    internal static unsafe void DestroyPlanesShared(std.PlanesSharedPtr* self) {
+        ReleasePlanesSharedBase((std.PlanesSharedPtrBase*)self);
     }
-    internal static unsafe std.fy* ConstructPlanesShared(std.fy* self) {
-        InitPlanesSharedBase((std.ga*)self);
+    internal static unsafe std.PlanesSharedPtr* ConstructPlanesShared(std.PlanesSharedPtr* self) {
+        InitPlanesSharedBase((std.PlanesSharedPtrBase*)self);
         return self;
     }
-    internal static unsafe std.ga* InitPlanesSharedBase(std.ga* self) {
+    internal static unsafe std.PlanesSharedPtrBase* InitPlanesSharedBase(std.PlanesSharedPtrBase* self) {
         self->_Ptr = null;
         self->_Rep = null;
         return self;
@@ -190,22 +190,22 @@ internal partial class Module1 {
     /// Drops one reference. The last one deletes the planes object, and the last weak reference
     /// then frees the reference-count block.
     /// </summary>
-    internal static unsafe void ReleasePlanesSharedBase(std.ga* self) {
+    internal static unsafe void ReleasePlanesSharedBase(std.PlanesSharedPtrBase* self) {
         std._Ref_count_base* rep = self->_Rep;
         if (rep != null && --rep->_Uses == 0) {
-            DeletePlanes(null, ((std.gd*)rep)->_Ptr);
+            DeletePlanes(null, ((std.PlanesRefCount*)rep)->_Ptr);
             if (--rep->_Weaks == 0) {
-                DestroyRefCount((std.gd*)rep);
-                delete((void*)rep, (ulong)sizeof(std.gd));
+                DestroyRefCount((std.PlanesRefCount*)rep);
+                delete((void*)rep, (ulong)sizeof(std.PlanesRefCount));
             }
         }
     }
     /// <summary>
     /// Does nothing when no planes object is held.
     /// </summary>
-    internal static unsafe void FreePlanes(std.fz* self) {
+    internal static unsafe void FreePlanes(std.PlanesPtr* self) {
         if (ReadPlanesPointer(self) != null) {
-            std.fx* deleter = GetPlanesDeleter((std.gb*)self);
+            std.PlanesDeleter* deleter = GetPlanesDeleter((std.PlanesPtrBase*)self);
             DorririaPlanes.SaveRestoreActivePlanes* planes = ReadPlanesPointer(self);
             DeletePlanes(deleter, planes);
         }
@@ -213,7 +213,7 @@ internal partial class Module1 {
     /// <summary>
     /// Deletes the planes object: restores the active planes it saved, then frees it.
     /// </summary>
-    internal static unsafe void DeletePlanes(std.fx* deleter, DorririaPlanes.SaveRestoreActivePlanes* p) {
+    internal static unsafe void DeletePlanes(std.PlanesDeleter* deleter, DorririaPlanes.SaveRestoreActivePlanes* p) {
         DorririaPlanes* planes = getPlanesManager();
         mcp_set_base_view_id(planes, PlaneType.GView, (short)p->gview);
         mcp_set_base_view_id(planes, PlaneType.CPlane, (short)p->cplane);
@@ -221,36 +221,36 @@ internal partial class Module1 {
         mcp_set_base_view_id(planes, PlaneType.WCS, (short)p->wcs);
         delete((void*)p, (ulong)sizeof(DorririaPlanes.SaveRestoreActivePlanes));
     }
-    internal static unsafe std.fx* GetPlanesDeleter(std.gb* self) {
-        std.fx* result = CastToPlanesDeleter((std.gc*)self);
+    internal static unsafe std.PlanesDeleter* GetPlanesDeleter(std.PlanesPtrBase* self) {
+        std.PlanesDeleter* result = CastToPlanesDeleter((std.PlanesPtrPair*)self);
         return result;
     }
-    internal static unsafe DorririaPlanes.SaveRestoreActivePlanes* ReadPlanesPointer(std.fz* self) {
-        DorririaPlanes.SaveRestoreActivePlanes* result = *GetPlanesPointerSlot((std.gb*)self);
+    internal static unsafe DorririaPlanes.SaveRestoreActivePlanes* ReadPlanesPointer(std.PlanesPtr* self) {
+        DorririaPlanes.SaveRestoreActivePlanes* result = *GetPlanesPointerSlot((std.PlanesPtrBase*)self);
         return result;
     }
-    internal static unsafe std.fx* CastToPlanesDeleter(std.gc* self) {
-        std.fx* result = (std.fx*)self;
+    internal static unsafe std.PlanesDeleter* CastToPlanesDeleter(std.PlanesPtrPair* self) {
+        std.PlanesDeleter* result = (std.PlanesDeleter*)self;
         return result;
     }
-    internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** GetPlanesPointerSlot(std.gb* self) {
-        DorririaPlanes.SaveRestoreActivePlanes** result = CastToPlanesSlot((std.gc*)self);
+    internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** GetPlanesPointerSlot(std.PlanesPtrBase* self) {
+        DorririaPlanes.SaveRestoreActivePlanes** result = CastToPlanesSlot((std.PlanesPtrPair*)self);
         return result;
     }
-    internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** CastToPlanesSlot(std.gc* self) {
+    internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** CastToPlanesSlot(std.PlanesPtrPair* self) {
         DorririaPlanes.SaveRestoreActivePlanes** result = (DorririaPlanes.SaveRestoreActivePlanes**)self;
         return result;
     }
-    internal static unsafe void SwapPlanesShared(std.fy* self, std.fy* _Other) {
-        SwapPlanesSharedBase((std.ga*)self, (std.ga*)_Other);
+    internal static unsafe void SwapPlanesShared(std.PlanesSharedPtr* self, std.PlanesSharedPtr* _Other) {
+        SwapPlanesSharedBase((std.PlanesSharedPtrBase*)self, (std.PlanesSharedPtrBase*)_Other);
     }
-    internal static unsafe void SwapPlanesSharedBase(std.ga* a, std.ga* b) {
-        std.ga held = *a;
+    internal static unsafe void SwapPlanesSharedBase(std.PlanesSharedPtrBase* a, std.PlanesSharedPtrBase* b) {
+        std.PlanesSharedPtrBase held = *a;
         *a = *b;
         *b = held;
     }
-    internal static unsafe std.fz* ForwardPlanesOwner(std.fz* _Arg) {
-        std.fz* result = _Arg;
+    internal static unsafe std.PlanesPtr* ForwardPlanesOwner(std.PlanesPtr* _Arg) {
+        std.PlanesPtr* result = _Arg;
         return result;
     }
     /// <summary>
@@ -258,33 +258,33 @@ internal partial class Module1 {
     /// ReadPlanesPointer reads, so a later FreePlanes deletes nothing and the caller becomes
     /// responsible for the object.
     /// </summary>
-    internal static unsafe DorririaPlanes.SaveRestoreActivePlanes* ReleasePlanes(std.fz* self) {
+    internal static unsafe DorririaPlanes.SaveRestoreActivePlanes* ReleasePlanes(std.PlanesPtr* self) {
         DorririaPlanes.SaveRestoreActivePlanes* result;
         DorririaPlanes.SaveRestoreActivePlanes* planes = ReadPlanesPointer(self);
-        *(long*)GetOwnedPlanesSlot((std.gb*)self) = 0L;
+        *(long*)GetOwnedPlanesSlot((std.PlanesPtrBase*)self) = 0L;
         result = planes;
         return result;
     }
-    internal static unsafe void DestroyRefCount(std.gd* self) {
+    internal static unsafe void DestroyRefCount(std.PlanesRefCount* self) {
         DestroyRefCountBase((std._Ref_count_base*)self);
     }
-    internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** CastToOwnedPlanesSlot(std.gc* self) {
+    internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** CastToOwnedPlanesSlot(std.PlanesPtrPair* self) {
         DorririaPlanes.SaveRestoreActivePlanes** result = (DorririaPlanes.SaveRestoreActivePlanes**)self;
         return result;
     }
-    internal static unsafe std.fx* CastToOwnedPlanesDeleter(std.gc* self) {
-        std.fx* result = (std.fx*)self;
+    internal static unsafe std.PlanesDeleter* CastToOwnedPlanesDeleter(std.PlanesPtrPair* self) {
+        std.PlanesDeleter* result = (std.PlanesDeleter*)self;
         return result;
     }
-    internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** GetOwnedPlanesSlot(std.gb* self) {
-        DorririaPlanes.SaveRestoreActivePlanes** result = CastToOwnedPlanesSlot((std.gc*)self);
+    internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** GetOwnedPlanesSlot(std.PlanesPtrBase* self) {
+        DorririaPlanes.SaveRestoreActivePlanes** result = CastToOwnedPlanesSlot((std.PlanesPtrPair*)self);
         return result;
     }
-    internal static unsafe void SetPlanesPointer(std.fy* self, DorririaPlanes.SaveRestoreActivePlanes* _Px, std._Ref_count_base* _Rx) {
-        SetPlanesSharedBase((std.ga*)self, _Px, _Rx);
+    internal static unsafe void SetPlanesPointer(std.PlanesSharedPtr* self, DorririaPlanes.SaveRestoreActivePlanes* _Px, std._Ref_count_base* _Rx) {
+        SetPlanesSharedBase((std.PlanesSharedPtrBase*)self, _Px, _Rx);
         EnableSharedFromThisPlanes(self, _Px, default);
     }
-    internal static unsafe void SetPlanesSharedBase(std.ga* self, DorririaPlanes.SaveRestoreActivePlanes* _Px, std._Ref_count_base* _Rx) {
+    internal static unsafe void SetPlanesSharedBase(std.PlanesSharedPtrBase* self, DorririaPlanes.SaveRestoreActivePlanes* _Px, std._Ref_count_base* _Rx) {
         self->_Ptr = _Px;
         self->_Rep = _Rx;
     }
@@ -292,32 +292,32 @@ internal partial class Module1 {
         DorririaPlanes.SaveRestoreActivePlanes** result = _Arg;
         return result;
     }
-    internal static unsafe std.fx* ForwardPlanesDeleterValue(std.fx* _Val) {
-        std.fx* result = _Val;
+    internal static unsafe std.PlanesDeleter* ForwardPlanesDeleterValue(std.PlanesDeleter* _Val) {
+        std.PlanesDeleter* result = _Val;
         return result;
     }
-    internal static unsafe std.fx* ForwardPlanesDeleter(std.fx* _Arg) {
-        std.fx* result = _Arg;
+    internal static unsafe std.PlanesDeleter* ForwardPlanesDeleter(std.PlanesDeleter* _Arg) {
+        std.PlanesDeleter* result = _Arg;
         return result;
     }
     /// <summary>
     /// Only the pointer is copied, into the first 8 bytes. The deleter argument is forwarded but
     /// not stored.
     /// </summary>
-    internal static unsafe std.gc* InitPlanesPair(std.gc* self, std._One_then_variadic_args_t tag, std.fx* _Val1, DorririaPlanes.SaveRestoreActivePlanes** source) {
+    internal static unsafe std.PlanesPtrPair* InitPlanesPair(std.PlanesPtrPair* self, std._One_then_variadic_args_t tag, std.PlanesDeleter* _Val1, DorririaPlanes.SaveRestoreActivePlanes** source) {
         ForwardPlanesDeleterArgument(_Val1);
         *(long*)self = *(long*)ForwardPlanesSource(source);
         return self;
     }
-    internal static unsafe std.fx* ForwardPlanesDeleterArgument(std.fx* _Arg) {
-        std.fx* result = _Arg;
+    internal static unsafe std.PlanesDeleter* ForwardPlanesDeleterArgument(std.PlanesDeleter* _Arg) {
+        std.PlanesDeleter* result = _Arg;
         return result;
     }
     internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** ForwardPlanesSource(DorririaPlanes.SaveRestoreActivePlanes** _Arg) {
         DorririaPlanes.SaveRestoreActivePlanes** result = _Arg;
         return result;
     }
-    internal static unsafe void EnableSharedFromThisPlanes(std.fy* owner, DorririaPlanes.SaveRestoreActivePlanes* planes, std.EmptyTag tag) {
+    internal static unsafe void EnableSharedFromThisPlanes(std.PlanesSharedPtr* owner, DorririaPlanes.SaveRestoreActivePlanes* planes, std.EmptyTag tag) {
     }
     internal static unsafe void DestroyRefCountBase(std._Ref_count_base* self) {
     }
@@ -345,10 +345,10 @@ internal partial class Module1 {
         return self;
     }
     internal static unsafe void DestroyTypedItem(std.TypedItem* self) {
-        ReleaseTypedItemBase((std.he*)self);
+        ReleaseTypedItemBase((std.TypedItemBase*)self);
     }
     internal static unsafe std.TypedItem* ConstructTypedItem(std.TypedItem* self) {
-        InitTypedItemBase((std.he*)self);
+        InitTypedItemBase((std.TypedItemBase*)self);
         return self;
     }
     internal static unsafe void DestroyItemHandle(std.ItemHandle* self) {
@@ -358,7 +358,7 @@ internal partial class Module1 {
     /// Drops one reference to the tool assembly. The last one frees the assembly, and the last weak
     /// reference then frees the reference-count block.
     /// </summary>
-    internal static unsafe void ReleaseTypedItemBase(std.he* self) {
+    internal static unsafe void ReleaseTypedItemBase(std.TypedItemBase* self) {
         std._Ref_count_base* rep = self->_Rep;
         if (rep != null && --rep->_Uses == 0) {
             delete((void*)self->_Ptr, (ulong)sizeof(Cnc.Tool.TlAssembly));
@@ -367,16 +367,16 @@ internal partial class Module1 {
             }
         }
     }
-    internal static unsafe std.he* InitTypedItemBase(std.he* self) {
+    internal static unsafe std.TypedItemBase* InitTypedItemBase(std.TypedItemBase* self) {
         self->_Ptr = null;
         self->_Rep = null;
         return self;
     }
     internal static unsafe void ReleaseItemHandleCore(std.ItemHandleCore* self) {
-        ReleaseTypedItemBase((std.he*)self);
+        ReleaseTypedItemBase((std.TypedItemBase*)self);
     }
-    internal static unsafe std.hh* CopyIntAllocator(std.hh* self, std.hh* _Al) {
-        std.hh* result = self;
+    internal static unsafe std.IntAllocator* CopyIntAllocator(std.IntAllocator* self, std.IntAllocator* _Al) {
+        std.IntAllocator* result = self;
         return result;
     }
     /// <summary>
@@ -384,10 +384,10 @@ internal partial class Module1 {
     /// already be released. For a zero capacity it returns false and leaves the buffer empty.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ReserveCapacity(std.hb* self, ulong _Newcapacity) {
-        *(long*)GetIntFirstSlot((std.hi*)self) = 0L;
-        *(long*)GetIntLastSlot((std.hi*)self) = 0L;
-        *(long*)GetIntEndSlot((std.hi*)self) = 0L;
+    internal static unsafe bool ReserveCapacity(std.IntBuffer* self, ulong _Newcapacity) {
+        *(long*)GetIntFirstSlot((std.IntBufferBase*)self) = 0L;
+        *(long*)GetIntLastSlot((std.IntBufferBase*)self) = 0L;
+        *(long*)GetIntEndSlot((std.IntBufferBase*)self) = 0L;
         bool result;
         if (_Newcapacity == 0ul) {
             result = false;
@@ -396,29 +396,29 @@ internal partial class Module1 {
                 ThrowVectorTooLong();
             }
             long end, last;
-            int* buffer = AllocateInts(GetIntAllocator((std.hi*)self), _Newcapacity);
-            *(long*)GetIntFirstSlot((std.hi*)self) = (long)buffer;
-            last = *(long*)GetIntFirstSlot((std.hi*)self);
-            *(long*)GetIntLastSlot((std.hi*)self) = last;
+            int* buffer = AllocateInts(GetIntAllocator((std.IntBufferBase*)self), _Newcapacity);
+            *(long*)GetIntFirstSlot((std.IntBufferBase*)self) = (long)buffer;
+            last = *(long*)GetIntFirstSlot((std.IntBufferBase*)self);
+            *(long*)GetIntLastSlot((std.IntBufferBase*)self) = last;
             // The buffer starts empty: the second slot equals the first, and the third slot is the
             // first plus the capacity in bytes. Example: 10 ints put the third slot 40 bytes past
             // the first.
-            end = *(long*)GetIntFirstSlot((std.hi*)self) + (long)_Newcapacity * 4L;
-            *(long*)GetIntEndSlot((std.hi*)self) = end;
+            end = *(long*)GetIntFirstSlot((std.IntBufferBase*)self) + (long)_Newcapacity * 4L;
+            *(long*)GetIntEndSlot((std.IntBufferBase*)self) = end;
             result = true;
         }
         return result;
     }
-    internal static unsafe int** GetIntLastSlot(std.hi* self) {
+    internal static unsafe int** GetIntLastSlot(std.IntBufferBase* self) {
         int** result = &self->_Mylast;
         return result;
     }
-    internal static unsafe int** GetIntEndSlot(std.hi* self) {
+    internal static unsafe int** GetIntEndSlot(std.IntBufferBase* self) {
         int** result = &self->_Myend;
         return result;
     }
-    internal static unsafe ulong GetIntMaxSize(std.hb* self) {
-        ulong maxCount = GetMaxIntCount(GetIntAllocatorView((std.hi*)self));
+    internal static unsafe ulong GetIntMaxSize(std.IntBuffer* self) {
+        ulong maxCount = GetMaxIntCount(GetIntAllocatorView((std.IntBufferBase*)self));
         ulong maxLong = (ulong)MaxLongValue();
         ulong result = *MinPointer(&maxCount, &maxLong);
         return result;
@@ -430,47 +430,47 @@ internal partial class Module1 {
         throw new System.InvalidOperationException("vector too long");
     }
     internal static unsafe Cnc.Tool.TlAssembly* GetTypedItemAssembly(std.TypedItem* self) {
-        Cnc.Tool.TlAssembly* result = ReadTypedItemAssembly((std.he*)self);
+        Cnc.Tool.TlAssembly* result = ReadTypedItemAssembly((std.TypedItemBase*)self);
         return result;
     }
     internal static unsafe Cnc.Tool.TlAssembly* GetItemHandleAssembly(std.ItemHandle* self) {
         Cnc.Tool.TlAssembly* result = ReadItemHandleAssembly((std.ItemHandleCore*)self);
         return result;
     }
-    internal static unsafe std.hi* InitIntVectorValue(std.hi* self, std.hh* _Al) {
-        std.hh* allocator = ForwardIntAllocator(_Al);
+    internal static unsafe std.IntBufferBase* InitIntVectorValue(std.IntBufferBase* self, std.IntAllocator* _Al) {
+        std.IntAllocator* allocator = ForwardIntAllocator(_Al);
         std._One_then_variadic_args_t tag;
-        InitIntAllocatorPair((std.hj*)self, tag, allocator);
+        InitIntAllocatorPair((std.IntAllocatorPair*)self, tag, allocator);
         return self;
     }
-    internal static unsafe int* UninitializedMoveInts(std.hb* self, int* _First, int* _Last, int* _Dest) {
-        int* result = UninitializedCopyIntsTrivial(_First, _Last, _Dest, GetIntAllocator((std.hi*)self), default, default);
+    internal static unsafe int* UninitializedMoveInts(std.IntBuffer* self, int* _First, int* _Last, int* _Dest) {
+        int* result = UninitializedCopyIntsTrivial(_First, _Last, _Dest, GetIntAllocator((std.IntBufferBase*)self), default, default);
         return result;
     }
     internal static unsafe Cnc.Tool.TlAssembly* ReadItemHandleAssembly(std.ItemHandleCore* self) {
         Cnc.Tool.TlAssembly* result = *(Cnc.Tool.TlAssembly**)self;
         return result;
     }
-    internal static unsafe Cnc.Tool.TlAssembly* ReadTypedItemAssembly(std.he* self) {
+    internal static unsafe Cnc.Tool.TlAssembly* ReadTypedItemAssembly(std.TypedItemBase* self) {
         Cnc.Tool.TlAssembly* result = *(Cnc.Tool.TlAssembly**)self;
         return result;
     }
-    internal static unsafe std.hh* ForwardIntAllocator(std.hh* _Arg) {
-        std.hh* result = _Arg;
+    internal static unsafe std.IntAllocator* ForwardIntAllocator(std.IntAllocator* _Arg) {
+        std.IntAllocator* result = _Arg;
         return result;
     }
-    internal static unsafe std.hj* InitIntAllocatorPair(std.hj* self, std._One_then_variadic_args_t tag, std.hh* _Val1) {
+    internal static unsafe std.IntAllocatorPair* InitIntAllocatorPair(std.IntAllocatorPair* self, std._One_then_variadic_args_t tag, std.IntAllocator* _Val1) {
         ForwardIntAllocator(_Val1);
-        InitEmptyIntStorage((std.hn*)self);
+        InitEmptyIntStorage((std.IntStorage*)self);
         return self;
     }
-    internal static unsafe std.hn* InitEmptyIntStorage(std.hn* self) {
+    internal static unsafe std.IntStorage* InitEmptyIntStorage(std.IntStorage* self) {
         self->_Myfirst = null;
         self->_Mylast = null;
         self->_Myend = null;
         return self;
     }
-    internal static unsafe int* UninitializedCopyIntsTrivial(int* _First, int* _Last, int* _Dest, std.hh* allocator, std._Really_trivial_ptr_iterator_tag iteratorTag, std.AllocatorTag allocatorTag) {
+    internal static unsafe int* UninitializedCopyIntsTrivial(int* _First, int* _Last, int* _Dest, std.IntAllocator* allocator, std._Really_trivial_ptr_iterator_tag iteratorTag, std.AllocatorTag allocatorTag) {
         int* result = MoveIntRange(_First, _Last, _Dest);
         return result;
     }
@@ -545,7 +545,7 @@ internal partial class Module1 {
         result = bytes;
         return result;
     }
-    internal static unsafe int* AllocateInts(std.hh* self, ulong _Count) {
+    internal static unsafe int* AllocateInts(std.IntAllocator* self, ulong _Count) {
         int* result = (int*)AllocateBytesOrHuge(GetMaxSafeByteCount(_Count));
         return result;
     }
@@ -566,7 +566,7 @@ internal partial class Module1 {
     /// <summary>
     /// Must match the overflow limit in GetMaxSafeByteCount.
     /// </summary>
-    internal static unsafe ulong GetMaxIntCount(std.hh* allocator) {
+    internal static unsafe ulong GetMaxIntCount(std.IntAllocator* allocator) {
         ulong result = 4611686018427387903ul;
         return result;
     }
@@ -577,37 +577,37 @@ internal partial class Module1 {
     /// <summary>
     /// Shifting the byte distance right by 2 gives the int count. Example: 40 bytes gives 10.
     /// </summary>
-    internal static unsafe ulong GetIntSize(std.hb* self) {
-        ulong result = (ulong)(*(long*)GetIntLastSlotView((std.hi*)self) - *(long*)GetIntFirstSlotView((std.hi*)self) >> 2);
+    internal static unsafe ulong GetIntSize(std.IntBuffer* self) {
+        ulong result = (ulong)(*(long*)GetIntLastSlotView((std.IntBufferBase*)self) - *(long*)GetIntFirstSlotView((std.IntBufferBase*)self) >> 2);
         return result;
     }
-    internal static unsafe int** GetIntLastSlotView(std.hi* self) {
+    internal static unsafe int** GetIntLastSlotView(std.IntBufferBase* self) {
         int** result = &self->_Mylast;
         return result;
     }
-    internal static unsafe std.hh* CastPairToIntAllocatorView(std.hj* self) {
-        std.hh* result = (std.hh*)self;
+    internal static unsafe std.IntAllocator* CastPairToIntAllocatorView(std.IntAllocatorPair* self) {
+        std.IntAllocator* result = (std.IntAllocator*)self;
         return result;
     }
-    internal static unsafe std.hh* GetIntAllocatorView(std.hi* self) {
-        std.hh* result = CastPairToIntAllocatorView((std.hj*)self);
+    internal static unsafe std.IntAllocator* GetIntAllocatorView(std.IntBufferBase* self) {
+        std.IntAllocator* result = CastPairToIntAllocatorView((std.IntAllocatorPair*)self);
         return result;
     }
     internal static unsafe void OrphanAllIterators(std._Container_base0* self) {
     }
-    internal static unsafe void OrphanIntIterators(std.hi* self) {
+    internal static unsafe void OrphanIntIterators(std.IntBufferBase* self) {
         OrphanAllIterators((std._Container_base0*)GetIntStorage(self));
     }
-    internal static unsafe void DestroyIntRange(int* first, int* last, std.hh* allocator, std.AllocatorTag tag) {
+    internal static unsafe void DestroyIntRange(int* first, int* last, std.IntAllocator* allocator, std.AllocatorTag tag) {
     }
-    internal static unsafe void DestroyInts(std.hb* self, int* _First, int* _Last) {
-        DestroyIntRange(_First, _Last, GetIntAllocator((std.hi*)self), default);
+    internal static unsafe void DestroyInts(std.IntBuffer* self, int* _First, int* _Last) {
+        DestroyIntRange(_First, _Last, GetIntAllocator((std.IntBufferBase*)self), default);
     }
     /// <summary>
     /// The byte count is _Count * 4. _Count must be the capacity the block was allocated with, not
     /// the current size.
     /// </summary>
-    internal static unsafe void DeallocateInts(std.hh* self, int* _Ptr, ulong _Count) {
+    internal static unsafe void DeallocateInts(std.IntAllocator* self, int* _Ptr, ulong _Count) {
         FreeBytes((void*)_Ptr, _Count * 4ul);
     }
     /// <summary>
@@ -616,44 +616,44 @@ internal partial class Module1 {
     internal static unsafe void FreeBytes(void* _Ptr, ulong _Bytes) {
         delete(_Ptr, _Bytes);
     }
-    internal static unsafe std.hh* CastPairToIntAllocator(std.hj* self) {
-        std.hh* result = (std.hh*)self;
+    internal static unsafe std.IntAllocator* CastPairToIntAllocator(std.IntAllocatorPair* self) {
+        std.IntAllocator* result = (std.IntAllocator*)self;
         return result;
     }
-    internal static unsafe std.hh* GetIntAllocator(std.hi* self) {
-        std.hh* result = CastPairToIntAllocator((std.hj*)self);
+    internal static unsafe std.IntAllocator* GetIntAllocator(std.IntBufferBase* self) {
+        std.IntAllocator* result = CastPairToIntAllocator((std.IntAllocatorPair*)self);
         return result;
     }
-    internal static unsafe std.hn* CastPairToIntStorageView(std.hj* self) {
-        std.hn* result = (std.hn*)self;
+    internal static unsafe std.IntStorage* CastPairToIntStorageView(std.IntAllocatorPair* self) {
+        std.IntStorage* result = (std.IntStorage*)self;
         return result;
     }
-    internal static unsafe std.hn* GetIntStorageView(std.hi* self) {
-        std.hn* result = CastPairToIntStorageView((std.hj*)self);
+    internal static unsafe std.IntStorage* GetIntStorageView(std.IntBufferBase* self) {
+        std.IntStorage* result = CastPairToIntStorageView((std.IntAllocatorPair*)self);
         return result;
     }
-    internal static unsafe int** GetIntFirstSlotView(std.hi* self) {
+    internal static unsafe int** GetIntFirstSlotView(std.IntBufferBase* self) {
         int** result = (int**)GetIntStorageView(self);
         return result;
     }
-    internal static unsafe ulong GetIntCapacity(std.hb* self) {
-        ulong result = (ulong)(*(long*)GetIntEndSlotView((std.hi*)self) - *(long*)GetIntFirstSlotView((std.hi*)self) >> 2);
+    internal static unsafe ulong GetIntCapacity(std.IntBuffer* self) {
+        ulong result = (ulong)(*(long*)GetIntEndSlotView((std.IntBufferBase*)self) - *(long*)GetIntFirstSlotView((std.IntBufferBase*)self) >> 2);
         return result;
     }
-    internal static unsafe int** GetIntEndSlotView(std.hi* self) {
+    internal static unsafe int** GetIntEndSlotView(std.IntBufferBase* self) {
         int** result = &self->_Myend;
         return result;
     }
-    internal static unsafe int** GetIntFirstSlot(std.hi* self) {
+    internal static unsafe int** GetIntFirstSlot(std.IntBufferBase* self) {
         int** result = (int**)GetIntStorage(self);
         return result;
     }
-    internal static unsafe std.hn* CastPairToIntStorage(std.hj* self) {
-        std.hn* result = (std.hn*)self;
+    internal static unsafe std.IntStorage* CastPairToIntStorage(std.IntAllocatorPair* self) {
+        std.IntStorage* result = (std.IntStorage*)self;
         return result;
     }
-    internal static unsafe std.hn* GetIntStorage(std.hi* self) {
-        std.hn* result = CastPairToIntStorage((std.hj*)self);
+    internal static unsafe std.IntStorage* GetIntStorage(std.IntBufferBase* self) {
+        std.IntStorage* result = CastPairToIntStorage((std.IntAllocatorPair*)self);
         return result;
     }
     /// <summary>
@@ -661,46 +661,46 @@ internal partial class Module1 {
     /// capacity, then nulls all three slots so a second call does nothing. The capacity is read
     /// before the first slot is cleared, because it is measured from that slot.
     /// </summary>
-    internal static unsafe void ReleaseBuffer(std.hb* self) {
-        OrphanIntIterators((std.hi*)self);
-        if (*(long*)GetIntFirstSlot((std.hi*)self) != 0L) {
+    internal static unsafe void ReleaseBuffer(std.IntBuffer* self) {
+        OrphanIntIterators((std.IntBufferBase*)self);
+        if (*(long*)GetIntFirstSlot((std.IntBufferBase*)self) != 0L) {
             int* first;
             ulong capacity;
             int* rangeFirst;
-            int* rangeLast = (int*)*(long*)GetIntLastSlot((std.hi*)self);
-            rangeFirst = *GetIntFirstSlot((std.hi*)self);
+            int* rangeLast = (int*)*(long*)GetIntLastSlot((std.IntBufferBase*)self);
+            rangeFirst = *GetIntFirstSlot((std.IntBufferBase*)self);
             DestroyInts(self, rangeFirst, rangeLast);
-            std.hh* allocator = GetIntAllocator((std.hi*)self);
+            std.IntAllocator* allocator = GetIntAllocator((std.IntBufferBase*)self);
             capacity = GetIntCapacity(self);
-            first = *GetIntFirstSlot((std.hi*)self);
+            first = *GetIntFirstSlot((std.IntBufferBase*)self);
             DeallocateInts(allocator, first, capacity);
-            *(long*)GetIntFirstSlot((std.hi*)self) = 0L;
-            *(long*)GetIntLastSlot((std.hi*)self) = 0L;
-            *(long*)GetIntEndSlot((std.hi*)self) = 0L;
+            *(long*)GetIntFirstSlot((std.IntBufferBase*)self) = 0L;
+            *(long*)GetIntLastSlot((std.IntBufferBase*)self) = 0L;
+            *(long*)GetIntEndSlot((std.IntBufferBase*)self) = 0L;
         }
     }
-    internal static unsafe void ReleaseBufferWrapper(std.hb* self) {
+    internal static unsafe void ReleaseBufferWrapper(std.IntBuffer* self) {
         ReleaseBuffer(self);
     }
-    internal static unsafe std.hh* ConstructIntAllocator(std.hh* self) {
+    internal static unsafe std.IntAllocator* ConstructIntAllocator(std.IntAllocator* self) {
         return self;
     }
-    internal static unsafe std.hj* InitIntAllocatorPairDefault(std.hj* self, std._Zero_then_variadic_args_t tag) {
-        ConstructIntAllocator((std.hh*)self);
-        InitEmptyIntStorage((std.hn*)self);
+    internal static unsafe std.IntAllocatorPair* InitIntAllocatorPairDefault(std.IntAllocatorPair* self, std._Zero_then_variadic_args_t tag) {
+        ConstructIntAllocator((std.IntAllocator*)self);
+        InitEmptyIntStorage((std.IntStorage*)self);
         return self;
     }
-    internal static unsafe std.hi* ConstructIntVectorStorage(std.hi* self) {
+    internal static unsafe std.IntBufferBase* ConstructIntVectorStorage(std.IntBufferBase* self) {
         std._Zero_then_variadic_args_t tag;
-        InitIntAllocatorPairDefault((std.hj*)self, tag);
+        InitIntAllocatorPairDefault((std.IntAllocatorPair*)self, tag);
         return self;
     }
-    internal static unsafe std.hb* ConstructIntBuffer(std.hb* self) {
-        ConstructIntVectorStorage((std.hi*)self);
+    internal static unsafe std.IntBuffer* ConstructIntBuffer(std.IntBuffer* self) {
+        ConstructIntVectorStorage((std.IntBufferBase*)self);
         return self;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IteratorNotEqual(std.ho* self, std.ho* _Right) {
+    internal static unsafe bool IteratorNotEqual(std.ItemIteratorBase* self, std.ItemIteratorBase* _Right) {
         int flag;
         if (!IteratorEqual(self, _Right)) {
             flag = 1;
@@ -710,65 +710,65 @@ internal partial class Module1 {
         bool result = flag != 0;
         return result;
     }
-    internal static unsafe std.hp* IteratorIncrement(std.hp* self) {
-        IteratorBaseIncrement((std.ho*)self);
-        std.hp* result = self;
+    internal static unsafe std.ItemIterator* IteratorIncrement(std.ItemIterator* self) {
+        IteratorBaseIncrement((std.ItemIteratorBase*)self);
+        std.ItemIterator* result = self;
         return result;
     }
-    internal static unsafe std.hq* IteratorDereference(std.hp* self) {
-        std.hq* result = UnfancyItem(IteratorBaseDereference((std.ho*)self));
+    internal static unsafe std.Item* IteratorDereference(std.ItemIterator* self) {
+        std.Item* result = UnfancyItem(IteratorBaseDereference((std.ItemIteratorBase*)self));
         return result;
     }
-    internal static unsafe std.hq* UnfancyItem(std.hq* _Ptr) {
-        std.hq* result = _Ptr;
+    internal static unsafe std.Item* UnfancyItem(std.Item* _Ptr) {
+        std.Item* result = _Ptr;
         return result;
     }
     /// <summary>
     /// Fills the caller-supplied iterator with the current end pointer and returns that same
     /// iterator.
     /// </summary>
-    internal static unsafe std.hp* ItemsEnd(Block24_20* self, std.hp* iterator) {
-        std.hp* returned;
-        std.hq* last;
-        std.hv* storage = ForwardItemStorage(GetItemStorage((std.hu*)self));
-        last = *GetItemLastSlot((std.hu*)self);
+    internal static unsafe std.ItemIterator* ItemsEnd(ItemVector* self, std.ItemIterator* iterator) {
+        std.ItemIterator* returned;
+        std.Item* last;
+        std.ItemStorage* storage = ForwardItemStorage(GetItemStorage((std.ItemVectorBase*)self));
+        last = *GetItemLastSlot((std.ItemVectorBase*)self);
         ConstructItemIterator(iterator, last, (std._Container_base0*)storage);
         returned = iterator;
         return returned;
     }
-    internal static unsafe std.hq** GetItemLastSlot(std.hu* self) {
-        std.hq** result = &self->_Mylast;
+    internal static unsafe std.Item** GetItemLastSlot(std.ItemVectorBase* self) {
+        std.Item** result = &self->_Mylast;
         return result;
     }
     /// <summary>
     /// Same as ItemsEnd but starts at the first slot. With an empty buffer both slots are null, so
     /// begin equals end.
     /// </summary>
-    internal static unsafe std.hp* ItemsBegin(Block24_20* self, std.hp* iterator) {
-        std.hp* returned;
-        std.hq* first;
-        std.hv* storage = ForwardItemStorage(GetItemStorage((std.hu*)self));
-        first = *GetItemFirstSlot((std.hu*)self);
+    internal static unsafe std.ItemIterator* ItemsBegin(ItemVector* self, std.ItemIterator* iterator) {
+        std.ItemIterator* returned;
+        std.Item* first;
+        std.ItemStorage* storage = ForwardItemStorage(GetItemStorage((std.ItemVectorBase*)self));
+        first = *GetItemFirstSlot((std.ItemVectorBase*)self);
         ConstructItemIterator(iterator, first, (std._Container_base0*)storage);
         returned = iterator;
         return returned;
     }
-    internal static unsafe void PushItem(Block24_20* self, std.hq* _Val) {
+    internal static unsafe void PushItem(ItemVector* self, std.Item* _Val) {
         EmplaceItem(self, ForwardItemValue(_Val));
     }
     /// <summary>
     /// When room is left the value is built in place. Otherwise EmplaceItemReallocate receives the
     /// value along with the current end.
     /// </summary>
-    internal static unsafe std.hq* EmplaceItem(Block24_20* self, std.hq* value) {
-        std.hq* returned;
+    internal static unsafe std.Item* EmplaceItem(ItemVector* self, std.Item* value) {
+        std.Item* returned;
         if (HasUnusedCapacity(self)) {
             returned = EmplaceItemWithCapacity(self, ForwardItemArgument(value));
         } else {
-            std.hq* inserted;
-            std.hq* last;
-            std.hq* forwarded = ForwardItemArgument(value);
-            last = *GetItemLastSlot((std.hu*)self);
+            std.Item* inserted;
+            std.Item* last;
+            std.Item* forwarded = ForwardItemArgument(value);
+            last = *GetItemLastSlot((std.ItemVectorBase*)self);
             inserted = EmplaceItemReallocate(self, last, forwarded);
             returned = inserted;
         }
@@ -778,18 +778,18 @@ internal partial class Module1 {
     /// Inserts the value at _Whereptr into a new block grown by GrowCapacity, moves the old items
     /// around it, frees the old block and returns the new item's address.
     /// </summary>
-    internal static unsafe std.hq* EmplaceItemReallocate(Block24_20* self, std.hq* _Whereptr, std.hq* value) {
-        std.hw* allocator = GetItemAllocator((std.hu*)self);
-        std.hq* first = *GetItemFirstSlot((std.hu*)self);
-        std.hq* last = *GetItemLastSlot((std.hu*)self);
+    internal static unsafe std.Item* EmplaceItemReallocate(ItemVector* self, std.Item* _Whereptr, std.Item* value) {
+        std.ItemAllocator* allocator = GetItemAllocator((std.ItemVectorBase*)self);
+        std.Item* first = *GetItemFirstSlot((std.ItemVectorBase*)self);
+        std.Item* last = *GetItemLastSlot((std.ItemVectorBase*)self);
         ulong oldSize = GetItemSize(self);
         if (oldSize == GetItemMaxSize(self)) {
             ThrowVectorTooLong();
         }
         ulong newSize = oldSize + 1ul;
         ulong newCapacity = GrowCapacity(self, newSize);
-        std.hq* newFirst = AllocateItems(allocator, newCapacity);
-        std.hq* inserted = newFirst + (_Whereptr - first);
+        std.Item* newFirst = AllocateItems(allocator, newCapacity);
+        std.Item* inserted = newFirst + (_Whereptr - first);
         ConstructItem(allocator, inserted, value);
         UninitializedMoveItems(self, first, _Whereptr, newFirst);
         UninitializedMoveItems(self, _Whereptr, last, inserted + 1);
@@ -797,70 +797,70 @@ internal partial class Module1 {
             DestroyItemRange(self, first, last);
             DeallocateItems(allocator, first, GetItemCapacity(self));
         }
-        *GetItemFirstSlot((std.hu*)self) = newFirst;
-        *GetItemLastSlot((std.hu*)self) = newFirst + newSize;
-        *GetItemEndSlot((std.hu*)self) = newFirst + newCapacity;
+        *GetItemFirstSlot((std.ItemVectorBase*)self) = newFirst;
+        *GetItemLastSlot((std.ItemVectorBase*)self) = newFirst + newSize;
+        *GetItemEndSlot((std.ItemVectorBase*)self) = newFirst + newCapacity;
         return inserted;
     }
     /// <summary>
     /// Constructs the value in place at the current end, then advances the end by one 16-byte item.
     /// The returned pointer is read before the advance, so it addresses the new item.
     /// </summary>
-    internal static unsafe std.hq* EmplaceItemWithCapacity(Block24_20* self, std.hq* value) {
-        std.hq* returned, inserted;
-        std.hq* oldLast, newLast;
-        std.hq* target;
-        std.hq* forwarded = ForwardItemArgument(value);
-        target = UnfancyItemPointer(*GetItemLastSlot((std.hu*)self));
-        ConstructItem(GetItemAllocator((std.hu*)self), target, forwarded);
-        newLast = *GetItemLastSlot((std.hu*)self);
-        oldLast = *GetItemLastSlot((std.hu*)self);
+    internal static unsafe std.Item* EmplaceItemWithCapacity(ItemVector* self, std.Item* value) {
+        std.Item* returned, inserted;
+        std.Item* oldLast, newLast;
+        std.Item* target;
+        std.Item* forwarded = ForwardItemArgument(value);
+        target = UnfancyItemPointer(*GetItemLastSlot((std.ItemVectorBase*)self));
+        ConstructItem(GetItemAllocator((std.ItemVectorBase*)self), target, forwarded);
+        newLast = *GetItemLastSlot((std.ItemVectorBase*)self);
+        oldLast = *GetItemLastSlot((std.ItemVectorBase*)self);
         OrphanItemRange(self, oldLast, newLast);
-        inserted = *GetItemLastSlot((std.hu*)self);
-        std.hq** lastSlot = GetItemLastSlot((std.hu*)self);
+        inserted = *GetItemLastSlot((std.ItemVectorBase*)self);
+        std.Item** lastSlot = GetItemLastSlot((std.ItemVectorBase*)self);
         *(long*)lastSlot = *(long*)lastSlot + 16L;
         returned = inserted;
         return returned;
     }
-    internal static unsafe void ConstructItem(std.hw* self, std.hq* _Ptr, std.hq* value) {
-        *(std.hq*)@new(16ul, (void*)_Ptr) = *value;
+    internal static unsafe void ConstructItem(std.ItemAllocator* self, std.Item* _Ptr, std.Item* value) {
+        *(std.Item*)@new(16ul, (void*)_Ptr) = *value;
     }
-    internal static unsafe void DestroyItems(Block24_20* self) {
+    internal static unsafe void DestroyItems(ItemVector* self) {
         TidyItems(self);
     }
-    internal static unsafe Block24_20* ConstructItems(Block24_20* self) {
-        ConstructItemVectorStorage((std.hu*)self);
+    internal static unsafe ItemVector* ConstructItems(ItemVector* self) {
+        ConstructItemVectorStorage((std.ItemVectorBase*)self);
         return self;
     }
     /// <summary>
     /// Byte distance divided by the 1672-byte element size. Example: a span of 3344 bytes is 2
     /// elements.
     /// </summary>
-    internal static unsafe ulong GetElementCount(Block24_11* self) {
-        ulong result = (ulong)((*(long*)GetEntryTableLastSlotView((std.hx*)self) - *(long*)GetEntryTableFirstSlotView((std.hx*)self)) / 1672L);
+    internal static unsafe ulong GetElementCount(EntryTableVector* self) {
+        ulong result = (ulong)((*(long*)GetEntryTableLastSlotView((std.EntryTableVectorBase*)self) - *(long*)GetEntryTableFirstSlotView((std.EntryTableVectorBase*)self)) / 1672L);
         return result;
     }
-    internal static unsafe EntryTable** GetEntryTableLastSlotView(std.hx* self) {
+    internal static unsafe EntryTable** GetEntryTableLastSlotView(std.EntryTableVectorBase* self) {
         EntryTable** result = &self->_Mylast;
         return result;
     }
-    internal static unsafe EntryTable* GetEntryTableLast(Block24_11* self) {
-        EntryTable* result = (EntryTable*)*(long*)GetEntryTableLastSlot((std.hx*)self);
+    internal static unsafe EntryTable* GetEntryTableLast(EntryTableVector* self) {
+        EntryTable* result = (EntryTable*)*(long*)GetEntryTableLastSlot((std.EntryTableVectorBase*)self);
         return result;
     }
-    internal static unsafe EntryTable** GetEntryTableLastSlot(std.hx* self) {
+    internal static unsafe EntryTable** GetEntryTableLastSlot(std.EntryTableVectorBase* self) {
         EntryTable** result = &self->_Mylast;
         return result;
     }
-    internal static unsafe EntryTable* GetEntryTableFirst(Block24_11* self) {
-        EntryTable* result = *GetEntryTableFirstSlot((std.hx*)self);
+    internal static unsafe EntryTable* GetEntryTableFirst(EntryTableVector* self) {
+        EntryTable* result = *GetEntryTableFirstSlot((std.EntryTableVectorBase*)self);
         return result;
     }
-    internal static unsafe void DestroyEntryTables(Block24_11* self) {
+    internal static unsafe void DestroyEntryTables(EntryTableVector* self) {
         TidyEntryTables(self);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IteratorEqual(std.ho* self, std.ho* _Right) {
+    internal static unsafe bool IteratorEqual(std.ItemIteratorBase* self, std.ItemIteratorBase* _Right) {
         CompareIteratorCheck(self, _Right);
         int flag;
         if (*(long*)self == *(long*)_Right) {
@@ -874,68 +874,68 @@ internal partial class Module1 {
     /// <summary>
     /// Items are 16 bytes apart, matching the shift by 4 used for item counts.
     /// </summary>
-    internal static unsafe std.ho* IteratorBaseIncrement(std.ho* self) {
+    internal static unsafe std.ItemIteratorBase* IteratorBaseIncrement(std.ItemIteratorBase* self) {
         *(long*)self = *(long*)self + 16L;
-        std.ho* result = self;
+        std.ItemIteratorBase* result = self;
         return result;
     }
-    internal static unsafe std.hq* IteratorBaseDereference(std.ho* self) {
-        std.hq* result = *(std.hq**)self;
+    internal static unsafe std.Item* IteratorBaseDereference(std.ItemIteratorBase* self) {
+        std.Item* result = *(std.Item**)self;
         return result;
     }
-    internal static unsafe std.hp* ConstructItemIterator(std.hp* self, std.hq* _Parg, std._Container_base0* _Pvector) {
-        InitItemIteratorBase((std.ho*)self, _Parg, _Pvector);
+    internal static unsafe std.ItemIterator* ConstructItemIterator(std.ItemIterator* self, std.Item* _Parg, std._Container_base0* _Pvector) {
+        InitItemIteratorBase((std.ItemIteratorBase*)self, _Parg, _Pvector);
         return self;
     }
-    internal static unsafe std.hq** GetItemFirstSlot(std.hu* self) {
-        std.hq** result = (std.hq**)GetItemStorage(self);
+    internal static unsafe std.Item** GetItemFirstSlot(std.ItemVectorBase* self) {
+        std.Item** result = (std.Item**)GetItemStorage(self);
         return result;
     }
-    internal static unsafe std.hv* GetItemStorage(std.hu* self) {
-        std.hv* result = CastToItemStorage((std.hy*)self);
+    internal static unsafe std.ItemStorage* GetItemStorage(std.ItemVectorBase* self) {
+        std.ItemStorage* result = CastToItemStorage((std.ItemAllocatorPair*)self);
         return result;
     }
-    internal static unsafe std.hw* GetItemAllocator(std.hu* self) {
-        std.hw* result = CastToItemAllocator((std.hy*)self);
+    internal static unsafe std.ItemAllocator* GetItemAllocator(std.ItemVectorBase* self) {
+        std.ItemAllocator* result = CastToItemAllocator((std.ItemAllocatorPair*)self);
         return result;
     }
-    internal static unsafe std.hu* ConstructItemVectorStorage(std.hu* self) {
+    internal static unsafe std.ItemVectorBase* ConstructItemVectorStorage(std.ItemVectorBase* self) {
         std._Zero_then_variadic_args_t tag;
-        InitItemPairDefault((std.hy*)self, tag);
+        InitItemPairDefault((std.ItemAllocatorPair*)self, tag);
         return self;
     }
-    internal static unsafe void OrphanItemRange(Block24_20* self, std.hq* first, std.hq* last) {
+    internal static unsafe void OrphanItemRange(ItemVector* self, std.Item* first, std.Item* last) {
     }
     /// <summary>
     /// Same order as ReleaseBuffer: destroy the constructed items, free by capacity, then null the
     /// slots.
     /// </summary>
-    internal static unsafe void TidyItems(Block24_20* self) {
-        OrphanItemIterators((std.hu*)self);
-        if (*(long*)GetItemFirstSlot((std.hu*)self) != 0L) {
-            std.hq* first;
+    internal static unsafe void TidyItems(ItemVector* self) {
+        OrphanItemIterators((std.ItemVectorBase*)self);
+        if (*(long*)GetItemFirstSlot((std.ItemVectorBase*)self) != 0L) {
+            std.Item* first;
             ulong capacity;
-            std.hq* rangeFirst;
-            std.hq* rangeLast = *GetItemLastSlot((std.hu*)self);
-            rangeFirst = *GetItemFirstSlot((std.hu*)self);
+            std.Item* rangeFirst;
+            std.Item* rangeLast = *GetItemLastSlot((std.ItemVectorBase*)self);
+            rangeFirst = *GetItemFirstSlot((std.ItemVectorBase*)self);
             DestroyItemRange(self, rangeFirst, rangeLast);
-            std.hw* allocator = GetItemAllocator((std.hu*)self);
+            std.ItemAllocator* allocator = GetItemAllocator((std.ItemVectorBase*)self);
             capacity = GetItemCapacity(self);
-            first = *GetItemFirstSlot((std.hu*)self);
+            first = *GetItemFirstSlot((std.ItemVectorBase*)self);
             DeallocateItems(allocator, first, capacity);
-            *(long*)GetItemFirstSlot((std.hu*)self) = 0L;
-            *(long*)GetItemLastSlot((std.hu*)self) = 0L;
-            *(long*)GetItemEndSlot((std.hu*)self) = 0L;
+            *(long*)GetItemFirstSlot((std.ItemVectorBase*)self) = 0L;
+            *(long*)GetItemLastSlot((std.ItemVectorBase*)self) = 0L;
+            *(long*)GetItemEndSlot((std.ItemVectorBase*)self) = 0L;
         }
     }
-    internal static unsafe std.hq** GetItemEndSlot(std.hu* self) {
-        std.hq** result = &self->_Myend;
+    internal static unsafe std.Item** GetItemEndSlot(std.ItemVectorBase* self) {
+        std.Item** result = &self->_Myend;
         return result;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool HasUnusedCapacity(Block24_20* self) {
+    internal static unsafe bool HasUnusedCapacity(ItemVector* self) {
         int flag;
-        if (*(long*)GetItemEndSlotView((std.hu*)self) != *(long*)GetItemLastSlotView((std.hu*)self)) {
+        if (*(long*)GetItemEndSlotView((std.ItemVectorBase*)self) != *(long*)GetItemLastSlotView((std.ItemVectorBase*)self)) {
             flag = 1;
         } else {
             flag = 0;
@@ -943,159 +943,159 @@ internal partial class Module1 {
         bool result = flag != 0;
         return result;
     }
-    internal static unsafe std.hq** GetItemEndSlotView(std.hu* self) {
-        std.hq** result = &self->_Myend;
+    internal static unsafe std.Item** GetItemEndSlotView(std.ItemVectorBase* self) {
+        std.Item** result = &self->_Myend;
         return result;
     }
-    internal static unsafe std.hq** GetItemLastSlotView(std.hu* self) {
-        std.hq** result = &self->_Mylast;
+    internal static unsafe std.Item** GetItemLastSlotView(std.ItemVectorBase* self) {
+        std.Item** result = &self->_Mylast;
         return result;
     }
-    internal static unsafe EntryTable** GetEntryTableFirstSlotView(std.hx* self) {
+    internal static unsafe EntryTable** GetEntryTableFirstSlotView(std.EntryTableVectorBase* self) {
         EntryTable** result = (EntryTable**)GetEntryTableStorageView(self);
         return result;
     }
-    internal static unsafe EntryTable** GetEntryTableFirstSlot(std.hx* self) {
+    internal static unsafe EntryTable** GetEntryTableFirstSlot(std.EntryTableVectorBase* self) {
         EntryTable** result = (EntryTable**)GetEntryTableStorage(self);
         return result;
     }
     /// <summary>
     /// Same order as ReleaseBuffer, with 1672-byte EntryTable elements.
     /// </summary>
-    internal static unsafe void TidyEntryTables(Block24_11* self) {
-        OrphanEntryTableIterators((std.hx*)self);
-        if (*(long*)GetEntryTableFirstSlot((std.hx*)self) != 0L) {
+    internal static unsafe void TidyEntryTables(EntryTableVector* self) {
+        OrphanEntryTableIterators((std.EntryTableVectorBase*)self);
+        if (*(long*)GetEntryTableFirstSlot((std.EntryTableVectorBase*)self) != 0L) {
             EntryTable* first;
             ulong capacity;
             EntryTable* rangeFirst;
-            EntryTable* rangeLast = (EntryTable*)*(long*)GetEntryTableLastSlot((std.hx*)self);
-            rangeFirst = *GetEntryTableFirstSlot((std.hx*)self);
+            EntryTable* rangeLast = (EntryTable*)*(long*)GetEntryTableLastSlot((std.EntryTableVectorBase*)self);
+            rangeFirst = *GetEntryTableFirstSlot((std.EntryTableVectorBase*)self);
             DestroyEntryTableRange(self, rangeFirst, rangeLast);
-            std.ia* allocator = GetEntryTableAllocator((std.hx*)self);
+            std.EntryTableAllocator* allocator = GetEntryTableAllocator((std.EntryTableVectorBase*)self);
             capacity = GetEntryTableCapacity(self);
-            first = *GetEntryTableFirstSlot((std.hx*)self);
+            first = *GetEntryTableFirstSlot((std.EntryTableVectorBase*)self);
             DeallocateEntryTables(allocator, first, capacity);
-            *(long*)GetEntryTableFirstSlot((std.hx*)self) = 0L;
-            *(long*)GetEntryTableLastSlot((std.hx*)self) = 0L;
-            *(long*)GetEntryTableEndSlot((std.hx*)self) = 0L;
+            *(long*)GetEntryTableFirstSlot((std.EntryTableVectorBase*)self) = 0L;
+            *(long*)GetEntryTableLastSlot((std.EntryTableVectorBase*)self) = 0L;
+            *(long*)GetEntryTableEndSlot((std.EntryTableVectorBase*)self) = 0L;
         }
     }
-    internal static unsafe EntryTable** GetEntryTableEndSlot(std.hx* self) {
+    internal static unsafe EntryTable** GetEntryTableEndSlot(std.EntryTableVectorBase* self) {
         EntryTable** result = &self->_Myend;
         return result;
     }
-    internal static unsafe std.hv* CastToItemStorage(std.hy* self) {
-        std.hv* result = (std.hv*)self;
+    internal static unsafe std.ItemStorage* CastToItemStorage(std.ItemAllocatorPair* self) {
+        std.ItemStorage* result = (std.ItemStorage*)self;
         return result;
     }
-    internal static unsafe std.hw* CastToItemAllocator(std.hy* self) {
-        std.hw* result = (std.hw*)self;
+    internal static unsafe std.ItemAllocator* CastToItemAllocator(std.ItemAllocatorPair* self) {
+        std.ItemAllocator* result = (std.ItemAllocator*)self;
         return result;
     }
-    internal static unsafe void CompareIteratorCheck(std.ho* self, std.ho* _Right) {
+    internal static unsafe void CompareIteratorCheck(std.ItemIteratorBase* self, std.ItemIteratorBase* _Right) {
     }
-    internal static unsafe std.ho* InitItemIteratorBase(std.ho* self, std.hq* _Parg, std._Container_base0* _Pvector) {
+    internal static unsafe std.ItemIteratorBase* InitItemIteratorBase(std.ItemIteratorBase* self, std.Item* _Parg, std._Container_base0* _Pvector) {
         *(long*)self = (long)_Parg;
         AdoptIterator((std._Iterator_base0*)self, (void*)_Pvector);
         return self;
     }
-    internal static unsafe void OrphanItemIterators(std.hu* self) {
+    internal static unsafe void OrphanItemIterators(std.ItemVectorBase* self) {
         OrphanAllIterators((std._Container_base0*)GetItemStorage(self));
     }
-    internal static unsafe void DestroyItemRange(Block24_20* self, std.hq* _First, std.hq* _Last) {
-        DestroyItemRangeTrivial(_First, _Last, GetItemAllocator((std.hu*)self), default);
+    internal static unsafe void DestroyItemRange(ItemVector* self, std.Item* _First, std.Item* _Last) {
+        DestroyItemRangeTrivial(_First, _Last, GetItemAllocator((std.ItemVectorBase*)self), default);
     }
     /// <summary>
     /// Shifting by 4 divides by the 16-byte item size. Example: 64 bytes of capacity hold 4 items.
     /// </summary>
-    internal static unsafe ulong GetItemCapacity(Block24_20* self) {
-        ulong result = (ulong)(*(long*)GetItemEndSlotView((std.hu*)self) - *(long*)GetItemFirstSlotView((std.hu*)self) >> 4);
+    internal static unsafe ulong GetItemCapacity(ItemVector* self) {
+        ulong result = (ulong)(*(long*)GetItemEndSlotView((std.ItemVectorBase*)self) - *(long*)GetItemFirstSlotView((std.ItemVectorBase*)self) >> 4);
         return result;
     }
     /// <summary>
     /// Frees _Count * 16 bytes. Pass the capacity the block was allocated with.
     /// </summary>
-    internal static unsafe void DeallocateItems(std.hw* self, std.hq* _Ptr, ulong _Count) {
+    internal static unsafe void DeallocateItems(std.ItemAllocator* self, std.Item* _Ptr, ulong _Count) {
         FreeBytes((void*)_Ptr, _Count * 16ul);
     }
-    internal static unsafe std.hz* GetEntryTableStorageView(std.hx* self) {
-        std.hz* result = CastToEntryTableStorageView((std.ib*)self);
+    internal static unsafe std.EntryTableStorage* GetEntryTableStorageView(std.EntryTableVectorBase* self) {
+        std.EntryTableStorage* result = CastToEntryTableStorageView((std.EntryTableAllocatorPair*)self);
         return result;
     }
-    internal static unsafe std.hz* GetEntryTableStorage(std.hx* self) {
-        std.hz* result = CastToEntryTableStorage((std.ib*)self);
+    internal static unsafe std.EntryTableStorage* GetEntryTableStorage(std.EntryTableVectorBase* self) {
+        std.EntryTableStorage* result = CastToEntryTableStorage((std.EntryTableAllocatorPair*)self);
         return result;
     }
-    internal static unsafe std.ia* GetEntryTableAllocator(std.hx* self) {
-        std.ia* result = CastToEntryTableAllocator((std.ib*)self);
+    internal static unsafe std.EntryTableAllocator* GetEntryTableAllocator(std.EntryTableVectorBase* self) {
+        std.EntryTableAllocator* result = CastToEntryTableAllocator((std.EntryTableAllocatorPair*)self);
         return result;
     }
-    internal static unsafe void OrphanEntryTableIterators(std.hx* self) {
+    internal static unsafe void OrphanEntryTableIterators(std.EntryTableVectorBase* self) {
         OrphanAllIterators((std._Container_base0*)GetEntryTableStorage(self));
     }
-    internal static unsafe void DestroyEntryTableRange(Block24_11* self, EntryTable* _First, EntryTable* _Last) {
-        DestroyEntryTableRangeTrivial(_First, _Last, GetEntryTableAllocator((std.hx*)self), default);
+    internal static unsafe void DestroyEntryTableRange(EntryTableVector* self, EntryTable* _First, EntryTable* _Last) {
+        DestroyEntryTableRangeTrivial(_First, _Last, GetEntryTableAllocator((std.EntryTableVectorBase*)self), default);
     }
-    internal static unsafe ulong GetEntryTableCapacity(Block24_11* self) {
-        ulong result = (ulong)((*(long*)GetEntryTableEndSlotView((std.hx*)self) - *(long*)GetEntryTableFirstSlotView((std.hx*)self)) / 1672L);
+    internal static unsafe ulong GetEntryTableCapacity(EntryTableVector* self) {
+        ulong result = (ulong)((*(long*)GetEntryTableEndSlotView((std.EntryTableVectorBase*)self) - *(long*)GetEntryTableFirstSlotView((std.EntryTableVectorBase*)self)) / 1672L);
         return result;
     }
-    internal static unsafe EntryTable** GetEntryTableEndSlotView(std.hx* self) {
+    internal static unsafe EntryTable** GetEntryTableEndSlotView(std.EntryTableVectorBase* self) {
         EntryTable** result = &self->_Myend;
         return result;
     }
     /// <summary>
     /// Each EntryTable occupies 1672 bytes, and _Count must be the allocated capacity.
     /// </summary>
-    internal static unsafe void DeallocateEntryTables(std.ia* self, EntryTable* _Ptr, ulong _Count) {
+    internal static unsafe void DeallocateEntryTables(std.EntryTableAllocator* self, EntryTable* _Ptr, ulong _Count) {
         FreeBytes((void*)_Ptr, _Count * 1672ul);
     }
-    internal static unsafe std.hq** GetItemFirstSlotView(std.hu* self) {
-        std.hq** result = (std.hq**)GetItemStorageView(self);
+    internal static unsafe std.Item** GetItemFirstSlotView(std.ItemVectorBase* self) {
+        std.Item** result = (std.Item**)GetItemStorageView(self);
         return result;
     }
-    internal static unsafe std.hv* GetItemStorageView(std.hu* self) {
-        std.hv* result = CastToItemStorageView((std.hy*)self);
+    internal static unsafe std.ItemStorage* GetItemStorageView(std.ItemVectorBase* self) {
+        std.ItemStorage* result = CastToItemStorageView((std.ItemAllocatorPair*)self);
         return result;
     }
-    internal static unsafe std.hz* CastToEntryTableStorageView(std.ib* self) {
-        std.hz* result = (std.hz*)self;
+    internal static unsafe std.EntryTableStorage* CastToEntryTableStorageView(std.EntryTableAllocatorPair* self) {
+        std.EntryTableStorage* result = (std.EntryTableStorage*)self;
         return result;
     }
-    internal static unsafe std.hz* CastToEntryTableStorage(std.ib* self) {
-        std.hz* result = (std.hz*)self;
+    internal static unsafe std.EntryTableStorage* CastToEntryTableStorage(std.EntryTableAllocatorPair* self) {
+        std.EntryTableStorage* result = (std.EntryTableStorage*)self;
         return result;
     }
-    internal static unsafe std.ia* CastToEntryTableAllocator(std.ib* self) {
-        std.ia* result = (std.ia*)self;
+    internal static unsafe std.EntryTableAllocator* CastToEntryTableAllocator(std.EntryTableAllocatorPair* self) {
+        std.EntryTableAllocator* result = (std.EntryTableAllocator*)self;
         return result;
     }
-    internal static unsafe std.hv* CastToItemStorageView(std.hy* self) {
-        std.hv* result = (std.hv*)self;
+    internal static unsafe std.ItemStorage* CastToItemStorageView(std.ItemAllocatorPair* self) {
+        std.ItemStorage* result = (std.ItemStorage*)self;
         return result;
     }
-    internal static unsafe std.hv* ForwardItemStorage(std.hv* _Val) {
-        std.hv* result = _Val;
+    internal static unsafe std.ItemStorage* ForwardItemStorage(std.ItemStorage* _Val) {
+        std.ItemStorage* result = _Val;
         return result;
     }
-    internal static unsafe std.hq* ForwardItemValue(std.hq* _Arg) {
-        std.hq* result = _Arg;
+    internal static unsafe std.Item* ForwardItemValue(std.Item* _Arg) {
+        std.Item* result = _Arg;
         return result;
     }
-    internal static unsafe std.hq* ForwardItemArgument(std.hq* _Arg) {
-        std.hq* result = _Arg;
+    internal static unsafe std.Item* ForwardItemArgument(std.Item* _Arg) {
+        std.Item* result = _Arg;
         return result;
     }
-    internal static unsafe std.hq* UnfancyItemPointer(std.hq* _Ptr) {
-        std.hq* result = _Ptr;
+    internal static unsafe std.Item* UnfancyItemPointer(std.Item* _Ptr) {
+        std.Item* result = _Ptr;
         return result;
     }
-    internal static unsafe std.hy* InitItemPairDefault(std.hy* self, std._Zero_then_variadic_args_t tag) {
-        ConstructItemAllocator((std.hw*)self);
-        InitEmptyItemStorage((std.hv*)self);
+    internal static unsafe std.ItemAllocatorPair* InitItemPairDefault(std.ItemAllocatorPair* self, std._Zero_then_variadic_args_t tag) {
+        ConstructItemAllocator((std.ItemAllocator*)self);
+        InitEmptyItemStorage((std.ItemStorage*)self);
         return self;
     }
-    internal static unsafe std.hv* InitEmptyItemStorage(std.hv* self) {
+    internal static unsafe std.ItemStorage* InitEmptyItemStorage(std.ItemStorage* self) {
         self->_Myfirst = null;
         self->_Mylast = null;
         self->_Myend = null;
@@ -1106,7 +1106,7 @@ internal partial class Module1 {
     /// the limit from GetItemMaxSize, _Newsize is used as is. Example: capacity 10 needing 11 gives
     /// 15, and capacity 0 needing 1 gives 1.
     /// </summary>
-    internal static unsafe ulong GrowCapacity(Block24_20* self, ulong _Newsize) {
+    internal static unsafe ulong GrowCapacity(ItemVector* self, ulong _Newsize) {
         ulong result;
         ulong oldCapacity = GetItemCapacity(self);
         if (oldCapacity > GetItemMaxSize(self) - oldCapacity / 2ul) {
@@ -1121,52 +1121,52 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe ulong GetItemMaxSize(Block24_20* self) {
-        ulong maxCount = GetMaxItemCount(GetItemAllocatorView((std.hu*)self));
+    internal static unsafe ulong GetItemMaxSize(ItemVector* self) {
+        ulong maxCount = GetMaxItemCount(GetItemAllocatorView((std.ItemVectorBase*)self));
         ulong maxLong = (ulong)MaxLongValue();
         ulong result = *MinPointer(&maxCount, &maxLong);
         return result;
     }
-    internal static unsafe std.hq* UninitializedMoveItems(Block24_20* self, std.hq* _First, std.hq* _Last, std.hq* _Dest) {
-        std.hq* result = MoveItemRange(_First, _Last, _Dest, GetItemAllocator((std.hu*)self));
+    internal static unsafe std.Item* UninitializedMoveItems(ItemVector* self, std.Item* _First, std.Item* _Last, std.Item* _Dest) {
+        std.Item* result = MoveItemRange(_First, _Last, _Dest, GetItemAllocator((std.ItemVectorBase*)self));
         return result;
     }
     /// <summary>
     /// Moves the 16-byte items (the ranges may overlap) and returns the end of the destination range.
     /// </summary>
-    internal static unsafe std.hq* MoveItemRange(std.hq* _First, std.hq* _Last, std.hq* _Dest, std.hw* allocator) {
+    internal static unsafe std.Item* MoveItemRange(std.Item* _First, std.Item* _Last, std.Item* _Dest, std.ItemAllocator* allocator) {
         long bytes = (long)((byte*)_Last - (byte*)_First);
         System.Buffer.MemoryCopy(_First, _Dest, bytes, bytes);
-        std.hq* result = _Dest + (_Last - _First);
+        std.Item* result = _Dest + (_Last - _First);
         return result;
     }
-    internal static unsafe ulong GetItemSize(Block24_20* self) {
-        ulong result = (ulong)(*(long*)GetItemLastSlotView((std.hu*)self) - *(long*)GetItemFirstSlotView((std.hu*)self) >> 4);
+    internal static unsafe ulong GetItemSize(ItemVector* self) {
+        ulong result = (ulong)(*(long*)GetItemLastSlotView((std.ItemVectorBase*)self) - *(long*)GetItemFirstSlotView((std.ItemVectorBase*)self) >> 4);
         return result;
     }
-    internal static unsafe std.hq* AllocateItems(std.hw* self, ulong _Count) {
-        std.hq* result = (std.hq*)AllocateBytesOrHuge(GetMaxElementCount(_Count));
+    internal static unsafe std.Item* AllocateItems(std.ItemAllocator* self, ulong _Count) {
+        std.Item* result = (std.Item*)AllocateBytesOrHuge(GetMaxElementCount(_Count));
         return result;
     }
-    internal static unsafe std.hw* ConstructItemAllocator(std.hw* self) {
+    internal static unsafe std.ItemAllocator* ConstructItemAllocator(std.ItemAllocator* self) {
         return self;
     }
     /// <summary>
     /// Must match the overflow limit in GetMaxElementCount.
     /// </summary>
-    internal static unsafe ulong GetMaxItemCount(std.hw* allocator) {
+    internal static unsafe ulong GetMaxItemCount(std.ItemAllocator* allocator) {
         ulong result = 1152921504606846975ul;
         return result;
     }
-    internal static unsafe std.hw* GetItemAllocatorView(std.hu* self) {
-        std.hw* result = CastToItemAllocatorView((std.hy*)self);
+    internal static unsafe std.ItemAllocator* GetItemAllocatorView(std.ItemVectorBase* self) {
+        std.ItemAllocator* result = CastToItemAllocatorView((std.ItemAllocatorPair*)self);
         return result;
     }
-    internal static unsafe void UninitializedMoveItemsTagged(Block24_20* self, std.hq* _First, std.hq* _Last, std.hq* _Dest, std.AllocatorTag tag) {
-        MoveItemRange(_First, _Last, _Dest, GetItemAllocator((std.hu*)self));
+    internal static unsafe void UninitializedMoveItemsTagged(ItemVector* self, std.Item* _First, std.Item* _Last, std.Item* _Dest, std.AllocatorTag tag) {
+        MoveItemRange(_First, _Last, _Dest, GetItemAllocator((std.ItemVectorBase*)self));
     }
-    internal static unsafe std.hw* CastToItemAllocatorView(std.hy* self) {
-        std.hw* result = (std.hw*)self;
+    internal static unsafe std.ItemAllocator* CastToItemAllocatorView(std.ItemAllocatorPair* self) {
+        std.ItemAllocator* result = (std.ItemAllocator*)self;
         return result;
     }
     internal static unsafe DB_LIST_ENT** ForwardListEntrySlot(DB_LIST_ENT** _Arg) {
@@ -1177,23 +1177,23 @@ internal partial class Module1 {
         short* result = _Arg;
         return result;
     }
-    internal static unsafe void DestroyItemRangeTrivial(std.hq* first, std.hq* last, std.hw* allocator, std.AllocatorTag tag) {
+    internal static unsafe void DestroyItemRangeTrivial(std.Item* first, std.Item* last, std.ItemAllocator* allocator, std.AllocatorTag tag) {
     }
-    internal static unsafe void DestroyEntryTableRangeTrivial(EntryTable* first, EntryTable* last, std.ia* allocator, std.AllocatorTag tag) {
+    internal static unsafe void DestroyEntryTableRangeTrivial(EntryTable* first, EntryTable* last, std.EntryTableAllocator* allocator, std.AllocatorTag tag) {
     }
-    internal static unsafe long ItemDistance(std.hq** _First, std.hq** _Last) {
+    internal static unsafe long ItemDistance(std.Item** _First, std.Item** _Last) {
         long result = *(long*)_Last - *(long*)_First >> 4;
         return result;
     }
-    internal static unsafe std.hq* UnfancyItemRange(std.hq* _Ptr) {
-        std.hq* result = _Ptr;
+    internal static unsafe std.Item* UnfancyItemRange(std.Item* _Ptr) {
+        std.Item* result = _Ptr;
         return result;
     }
-    internal static unsafe std.hq* GetUnwrappedItemSource(std.hq* _Src, long count) {
-        std.hq* result = _Src;
+    internal static unsafe std.Item* GetUnwrappedItemSource(std.Item* _Src, long count) {
+        std.Item* result = _Src;
         return result;
     }
-    internal static unsafe void SeekItemIterator(std.hq** _It, std.hq* _UIt) {
+    internal static unsafe void SeekItemIterator(std.Item** _It, std.Item* _UIt) {
         *(long*)_It = (long)_UIt;
     }
     internal static unsafe std._Unused_parameter* ConstructUnusedParameter(std._Unused_parameter* self, std.AllocatorTag* tag) {

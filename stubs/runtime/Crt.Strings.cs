@@ -11,7 +11,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int wcscpy_s(char* dest, ulong destChars, char* src)
 	{
-		// wcsncpy_s (CopyWideString in Module1.HostVectors.cs) with no count limit, which is not _TRUNCATE.
+		// wcsncpy_s (CopyWideString in Module1.HostVectors.cs) with no count limit, which is not
+		// _TRUNCATE.
 		return CopyWideString(dest, destChars, src, ulong.MaxValue - 1);
 	}
 

@@ -4,14 +4,14 @@
 // types. Tag types have no fields. Also the shared tags the other Module1 pieces use, and ATL's
 // CTime.
 
-/// <summary>vector of 16-byte std.hq items: first, last, end.</summary>
-public unsafe struct Block24_20
+/// <summary>vector of 16-byte std.Item items: first, last, end.</summary>
+public unsafe struct ItemVector
 {
-	public std.hq* _Myfirst, _Mylast, _Myend;
+	public std.Item* _Myfirst, _Mylast, _Myend;
 }
 
 /// <summary>vector of 1672-byte EntryTable elements: first, last, end.</summary>
-public unsafe struct Block24_11
+public unsafe struct EntryTableVector
 {
 	public EntryTable* _Myfirst, _Mylast, _Myend;
 }
@@ -35,53 +35,58 @@ namespace std
 		public int _Uses, _Weaks;
 	}
 
-	// unique_ptr<ent> and its pair views.
-	public unsafe struct dm { public ent* _Ptr; }
-	public unsafe struct dn { public ent* _Ptr; }
-	public unsafe struct dq { public ent* _Ptr; }
-	public struct dp { }
+	// unique_ptr<ent>, its base and its pair; EntryDeleter is its deleter.
+	public unsafe struct EntryPtr { public ent* _Ptr; }
+	public unsafe struct EntryPtrBase { public ent* _Ptr; }
+	public unsafe struct EntryPtrPair { public ent* _Ptr; }
+	public struct EntryDeleter { }
 
-	// unique_ptr<OpExtentsData> and its pair view.
-	public unsafe struct dk { public OpExtentsData* _Ptr; }
-	public unsafe struct dr { public OpExtentsData* _Ptr; }
+	// unique_ptr<OpExtentsData> and its pair.
+	public unsafe struct ExtentsPtr { public OpExtentsData* _Ptr; }
+	public unsafe struct ExtentsPtrPair { public OpExtentsData* _Ptr; }
 
-	// shared_ptr<DorririaPlanes.SaveRestoreActivePlanes>: pointer, reference-count block.
-	public unsafe struct fy { public DorririaPlanes.SaveRestoreActivePlanes* _Ptr; public _Ref_count_base* _Rep; }
-	public unsafe struct ga { public DorririaPlanes.SaveRestoreActivePlanes* _Ptr; public _Ref_count_base* _Rep; }
-	// unique_ptr<DorririaPlanes.SaveRestoreActivePlanes> and its pair views; fx is its deleter.
-	public unsafe struct fz { public DorririaPlanes.SaveRestoreActivePlanes* _Ptr; }
-	public unsafe struct gb { public DorririaPlanes.SaveRestoreActivePlanes* _Ptr; }
-	public unsafe struct gc { public DorririaPlanes.SaveRestoreActivePlanes* _Ptr; }
-	public struct fx { }
+	// shared_ptr<DorririaPlanes.SaveRestoreActivePlanes> and its base: pointer, reference-count
+	// block.
+	public unsafe struct PlanesSharedPtr { public DorririaPlanes.SaveRestoreActivePlanes* _Ptr; public _Ref_count_base* _Rep; }
+	public unsafe struct PlanesSharedPtrBase { public DorririaPlanes.SaveRestoreActivePlanes* _Ptr; public _Ref_count_base* _Rep; }
+	// unique_ptr<DorririaPlanes.SaveRestoreActivePlanes>, its base and its pair; PlanesDeleter is
+	// its deleter.
+	public unsafe struct PlanesPtr { public DorririaPlanes.SaveRestoreActivePlanes* _Ptr; }
+	public unsafe struct PlanesPtrBase { public DorririaPlanes.SaveRestoreActivePlanes* _Ptr; }
+	public unsafe struct PlanesPtrPair { public DorririaPlanes.SaveRestoreActivePlanes* _Ptr; }
+	public struct PlanesDeleter { }
 	/// <summary>The reference-count block made for one SaveRestoreActivePlanes.</summary>
-	public unsafe struct gd { public _Ref_count_base _Base; public DorririaPlanes.SaveRestoreActivePlanes* _Ptr; }
+	public unsafe struct PlanesRefCount { public _Ref_count_base _Base; public DorririaPlanes.SaveRestoreActivePlanes* _Ptr; }
 
-	/// <summary>shared_ptr view of a tool-assembly item: pointer, reference-count block.</summary>
-	public unsafe struct he { public Cnc.Tool.TlAssembly* _Ptr; public _Ref_count_base* _Rep; }
+	/// <summary>Base of a TypedItem (shared_ptr to a tool assembly): pointer, reference counts.</summary>
+	public unsafe struct TypedItemBase { public Cnc.Tool.TlAssembly* _Ptr; public _Ref_count_base* _Rep; }
 
-	// vector<int>: the body and its pair views; hh is the allocator.
-	public unsafe struct hb { public int* _Myfirst, _Mylast, _Myend; }
-	public unsafe struct hi { public int* _Myfirst, _Mylast, _Myend; }
-	public unsafe struct hj { public int* _Myfirst, _Mylast, _Myend; }
-	public unsafe struct hn { public int* _Myfirst, _Mylast, _Myend; }
-	public struct hh { }
+	// vector<int>: the buffer, its base, its allocator-and-storage pair and its storage;
+	// IntAllocator is the allocator.
+	public unsafe struct IntBuffer { public int* _Myfirst, _Mylast, _Myend; }
+	public unsafe struct IntBufferBase { public int* _Myfirst, _Mylast, _Myend; }
+	public unsafe struct IntAllocatorPair { public int* _Myfirst, _Mylast, _Myend; }
+	public unsafe struct IntStorage { public int* _Myfirst, _Mylast, _Myend; }
+	public struct IntAllocator { }
 
-	// Iterator over 16-byte items.
-	public unsafe struct ho { public hq* _Ptr; }
-	public unsafe struct hp { public hq* _Ptr; }
+	// Iterator over 16-byte items, and its base.
+	public unsafe struct ItemIteratorBase { public Item* _Ptr; }
+	public unsafe struct ItemIterator { public Item* _Ptr; }
 	/// <summary>The 16-byte item, trivially copied and destroyed.</summary>
-	public unsafe struct hq { public fixed long _Value[2]; }
-	// vector of 16-byte items: pair views and body; hw is the allocator.
-	public unsafe struct hu { public hq* _Myfirst, _Mylast, _Myend; }
-	public unsafe struct hy { public hq* _Myfirst, _Mylast, _Myend; }
-	public unsafe struct hv { public hq* _Myfirst, _Mylast, _Myend; }
-	public struct hw { }
+	public unsafe struct Item { public fixed long _Value[2]; }
+	// vector of 16-byte items: base, allocator-and-storage pair and storage; ItemAllocator is the
+	// allocator.
+	public unsafe struct ItemVectorBase { public Item* _Myfirst, _Mylast, _Myend; }
+	public unsafe struct ItemAllocatorPair { public Item* _Myfirst, _Mylast, _Myend; }
+	public unsafe struct ItemStorage { public Item* _Myfirst, _Mylast, _Myend; }
+	public struct ItemAllocator { }
 
-	// vector<EntryTable>: pair views and body; ia is the allocator.
-	public unsafe struct hx { public EntryTable* _Myfirst, _Mylast, _Myend; }
-	public unsafe struct ib { public EntryTable* _Myfirst, _Mylast, _Myend; }
-	public unsafe struct hz { public EntryTable* _Myfirst, _Mylast, _Myend; }
-	public struct ia { }
+	// vector<EntryTable>: base, allocator-and-storage pair and storage; EntryTableAllocator is the
+	// allocator.
+	public unsafe struct EntryTableVectorBase { public EntryTable* _Myfirst, _Mylast, _Myend; }
+	public unsafe struct EntryTableAllocatorPair { public EntryTable* _Myfirst, _Mylast, _Myend; }
+	public unsafe struct EntryTableStorage { public EntryTable* _Myfirst, _Mylast, _Myend; }
+	public struct EntryTableAllocator { }
 }
 
 namespace ATL
