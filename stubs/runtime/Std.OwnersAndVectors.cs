@@ -58,7 +58,7 @@ namespace std
 	/// <summary>The reference-count block made for one SaveRestoreActivePlanes.</summary>
 	public unsafe struct PlanesRefCount { public _Ref_count_base _Base; public DorririaPlanes.SaveRestoreActivePlanes* _Ptr; }
 
-	/// <summary>Base of a TypedItem (shared_ptr to a tool assembly): pointer, reference counts.</summary>
+	/// <summary>Base of a TypedItem, the shared_ptr to a tool assembly.</summary>
 	public unsafe struct TypedItemBase { public Cnc.Tool.TlAssembly* _Ptr; public _Ref_count_base* _Rep; }
 
 	// vector<int>: the buffer, its base, its allocator-and-storage pair and its storage;
