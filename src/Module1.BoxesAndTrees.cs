@@ -398,7 +398,7 @@ internal partial class Module1
       // Take runs first, so _Right is empty before b releases its old pointer. Afterwards exactly
       // one box owns the moved pointer.
       Module1.SetNodeBasePointer(b, Module1.TakeNodeBasePointer(_Right));
-      Module1.NodeVqPassThrough(Module1.GetNodeAllocator((std.NodeBase*) _Right));
+      Module1.NodeDeleterPassThrough(Module1.GetNodeAllocator((std.NodeBase*) _Right));
       Module1.GetNodeAllocator((std.NodeBase*) b);
     }
     return b;
@@ -410,7 +410,7 @@ internal partial class Module1
     if (b != Module1.PlaneNodePassThrough(_Right))
     {
       Module1.SetPlaneNodePointer(b, Module1.TakePlaneNodePointer(_Right));
-      Module1.NodeVsPassThrough(Module1.GetPlaneTypeDeleter((std.PlaneNodeBase*) _Right));
+      Module1.PlaneTypeDeleterPassThrough(Module1.GetPlaneTypeDeleter((std.PlaneNodeBase*) _Right));
       Module1.GetPlaneTypeDeleter((std.PlaneNodeBase*) b);
     }
     return b;
@@ -422,7 +422,7 @@ internal partial class Module1
     if (b != Module1.IntNodePassThrough(_Right))
     {
       Module1.SetIntNodePointer(b, Module1.TakeIntNodePointer(_Right));
-      Module1.NodeVuPassThrough(Module1.GetIntDeleter((std.IntNodeBase*) _Right));
+      Module1.IntDeleterPassThrough(Module1.GetIntDeleter((std.IntNodeBase*) _Right));
       Module1.GetIntDeleter((std.IntNodeBase*) b);
     }
     return b;
@@ -434,7 +434,7 @@ internal partial class Module1
     if (b != Module1.DisplayNodePassThrough(_Right))
     {
       Module1.SetDisplayNodePointer(b, Module1.TakeDisplayNodePointer(_Right));
-      Module1.NodeVwPassThrough(Module1.GetDisplayTypeDeleter((std.DisplayNodeBase*) _Right));
+      Module1.DisplayTypeDeleterPassThrough(Module1.GetDisplayTypeDeleter((std.DisplayNodeBase*) _Right));
       Module1.GetDisplayTypeDeleter((std.DisplayNodeBase*) b);
     }
     return b;
@@ -446,7 +446,7 @@ internal partial class Module1
     if (b != Module1.P3DNodePassThrough(_Right))
     {
       Module1.SetP3DNodePointer(b, Module1.TakeP3DNodePointer(_Right));
-      Module1.NodeVyPassThrough(Module1.GetP3DDeleter((std.P3DNodeBase*) _Right));
+      Module1.P3DDeleterPassThrough(Module1.GetP3DDeleter((std.P3DNodeBase*) _Right));
       Module1.GetP3DDeleter((std.P3DNodeBase*) b);
     }
     return b;
@@ -458,7 +458,7 @@ internal partial class Module1
     if (b != Module1.MatrixNodePassThrough(_Right))
     {
       Module1.SetMatrixNodePointer(b, Module1.TakeMatrixNodePointer(_Right));
-      Module1.NodeWaPassThrough(Module1.GetMatrixDeleter((std.MatrixNodeBase*) _Right));
+      Module1.MatrixDeleterPassThrough(Module1.GetMatrixDeleter((std.MatrixNodeBase*) _Right));
       Module1.GetMatrixDeleter((std.MatrixNodeBase*) b);
     }
     return b;
@@ -499,12 +499,12 @@ internal partial class Module1
   /// Stores _Ptr in the box and releases the pointer it held before. Passing the pointer the box
   /// already holds would release the object now stored.
   /// </summary>
-  internal static unsafe void SetNodeBasePointer(std.NoPointerBox* b, std.no* _Ptr)
+  internal static unsafe void SetNodeBasePointer(std.NoPointerBox* b, std.Node* _Ptr)
   {
     // The old pointer is read before the slot is overwritten, and it is released only afterwards.
     // If the old pointer is also reachable from the new one, the slot never refers to freed
     // memory. A null old pointer is skipped.
-    std.no* _Valtmp = Module1.GetNodePointer(b);
+    std.Node* _Valtmp = Module1.GetNodePointer(b);
     *Module1.NodeBaseSlot((std.NodeBase*) b) = _Ptr;
     if (_Valtmp != null)
       Module1.FreeNode(Module1.GetNodeAllocator((std.NodeBase*) b), _Valtmp);
@@ -514,11 +514,11 @@ internal partial class Module1
   /// Hands ownership to the caller. The slot is set to null so the box will not release the
   /// returned pointer later.
   /// </summary>
-  internal static unsafe std.no* TakeNodeBasePointer(std.NoPointerBox* b)
+  internal static unsafe std.Node* TakeNodeBasePointer(std.NoPointerBox* b)
   {
-    std.no* noPtr = Module1.GetNodePointer(b);
+    std.Node* noPtr = Module1.GetNodePointer(b);
     *Module1.NodeBaseSlot((std.NodeBase*) b) = null;
-    std.no* _Valtmp = noPtr;
+    std.Node* _Valtmp = noPtr;
     return _Valtmp;
   }
 
@@ -534,9 +534,9 @@ internal partial class Module1
   /// <summary>
   /// The deleter is empty and shares the box's address; the same holds for the other boxes.
   /// </summary>
-  internal static unsafe std.vs* GetPlaneTypeDeleter(std.PlaneNodeBase* b) => (std.vs*) b;
+  internal static unsafe std.PlaneTypeDeleter* GetPlaneTypeDeleter(std.PlaneNodeBase* b) => (std.PlaneTypeDeleter*) b;
 
-  internal static unsafe void FreePlaneType(std.vs* _Dx, PlaneType* _Ptr)
+  internal static unsafe void FreePlaneType(std.PlaneTypeDeleter* _Dx, PlaneType* _Ptr)
   {
     Module1.delete((void*) _Ptr, (ulong) sizeof (PlaneType));
   }
@@ -560,9 +560,9 @@ internal partial class Module1
       Module1.FreeInt(Module1.GetIntDeleter((std.IntNodeBase*) b), _Valtmp);
   }
 
-  internal static unsafe std.vu* GetIntDeleter(std.IntNodeBase* b) => (std.vu*) b;
+  internal static unsafe std.IntDeleter* GetIntDeleter(std.IntNodeBase* b) => (std.IntDeleter*) b;
 
-  internal static unsafe void FreeInt(std.vu* _Dx, int* _Ptr)
+  internal static unsafe void FreeInt(std.IntDeleter* _Dx, int* _Ptr)
   {
     Module1.delete((void*) _Ptr, (ulong) sizeof (int));
   }
@@ -585,9 +585,9 @@ internal partial class Module1
       Module1.FreeDisplayType(Module1.GetDisplayTypeDeleter((std.DisplayNodeBase*) b), _Valtmp);
   }
 
-  internal static unsafe std.vw* GetDisplayTypeDeleter(std.DisplayNodeBase* b) => (std.vw*) b;
+  internal static unsafe std.DisplayTypeDeleter* GetDisplayTypeDeleter(std.DisplayNodeBase* b) => (std.DisplayTypeDeleter*) b;
 
-  internal static unsafe void FreeDisplayType(std.vw* _Dx, CoordinateDisplayType* _Ptr)
+  internal static unsafe void FreeDisplayType(std.DisplayTypeDeleter* _Dx, CoordinateDisplayType* _Ptr)
   {
     Module1.delete((void*) _Ptr, (ulong) sizeof (CoordinateDisplayType));
   }
@@ -610,9 +610,9 @@ internal partial class Module1
       Module1.FreeP3D(Module1.GetP3DDeleter((std.P3DNodeBase*) b), _Valtmp);
   }
 
-  internal static unsafe std.vy* GetP3DDeleter(std.P3DNodeBase* b) => (std.vy*) b;
+  internal static unsafe std.P3DDeleter* GetP3DDeleter(std.P3DNodeBase* b) => (std.P3DDeleter*) b;
 
-  internal static unsafe void FreeP3D(std.vy* _Dx, P3D* _Ptr)
+  internal static unsafe void FreeP3D(std.P3DDeleter* _Dx, P3D* _Ptr)
   {
     Module1.delete((void*) _Ptr, (ulong) sizeof (P3D));
   }
@@ -635,9 +635,9 @@ internal partial class Module1
       Module1.FreeMatrix(Module1.GetMatrixDeleter((std.MatrixNodeBase*) b), _Valtmp);
   }
 
-  internal static unsafe std.wa* GetMatrixDeleter(std.MatrixNodeBase* b) => (std.wa*) b;
+  internal static unsafe std.MatrixDeleter* GetMatrixDeleter(std.MatrixNodeBase* b) => (std.MatrixDeleter*) b;
 
-  internal static unsafe void FreeMatrix(std.wa* _Dx, Matrix33* _Ptr)
+  internal static unsafe void FreeMatrix(std.MatrixDeleter* _Dx, Matrix33* _Ptr)
   {
     Module1.delete((void*) _Ptr, (ulong) sizeof (Matrix33));
   }
@@ -663,10 +663,10 @@ internal partial class Module1
     return bxtyPtr;
   }
 
-  internal static unsafe std.no** NodeBaseSlot(std.NodeBase* _Left)
+  internal static unsafe std.Node** NodeBaseSlot(std.NodeBase* _Left)
   {
     std.NodeBaseCast* _Other = (std.NodeBaseCast*) _Left;
-    std.no** noPtr = Module1.NodeBaseCastSlot(_Other);
+    std.Node** noPtr = Module1.NodeBaseCastSlot(_Other);
     return noPtr;
   }
 
@@ -705,11 +705,11 @@ internal partial class Module1
     return matrix33Ptr;
   }
 
-  internal static unsafe std.no** NodeBaseCastSlot(std.NodeBaseCast* _Right)
+  internal static unsafe std.Node** NodeBaseCastSlot(std.NodeBaseCast* _Right)
   {
     // The stored pointer lies at offset 0 of the box, so the box address itself is the slot
     // address.
-    std.no** noPtr = (std.no**) _Right;
+    std.Node** noPtr = (std.Node**) _Right;
     return noPtr;
   }
 
@@ -880,10 +880,9 @@ internal partial class Module1
     return nnPtr;
   }
 
-  internal static unsafe std.vq* NodeVqPassThrough(std.vq* _Arg)
+  internal static unsafe std.NodeDeleter* NodeDeleterPassThrough(std.NodeDeleter* _Arg)
   {
-    std.vq* vqPtr = _Arg;
-    return vqPtr;
+    return _Arg;
   }
 
   internal static unsafe std.PlaneTypeBox* PlaneNodePassThrough(std.PlaneTypeBox* _Val)
@@ -892,10 +891,9 @@ internal partial class Module1
     return npPtr;
   }
 
-  internal static unsafe std.vs* NodeVsPassThrough(std.vs* _Arg)
+  internal static unsafe std.PlaneTypeDeleter* PlaneTypeDeleterPassThrough(std.PlaneTypeDeleter* _Arg)
   {
-    std.vs* vsPtr = _Arg;
-    return vsPtr;
+    return _Arg;
   }
 
   internal static unsafe std.IntBox* IntNodePassThrough(std.IntBox* _Val)
@@ -904,10 +902,9 @@ internal partial class Module1
     return nqPtr;
   }
 
-  internal static unsafe std.vu* NodeVuPassThrough(std.vu* _Arg)
+  internal static unsafe std.IntDeleter* IntDeleterPassThrough(std.IntDeleter* _Arg)
   {
-    std.vu* vuPtr = _Arg;
-    return vuPtr;
+    return _Arg;
   }
 
   internal static unsafe std.CoordinateDisplayBox* DisplayNodePassThrough(std.CoordinateDisplayBox* _Val)
@@ -916,10 +913,9 @@ internal partial class Module1
     return nrPtr;
   }
 
-  internal static unsafe std.vw* NodeVwPassThrough(std.vw* _Arg)
+  internal static unsafe std.DisplayTypeDeleter* DisplayTypeDeleterPassThrough(std.DisplayTypeDeleter* _Arg)
   {
-    std.vw* vwPtr = _Arg;
-    return vwPtr;
+    return _Arg;
   }
 
   internal static unsafe std.P3DBox* P3DNodePassThrough(std.P3DBox* _Val)
@@ -928,10 +924,9 @@ internal partial class Module1
     return nsPtr;
   }
 
-  internal static unsafe std.vy* NodeVyPassThrough(std.vy* _Arg)
+  internal static unsafe std.P3DDeleter* P3DDeleterPassThrough(std.P3DDeleter* _Arg)
   {
-    std.vy* vyPtr = _Arg;
-    return vyPtr;
+    return _Arg;
   }
 
   internal static unsafe std.MatrixBox* MatrixNodePassThrough(std.MatrixBox* _Val)
@@ -940,10 +935,9 @@ internal partial class Module1
     return ntPtr;
   }
 
-  internal static unsafe std.wa* NodeWaPassThrough(std.wa* _Arg)
+  internal static unsafe std.MatrixDeleter* MatrixDeleterPassThrough(std.MatrixDeleter* _Arg)
   {
-    std.wa* waPtr = _Arg;
-    return waPtr;
+    return _Arg;
   }
 
   internal static unsafe std.NodeAllocator* NodeAllocatorPassThrough(std.NodeAllocator* b)
@@ -1016,7 +1010,7 @@ internal partial class Module1
   internal static unsafe std.NodeBaseCast* ZeroTagNodeBaseCopy(
     std.NodeBaseCast* b,
     std._Zero_then_variadic_args_t unnamed000,
-    std.no** _Arg)
+    std.Node** _Arg)
   {
     *(long*) b = *(long*) Module1.NodeBasePointerPassThrough(_Arg);
     return b;
@@ -1064,13 +1058,13 @@ internal partial class Module1
     return b;
   }
 
-  internal static unsafe std.no* NodeBasePassThrough2(std.no* _Arg)
+  internal static unsafe std.Node* NodeBasePassThrough2(std.Node* _Arg)
   {
-    std.no* noPtr = _Arg;
+    std.Node* noPtr = _Arg;
     return noPtr;
   }
 
-  internal static unsafe std.NoPointerBox* NoPointerBoxInit(std.NoPointerBox* b, std.no* _Ptr)
+  internal static unsafe std.NoPointerBox* NoPointerBoxInit(std.NoPointerBox* b, std.Node* _Ptr)
   {
     Module1.ZeroTagNodeBaseCopy((std.NodeBaseCast*) b, default, &_Ptr);
     return b;
@@ -1082,7 +1076,7 @@ internal partial class Module1
     std.ValueCell._Copy_tag unnamed001,
     std.AllocatorTag unnamed002)
   {
-    std.NodeLink* xzPtr = Module1.MakeIntSetNode((std.yb*) b, _Val);
+    std.NodeLink* xzPtr = Module1.MakeIntSetNode((std.IntSetBase*) b, _Val);
     return xzPtr;
   }
 
@@ -1090,7 +1084,7 @@ internal partial class Module1
   /// Makes a set node holding *_Val: its three links point at the set's head node, it is red (0)
   /// and it is not the end mark.
   /// </summary>
-  internal static unsafe std.NodeLink* MakeIntSetNode(std.yb* b, int* _Val)
+  internal static unsafe std.NodeLink* MakeIntSetNode(std.IntSetBase* b, int* _Val)
   {
     std.NodeLink* node = (std.NodeLink*) Module1.AllocateBytesOrHuge(Module1.DoubleCountBytes32(1UL));
     std.NodeLink* head = b->_Myhead;
@@ -1166,18 +1160,18 @@ internal partial class Module1
     return planeTypePtr;
   }
 
-  internal static unsafe std.no** NodeBasePointerPassThrough(std.no** _Arg)
+  internal static unsafe std.Node** NodeBasePointerPassThrough(std.Node** _Arg)
   {
-    std.no** noPtr = _Arg;
+    std.Node** noPtr = _Arg;
     return noPtr;
   }
 
-  internal static unsafe void InsertNodeLink(std.yb* _Obj, std.NodeLink* _Pnode)
+  internal static unsafe void InsertNodeLink(std.IntSetBase* _Obj, std.NodeLink* _Pnode)
   {
     Module1.FreeIntSetNode(Module1.GetIntSetAllocator(_Obj), _Pnode);
   }
 
-  internal static unsafe std.NodeListBase* GetIntSetAllocator(std.yb* b) => (std.NodeListBase*) b;
+  internal static unsafe std.NodeListBase* GetIntSetAllocator(std.IntSetBase* b) => (std.NodeListBase*) b;
 
   /// <summary>
   /// Frees one set node through the set's allocator: the int is destroyed, then the 32 bytes freed.

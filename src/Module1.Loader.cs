@@ -1002,7 +1002,7 @@ internal partial class Module1
 		return GetNodePointer(self) != null;
 	}
 
-	internal static unsafe std.no* GetNodeValue(std.NoPointerBox* self)
+	internal static unsafe std.Node* GetNodeValue(std.NoPointerBox* self)
 	{
 		return GetNodePointer(self);
 	}
@@ -1012,8 +1012,8 @@ internal partial class Module1
 		// The node is freed only when it is set, so an empty box is left alone.
 		if (GetNodePointer(self) != null)
 		{
-			std.vq* allocator = GetNodeAllocator((std.NodeBase*)self);
-			std.no* node = GetNodePointer(self);
+			std.NodeDeleter* allocator = GetNodeAllocator((std.NodeBase*)self);
+			std.Node* node = GetNodePointer(self);
 			FreeNode(allocator, node);
 		}
 	}
@@ -1021,20 +1021,20 @@ internal partial class Module1
 	/// <summary>
 	/// The node pointer a NoPointerBox holds at offset 0.
 	/// </summary>
-	internal static unsafe std.no* GetNodePointer(std.NoPointerBox* self)
+	internal static unsafe std.Node* GetNodePointer(std.NoPointerBox* self)
 	{
-		return *(std.no**)self;
+		return *(std.Node**)self;
 	}
 
 	/// <summary>
 	/// The box's deleter. It is an empty object stored at the box's own address.
 	/// </summary>
-	internal static unsafe std.vq* GetNodeAllocator(std.NodeBase* self)
+	internal static unsafe std.NodeDeleter* GetNodeAllocator(std.NodeBase* self)
 	{
-		return (std.vq*)self;
+		return (std.NodeDeleter*)self;
 	}
 
-	internal static unsafe void FreeNode(std.vq* allocator, std.no* node)
+	internal static unsafe void FreeNode(std.NodeDeleter* allocator, std.Node* node)
 	{
 		delete(node);
 	}

@@ -7,39 +7,40 @@ using System.Runtime.InteropServices;
 
 namespace std
 {
-	// unique_ptr<no>: the box and its views hold the pointer at offset 0; vq is the deleter.
-	public struct no { }
-	public struct vq { }
-	public unsafe struct NoPointerBox { public no* _Ptr; }
-	public unsafe struct NodeBase { public no* _Ptr; }
-	public unsafe struct NodeBaseCast { public no* _Ptr; }
+	// unique_ptr<Node>: the box and its views hold the pointer at offset 0; NodeDeleter is the
+	// deleter.
+	public struct Node { }
+	public struct NodeDeleter { }
+	public unsafe struct NoPointerBox { public Node* _Ptr; }
+	public unsafe struct NodeBase { public Node* _Ptr; }
+	public unsafe struct NodeBaseCast { public Node* _Ptr; }
 
-	// unique_ptr<PlaneType>, deleter vs.
-	public struct vs { }
+	// unique_ptr<PlaneType>, deleter PlaneTypeDeleter.
+	public struct PlaneTypeDeleter { }
 	public unsafe struct PlaneTypeBox { public PlaneType* _Ptr; }
 	public unsafe struct PlaneNodeBase { public PlaneType* _Ptr; }
 	public unsafe struct PlaneNodeBaseCast { public PlaneType* _Ptr; }
 
-	// unique_ptr<int>, deleter vu.
-	public struct vu { }
+	// unique_ptr<int>, deleter IntDeleter.
+	public struct IntDeleter { }
 	public unsafe struct IntBox { public int* _Ptr; }
 	public unsafe struct IntNodeBase { public int* _Ptr; }
 	public unsafe struct IntNodeBaseCast { public int* _Ptr; }
 
-	// unique_ptr<CoordinateDisplayType>, deleter vw.
-	public struct vw { }
+	// unique_ptr<CoordinateDisplayType>, deleter DisplayTypeDeleter.
+	public struct DisplayTypeDeleter { }
 	public unsafe struct CoordinateDisplayBox { public CoordinateDisplayType* _Ptr; }
 	public unsafe struct DisplayNodeBase { public CoordinateDisplayType* _Ptr; }
 	public unsafe struct DisplayNodeBaseCast { public CoordinateDisplayType* _Ptr; }
 
-	// unique_ptr<P3D>, deleter vy.
-	public struct vy { }
+	// unique_ptr<P3D>, deleter P3DDeleter.
+	public struct P3DDeleter { }
 	public unsafe struct P3DBox { public P3D* _Ptr; }
 	public unsafe struct P3DNodeBase { public P3D* _Ptr; }
 	public unsafe struct P3DNodeBaseCast { public P3D* _Ptr; }
 
-	// unique_ptr<Matrix33>, deleter wa.
-	public struct wa { }
+	// unique_ptr<Matrix33>, deleter MatrixDeleter.
+	public struct MatrixDeleter { }
 	public unsafe struct MatrixBox { public Matrix33* _Ptr; }
 	public unsafe struct MatrixNodeBase { public Matrix33* _Ptr; }
 	public unsafe struct MatrixNodeBaseCast { public Matrix33* _Ptr; }
@@ -121,7 +122,7 @@ namespace std
 		public struct _Copy_tag { }
 	}
 
-	public unsafe struct yb { public NodeLink* _Myhead; public ulong _Mysize; }
+	public unsafe struct IntSetBase { public NodeLink* _Myhead; public ulong _Mysize; }
 	public unsafe struct ListTargetOwner { public NodeLink* _Myhead; public ulong _Mysize; }
 	public unsafe struct ListTargetBase { public NodeLink* _Myhead; public ulong _Mysize; }
 	public unsafe struct ListAssignTarget { public NodeLink* _Myhead; public ulong _Mysize; }
