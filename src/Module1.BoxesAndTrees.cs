@@ -147,9 +147,9 @@ internal partial class Module1
     return b;
   }
 
-  internal static unsafe std.NoPointerBox* NoPointerBoxInit(std.NoPointerBox* b)
+  internal static unsafe std.NodeBox* NodeBoxInit(std.NodeBox* b)
   {
-    Module1.NoPointerBoxInit(b, null);
+    Module1.NodeBoxInit(b, null);
     return b;
   }
 
@@ -389,7 +389,7 @@ internal partial class Module1
     Module1.DestroyString(&b->m_path);
   }
 
-  internal static unsafe std.NoPointerBox* AssignNodeBase(std.NoPointerBox* b, std.NoPointerBox* _Right)
+  internal static unsafe std.NodeBox* AssignNodeBase(std.NodeBox* b, std.NodeBox* _Right)
   {
     // Self-assignment is skipped. Otherwise Take would null the pointer and Set would then store
     // that null, dropping the object.
@@ -499,7 +499,7 @@ internal partial class Module1
   /// Stores _Ptr in the box and releases the pointer it held before. Passing the pointer the box
   /// already holds would release the object now stored.
   /// </summary>
-  internal static unsafe void SetNodeBasePointer(std.NoPointerBox* b, std.Node* _Ptr)
+  internal static unsafe void SetNodeBasePointer(std.NodeBox* b, std.Node* _Ptr)
   {
     // The old pointer is read before the slot is overwritten, and it is released only afterwards.
     // If the old pointer is also reachable from the new one, the slot never refers to freed
@@ -514,7 +514,7 @@ internal partial class Module1
   /// Hands ownership to the caller. The slot is set to null so the box will not release the
   /// returned pointer later.
   /// </summary>
-  internal static unsafe std.Node* TakeNodeBasePointer(std.NoPointerBox* b)
+  internal static unsafe std.Node* TakeNodeBasePointer(std.NodeBox* b)
   {
     std.Node* noPtr = Module1.GetNodePointer(b);
     *Module1.NodeBaseSlot((std.NodeBase*) b) = null;
@@ -874,9 +874,9 @@ internal partial class Module1
     return sbytePtr;
   }
 
-  internal static unsafe std.NoPointerBox* NodeBasePassThrough(std.NoPointerBox* _Val)
+  internal static unsafe std.NodeBox* NodeBasePassThrough(std.NodeBox* _Val)
   {
-    std.NoPointerBox* nnPtr = _Val;
+    std.NodeBox* nnPtr = _Val;
     return nnPtr;
   }
 
@@ -1064,7 +1064,7 @@ internal partial class Module1
     return noPtr;
   }
 
-  internal static unsafe std.NoPointerBox* NoPointerBoxInit(std.NoPointerBox* b, std.Node* _Ptr)
+  internal static unsafe std.NodeBox* NodeBoxInit(std.NodeBox* b, std.Node* _Ptr)
   {
     Module1.ZeroTagNodeBaseCopy((std.NodeBaseCast*) b, default, &_Ptr);
     return b;

@@ -70,9 +70,9 @@ internal partial class Module1
 		return *(int*)self;
 	}
 
-	internal static unsafe void DestroyAtlIl(ATL.AtlIlHandle* self)
+	internal static unsafe void DestroyZoneIdentifierPtr(ATL.ZoneIdentifierPtr* self)
 	{
-		DestroyAtlIr((ATL.AtlIrHandle*)self);
+		DestroyZoneIdentifierPtrBase((ATL.ZoneIdentifierPtrBase*)self);
 	}
 
 	internal static unsafe void DestroyAtlIm(ATL.AtlImHandle* self)
@@ -622,19 +622,19 @@ internal partial class Module1
 		return *(ATL.AtlIqHandle**)self;
 	}
 
-	internal static unsafe ATL.AtlItHandle* GetAtlItFromIr(ATL.AtlIrHandle* self)
+	internal static unsafe ATL.ZoneIdentifierNoAddRef* GetZoneIdentifierNoAddRef(ATL.ZoneIdentifierPtrBase* self)
 	{
-		return *(ATL.AtlItHandle**)self;
+		return *(ATL.ZoneIdentifierNoAddRef**)self;
 	}
 
-	internal static unsafe IZoneIdentifier* GetZoneIdentifierPointer(ATL.AtlIrHandle* self)
+	internal static unsafe IZoneIdentifier* GetZoneIdentifierPointer(ATL.ZoneIdentifierPtrBase* self)
 	{
 		return *(IZoneIdentifier**)self;
 	}
 
-	internal static unsafe ATL.AtlIlHandle* ClearAtlIl(ATL.AtlIlHandle* self)
+	internal static unsafe ATL.ZoneIdentifierPtr* ClearZoneIdentifierPtr(ATL.ZoneIdentifierPtr* self)
 	{
-		ClearAtlIr((ATL.AtlIrHandle*)self);
+		ClearZoneIdentifierPtrBase((ATL.ZoneIdentifierPtrBase*)self);
 		return self;
 	}
 
@@ -644,7 +644,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe ATL.AtlIrHandle* ClearAtlIr(ATL.AtlIrHandle* self)
+	internal static unsafe ATL.ZoneIdentifierPtrBase* ClearZoneIdentifierPtrBase(ATL.ZoneIdentifierPtrBase* self)
 	{
 		*(void**)self = null;
 		return self;
@@ -948,7 +948,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void DestroyStdLl(std.StdLlHandle* self)
+	internal static unsafe void ReleaseIntSet(std.IntSet* self)
 	{
 		DestroyIntSet((std.ListTargetBase*)self);
 	}
@@ -997,17 +997,17 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool HasNodeValue(std.NoPointerBox* self)
+	internal static unsafe bool HasNodeValue(std.NodeBox* self)
 	{
 		return GetNodePointer(self) != null;
 	}
 
-	internal static unsafe std.Node* GetNodeValue(std.NoPointerBox* self)
+	internal static unsafe std.Node* GetNodeValue(std.NodeBox* self)
 	{
 		return GetNodePointer(self);
 	}
 
-	internal static unsafe void ReleaseNode(std.NoPointerBox* self)
+	internal static unsafe void ReleaseNode(std.NodeBox* self)
 	{
 		// The node is freed only when it is set, so an empty box is left alone.
 		if (GetNodePointer(self) != null)
@@ -1019,9 +1019,9 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The node pointer a NoPointerBox holds at offset 0.
+	/// The node pointer a NodeBox holds at offset 0.
 	/// </summary>
-	internal static unsafe std.Node* GetNodePointer(std.NoPointerBox* self)
+	internal static unsafe std.Node* GetNodePointer(std.NodeBox* self)
 	{
 		return *(std.Node**)self;
 	}

@@ -7,14 +7,16 @@ using System.Runtime.InteropServices;
 
 namespace ATL
 {
+	/// <summary>CComPtr&lt;IZoneIdentifier&gt;, its CComPtrBase and what its operator-&gt; returns.</summary>
+	public unsafe struct ZoneIdentifierPtr { public void* p; }
+	public unsafe struct ZoneIdentifierPtrBase { public void* p; }
+	public unsafe struct ZoneIdentifierNoAddRef { public void* p; }
+
 	/// <summary>CComPtr-like holders of one interface pointer.</summary>
-	public unsafe struct AtlIlHandle { public void* p; }
 	public unsafe struct AtlImHandle { public void* p; }
 	public unsafe struct AtlIoHandle { public void* p; }
 	public unsafe struct AtlIpHandle { public void* p; }
 	public unsafe struct AtlIqHandle { public void* p; }
-	public unsafe struct AtlIrHandle { public void* p; }
-	public unsafe struct AtlItHandle { public void* p; }
 
 	/// <summary>8-byte values assigned from another of their kind.</summary>
 	public struct AtlJzHandle { public long value; }
@@ -95,7 +97,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Releases the held interface. No COM objects exist here, so it is dropped.</summary>
-	internal static unsafe void DestroyAtlIr(ATL.AtlIrHandle* self)
+	internal static unsafe void DestroyZoneIdentifierPtrBase(ATL.ZoneIdentifierPtrBase* self)
 	{
 		self->p = null;
 	}

@@ -11,7 +11,7 @@ namespace std
 	// deleter.
 	public struct Node { }
 	public struct NodeDeleter { }
-	public unsafe struct NoPointerBox { public Node* _Ptr; }
+	public unsafe struct NodeBox { public Node* _Ptr; }
 	public unsafe struct NodeBase { public Node* _Ptr; }
 	public unsafe struct NodeBaseCast { public Node* _Ptr; }
 

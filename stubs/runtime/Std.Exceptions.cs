@@ -22,7 +22,7 @@ namespace std
 
 	public struct StdJwValue { public long _Value; }
 	/// <summary>A set&lt;int&gt; body (head node, count), destroyed through DestroyIntSet.</summary>
-	public unsafe struct StdLlHandle { public NodeLink* _Myhead; public ulong _Mysize; }
+	public unsafe struct IntSet { public NodeLink* _Myhead; public ulong _Mysize; }
 	public struct StdLvHandle { public long _Value; }
 	public struct StdCbHandle { public long _Value; }
 }
