@@ -1718,8 +1718,7 @@ internal partial class Module1
 
   internal static unsafe std.TreeKeyValue* TreeKeyValuePassThrough(std.TreeKeyValue* _Val)
   {
-    std.TreeKeyValue* valPtr = _Val;
-    return valPtr;
+    return _Val;
   }
 
   /// <summary>

@@ -15,12 +15,10 @@ internal partial class Module1 {
         }
     }
     internal static unsafe std.EntryDeleter* GetEntryDeleter(std.EntryPtrBase* self) {
-        std.EntryDeleter* result = CastToEntryDeleter((std.EntryPtrPair*)self);
-        return result;
+        return CastToEntryDeleter((std.EntryPtrPair*)self);
     }
     internal static unsafe ent* ReadEntryPointer(std.EntryPtr* self) {
-        ent* result = *GetEntryPointerSlot((std.EntryPtrBase*)self);
-        return result;
+        return *GetEntryPointerSlot((std.EntryPtrBase*)self);
     }
     /// <summary>
     /// The size passed to delete is the 12208-byte entry block, the same size ZeroEntryBlock
@@ -30,20 +28,17 @@ internal partial class Module1 {
         delete((void*)_Ptr, 12208ul);
     }
     internal static unsafe std.EntryDeleter* CastToEntryDeleter(std.EntryPtrPair* self) {
-        std.EntryDeleter* result = (std.EntryDeleter*)self;
-        return result;
+        return (std.EntryDeleter*)self;
     }
     internal static unsafe ent** GetEntryPointerSlot(std.EntryPtrBase* self) {
-        ent** result = CastToEntrySlot((std.EntryPtrPair*)self);
-        return result;
+        return CastToEntrySlot((std.EntryPtrPair*)self);
     }
     internal static unsafe ent** CastToEntrySlot(std.EntryPtrPair* self) {
         ent** result = (ent**)self;
         return result;
     }
     internal static unsafe OpExtentsData* ReadExtentsPointer(std.ExtentsPtr* self) {
-        OpExtentsData* result = ReadExtentsData((std.ExtentsPtrPair*)self);
-        return result;
+        return ReadExtentsData((std.ExtentsPtrPair*)self);
     }
     internal static unsafe ent* ClearEntryBlock(ent* self) {
         ZeroEntryBlock((EntityBase*)self);
@@ -104,8 +99,7 @@ internal partial class Module1 {
     /// Address of coordinate i of the point: 0 is x, 1 is y.
     /// </summary>
     internal static unsafe double* CoordinateAt(p_2d* v, int i) {
-        double* result = &v->p[i];
-        return result;
+        return &v->p[i];
     }
     /// <summary>
     /// Returns 0 after copying. It also returns 0 when _SourceSize is zero, and then neither
@@ -222,20 +216,16 @@ internal partial class Module1 {
         delete((void*)p, (ulong)sizeof(DorririaPlanes.SaveRestoreActivePlanes));
     }
     internal static unsafe std.PlanesDeleter* GetPlanesDeleter(std.PlanesPtrBase* self) {
-        std.PlanesDeleter* result = CastToPlanesDeleter((std.PlanesPtrPair*)self);
-        return result;
+        return CastToPlanesDeleter((std.PlanesPtrPair*)self);
     }
     internal static unsafe DorririaPlanes.SaveRestoreActivePlanes* ReadPlanesPointer(std.PlanesPtr* self) {
-        DorririaPlanes.SaveRestoreActivePlanes* result = *GetPlanesPointerSlot((std.PlanesPtrBase*)self);
-        return result;
+        return *GetPlanesPointerSlot((std.PlanesPtrBase*)self);
     }
     internal static unsafe std.PlanesDeleter* CastToPlanesDeleter(std.PlanesPtrPair* self) {
-        std.PlanesDeleter* result = (std.PlanesDeleter*)self;
-        return result;
+        return (std.PlanesDeleter*)self;
     }
     internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** GetPlanesPointerSlot(std.PlanesPtrBase* self) {
-        DorririaPlanes.SaveRestoreActivePlanes** result = CastToPlanesSlot((std.PlanesPtrPair*)self);
-        return result;
+        return CastToPlanesSlot((std.PlanesPtrPair*)self);
     }
     internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** CastToPlanesSlot(std.PlanesPtrPair* self) {
         DorririaPlanes.SaveRestoreActivePlanes** result = (DorririaPlanes.SaveRestoreActivePlanes**)self;
@@ -250,8 +240,7 @@ internal partial class Module1 {
         *b = held;
     }
     internal static unsafe std.PlanesPtr* ForwardPlanesOwner(std.PlanesPtr* _Arg) {
-        std.PlanesPtr* result = _Arg;
-        return result;
+        return _Arg;
     }
     /// <summary>
     /// Hands the pointer to the caller and nulls the owned slot. That is the same slot
@@ -273,12 +262,10 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe std.PlanesDeleter* CastToOwnedPlanesDeleter(std.PlanesPtrPair* self) {
-        std.PlanesDeleter* result = (std.PlanesDeleter*)self;
-        return result;
+        return (std.PlanesDeleter*)self;
     }
     internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** GetOwnedPlanesSlot(std.PlanesPtrBase* self) {
-        DorririaPlanes.SaveRestoreActivePlanes** result = CastToOwnedPlanesSlot((std.PlanesPtrPair*)self);
-        return result;
+        return CastToOwnedPlanesSlot((std.PlanesPtrPair*)self);
     }
     internal static unsafe void SetPlanesPointer(std.PlanesSharedPtr* self, DorririaPlanes.SaveRestoreActivePlanes* _Px, std._Ref_count_base* _Rx) {
         SetPlanesSharedBase((std.PlanesSharedPtrBase*)self, _Px, _Rx);
@@ -293,12 +280,10 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe std.PlanesDeleter* ForwardPlanesDeleterValue(std.PlanesDeleter* _Val) {
-        std.PlanesDeleter* result = _Val;
-        return result;
+        return _Val;
     }
     internal static unsafe std.PlanesDeleter* ForwardPlanesDeleter(std.PlanesDeleter* _Arg) {
-        std.PlanesDeleter* result = _Arg;
-        return result;
+        return _Arg;
     }
     /// <summary>
     /// Only the pointer is copied, into the first 8 bytes. The deleter argument is forwarded but
@@ -310,8 +295,7 @@ internal partial class Module1 {
         return self;
     }
     internal static unsafe std.PlanesDeleter* ForwardPlanesDeleterArgument(std.PlanesDeleter* _Arg) {
-        std.PlanesDeleter* result = _Arg;
-        return result;
+        return _Arg;
     }
     internal static unsafe DorririaPlanes.SaveRestoreActivePlanes** ForwardPlanesSource(DorririaPlanes.SaveRestoreActivePlanes** _Arg) {
         DorririaPlanes.SaveRestoreActivePlanes** result = _Arg;
@@ -376,8 +360,7 @@ internal partial class Module1 {
         ReleaseTypedItemBase((std.TypedItemBase*)self);
     }
     internal static unsafe std.IntAllocator* CopyIntAllocator(std.IntAllocator* self, std.IntAllocator* _Al) {
-        std.IntAllocator* result = self;
-        return result;
+        return self;
     }
     /// <summary>
     /// Overwrites the three buffer slots with null without freeing them, so any earlier buffer must
@@ -410,18 +393,15 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe int** GetIntLastSlot(std.IntBufferBase* self) {
-        int** result = &self->_Mylast;
-        return result;
+        return &self->_Mylast;
     }
     internal static unsafe int** GetIntEndSlot(std.IntBufferBase* self) {
-        int** result = &self->_Myend;
-        return result;
+        return &self->_Myend;
     }
     internal static unsafe ulong GetIntMaxSize(std.IntBuffer* self) {
         ulong maxCount = GetMaxIntCount(GetIntAllocatorView((std.IntBufferBase*)self));
         ulong maxLong = (ulong)MaxLongValue();
-        ulong result = *MinPointer(&maxCount, &maxLong);
-        return result;
+        return *MinPointer(&maxCount, &maxLong);
     }
     /// <summary>
     /// Never returns: a vector asked for more elements than it can hold.
@@ -430,12 +410,10 @@ internal partial class Module1 {
         throw new System.InvalidOperationException("vector too long");
     }
     internal static unsafe Cnc.Tool.TlAssembly* GetTypedItemAssembly(std.TypedItem* self) {
-        Cnc.Tool.TlAssembly* result = ReadTypedItemAssembly((std.TypedItemBase*)self);
-        return result;
+        return ReadTypedItemAssembly((std.TypedItemBase*)self);
     }
     internal static unsafe Cnc.Tool.TlAssembly* GetItemHandleAssembly(std.ItemHandle* self) {
-        Cnc.Tool.TlAssembly* result = ReadItemHandleAssembly((std.ItemHandleCore*)self);
-        return result;
+        return ReadItemHandleAssembly((std.ItemHandleCore*)self);
     }
     internal static unsafe std.IntBufferBase* InitIntVectorValue(std.IntBufferBase* self, std.IntAllocator* _Al) {
         std.IntAllocator* allocator = ForwardIntAllocator(_Al);
@@ -444,8 +422,7 @@ internal partial class Module1 {
         return self;
     }
     internal static unsafe int* UninitializedMoveInts(std.IntBuffer* self, int* _First, int* _Last, int* _Dest) {
-        int* result = UninitializedCopyIntsTrivial(_First, _Last, _Dest, GetIntAllocator((std.IntBufferBase*)self), default, default);
-        return result;
+        return UninitializedCopyIntsTrivial(_First, _Last, _Dest, GetIntAllocator((std.IntBufferBase*)self), default, default);
     }
     internal static unsafe Cnc.Tool.TlAssembly* ReadItemHandleAssembly(std.ItemHandleCore* self) {
         Cnc.Tool.TlAssembly* result = *(Cnc.Tool.TlAssembly**)self;
