@@ -1358,8 +1358,7 @@ internal partial class Module1
 
   internal static unsafe std.TreeIteratorNode* TreeIteratorNodeOf(std.TreeIteratorWrapper* _Right)
   {
-    std.TreeIteratorNode* bdjPtr = Module1.TreeIteratorNodeAdd((std.TreeIteratorBase*) _Right);
-    return bdjPtr;
+    return Module1.TreeIteratorNodeAdd((std.TreeIteratorBase*) _Right);
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
@@ -1382,11 +1381,11 @@ internal partial class Module1
 
   internal static unsafe std.TreeIteratorResult* TreeEndConst(std.TreeMapBase* b, std.TreeIteratorResult* _Result)
   {
-    std.TreeListHead* bdmPtr1 = Module1.TreeRootSlot((std.TreeNodeHolder*) b);
-    std.TreeListHead* bdmPtr2 = Module1.TreeListPassThrough(bdmPtr1);
-    std.TreeNode* bdlPtr1 = *(std.TreeNode**) bdmPtr1;
-    std.TreeIteratorResult* bdfPtr = Module1.TreeIteratorMake(_Result, bdlPtr1, bdmPtr2);
-    return bdfPtr;
+    std.TreeListHead* rootSlot = Module1.TreeRootSlot((std.TreeNodeHolder*) b);
+    std.TreeListHead* list = Module1.TreeListPassThrough(rootSlot);
+    std.TreeNode* head = *(std.TreeNode**) rootSlot;
+    std.TreeIteratorResult* iterator = Module1.TreeIteratorMake(_Result, head, list);
+    return iterator;
   }
 
   /// <summary>
@@ -1428,16 +1427,16 @@ internal partial class Module1
 
   internal static unsafe std.TreeListHead* TreeRootHolder(std.TreeNodeHolder* b)
   {
-    std.TreeNodeRaw* bdpPtr = Module1.TreeNodeHolderCast((std.TreeNodeHolderSecond*) b);
-    std.TreeListHead* bdmPtr = Module1.TreeListHeadCast(bdpPtr);
-    return bdmPtr;
+    std.TreeNodeRaw* raw = Module1.TreeNodeHolderCast((std.TreeNodeHolderSecond*) b);
+    std.TreeListHead* rootSlot = Module1.TreeListHeadCast(raw);
+    return rootSlot;
   }
 
   internal static unsafe std.TreeListHead* TreeRootSlot(std.TreeNodeHolder* b)
   {
-    std.TreeNodeRaw* bdpPtr = Module1.TreeNodeHolderCastSecond((std.TreeNodeHolderSecond*) b);
-    std.TreeListHead* bdmPtr = Module1.TreeListHeadCastSecond(bdpPtr);
-    return bdmPtr;
+    std.TreeNodeRaw* raw = Module1.TreeNodeHolderCastSecond((std.TreeNodeHolderSecond*) b);
+    std.TreeListHead* rootSlot = Module1.TreeListHeadCastSecond(raw);
+    return rootSlot;
   }
 
   internal static unsafe std.PairSource* TreeRootValue(std.TreeNodeHolder* b)
@@ -1453,10 +1452,10 @@ internal partial class Module1
 
   internal static unsafe std.TreeIteratorResult* TreeLowerBound(std.TreeMapBase* b, std.TreeIteratorResult* _Result, int* _Keyval)
   {
-    std.TreeListHead* bdmPtr = Module1.TreeListPassThrough(Module1.TreeRootSlot((std.TreeNodeHolder*) b));
-    std.TreeNode* bdlPtr = Module1.TreeLowerBoundNode(b, _Keyval);
-    std.TreeIteratorResult* bdfPtr = Module1.TreeIteratorMake(_Result, bdlPtr, bdmPtr);
-    return bdfPtr;
+    std.TreeListHead* list = Module1.TreeListPassThrough(Module1.TreeRootSlot((std.TreeNodeHolder*) b));
+    std.TreeNode* bound = Module1.TreeLowerBoundNode(b, _Keyval);
+    std.TreeIteratorResult* iterator = Module1.TreeIteratorMake(_Result, bound, list);
+    return iterator;
   }
 
   /// <summary>
@@ -1498,14 +1497,12 @@ internal partial class Module1
 
   internal static unsafe std.TreeNodeRaw* TreeNodeHolderCast(std.TreeNodeHolderSecond* _Left)
   {
-    std.TreeNodeRaw* bdpPtr = (std.TreeNodeRaw*) _Left;
-    return bdpPtr;
+    return (std.TreeNodeRaw*) _Left;
   }
 
   internal static unsafe std.TreeNodeRaw* TreeNodeHolderCastSecond(std.TreeNodeHolderSecond* _Left)
   {
-    std.TreeNodeRaw* bdpPtr = (std.TreeNodeRaw*) _Left;
-    return bdpPtr;
+    return (std.TreeNodeRaw*) _Left;
   }
 
   internal static unsafe std.PairSource* TreeValueCast(std.TreeNodeHolderSecond* _Right)
@@ -1516,14 +1513,12 @@ internal partial class Module1
 
   internal static unsafe std.TreeListHead* TreeListHeadCast(std.TreeNodeRaw* _Left)
   {
-    std.TreeListHead* bdmPtr = (std.TreeListHead*) _Left;
-    return bdmPtr;
+    return (std.TreeListHead*) _Left;
   }
 
   internal static unsafe std.TreeListHead* TreeListHeadCastSecond(std.TreeNodeRaw* _Left)
   {
-    std.TreeListHead* bdmPtr = (std.TreeListHead*) _Left;
-    return bdmPtr;
+    return (std.TreeListHead*) _Left;
   }
 
   internal static unsafe std.TreeIteratorBase* TreeIteratorSet(std.TreeIteratorBase* b, std.TreeNode* node, std.TreeListHead* plist)
@@ -1541,9 +1536,9 @@ internal partial class Module1
 
   internal static unsafe std.TreeNodeAllocator* TreeAllocatorRoot(std.TreeNodeHolder* b)
   {
-    std.TreeNodeRaw* bdpPtr = Module1.TreeNodeHolderCastSecond((std.TreeNodeHolderSecond*) b);
-    std.TreeNodeAllocator* bdqPtr = Module1.TreeAllocatorCast(bdpPtr);
-    return bdqPtr;
+    std.TreeNodeRaw* raw = Module1.TreeNodeHolderCastSecond((std.TreeNodeHolderSecond*) b);
+    std.TreeNodeAllocator* allocator = Module1.TreeAllocatorCast(raw);
+    return allocator;
   }
 
   internal static unsafe void TreeRootLink(std.TreeNodeHolder* b, std.TreeNode* node)
@@ -1569,26 +1564,25 @@ internal partial class Module1
 
   internal static unsafe std.TreeIteratorResult* TreeBeginConst(std.TreeMapBase* b, std.TreeIteratorResult* _Result)
   {
-    std.TreeListHead* bdmPtr = Module1.TreeRootSlot((std.TreeNodeHolder*) b);
-    std.TreeNode** bdlPtr = Module1.TreeHeadLeft(bdmPtr);
-    std.TreeListHead* bdmPtr1 = Module1.TreeListPassThrough(bdmPtr);
-    std.TreeNode* bdlPtr1 = *bdlPtr;
-    std.TreeIteratorResult* bdfPtr = Module1.TreeIteratorMake(_Result, bdlPtr1, bdmPtr1);
-    return bdfPtr;
+    std.TreeListHead* rootSlot = Module1.TreeRootSlot((std.TreeNodeHolder*) b);
+    std.TreeNode** leftmostSlot = Module1.TreeHeadLeft(rootSlot);
+    std.TreeListHead* list = Module1.TreeListPassThrough(rootSlot);
+    std.TreeNode* leftmost = *leftmostSlot;
+    std.TreeIteratorResult* iterator = Module1.TreeIteratorMake(_Result, leftmost, list);
+    return iterator;
   }
 
   internal static unsafe std.TreeNodeAllocator* TreeAllocatorCast(std.TreeNodeRaw* _Left)
   {
-    std.TreeNodeAllocator* bdqPtr = (std.TreeNodeAllocator*) _Left;
-    return bdqPtr;
+    return (std.TreeNodeAllocator*) _Left;
   }
 
   internal static unsafe void TreeRootAssign(std.TreeNodeHolder* b)
   {
     // The node from TreeMakeHead becomes the stored head of this holder, overwriting the previous
     // pointer without releasing it.
-    std.TreeNode* bdlPtr = Module1.TreeMakeHead(b);
-    *(std.TreeNode**) Module1.TreeRootSlot(b) = bdlPtr;
+    std.TreeNode* head = Module1.TreeMakeHead(b);
+    *(std.TreeNode**) Module1.TreeRootSlot(b) = head;
   }
 
   /// <summary>
@@ -1615,8 +1609,7 @@ internal partial class Module1
   internal static unsafe std.TreeNode* TreeAllocateNodes(std.TreeNodeAllocator* _Myal, ulong _Count)
   {
     // Allocates raw storage only; no node fields are initialized here.
-    std.TreeNode* bdlPtr = (std.TreeNode*) Module1.AllocateBytesOrHuge(Module1.TreeNodeCountBytes(_Count));
-    return bdlPtr;
+    return (std.TreeNode*) Module1.AllocateBytesOrHuge(Module1.TreeNodeCountBytes(_Count));
   }
 
   internal static ulong TreeNodeCountBytes(ulong _Count)
@@ -1777,7 +1770,6 @@ internal partial class Module1
 
   internal static unsafe std.TreeListHead* TreeListPassThrough(std.TreeListHead* _Right)
   {
-    std.TreeListHead* bdmPtr = (std.TreeListHead*) _Right;
-    return bdmPtr;
+    return _Right;
   }
 }
