@@ -1,4 +1,4 @@
-// Stand-in for the CAD host's types on its side of the add-in loader (Module1.2.cs): the state of
+// Stand-in for the CAD host's types on its side of the add-in loader (Module1.Loader.cs): the state of
 // an operation computed on another thread, as the host passes it to
 // notify_multithread_op_state_all_net_apps, the GDI bitmap handle LoadAssemblyBitmap hands back,
 // and the plane id and value records the loader's file copies and destroys. Not the host
